@@ -4,7 +4,6 @@ using System.Linq;
 using System.Runtime.InteropServices;
 using System.Text;
 using System.Net;
-using System.Net.Json;
 using Microsoft.Web.WebView2.Core;
 using Microsoft.Web.WebView2.WinForms;
 using System.Windows.Forms;
@@ -82,7 +81,7 @@ namespace GalteNo
         {
             get
             {
-                string path = "http://admin.service-host.example";
+                string path = Setting("Domain", "http://admin.service-host.example");
 
              
                 return path;

@@ -26,7 +26,7 @@ namespace GalteNo
             pnl_menulist.Left = 3;
             pnl_menulist.Top  = 55;
 
-            string filePath = Application.StartupPath + "\\version.txt";
+            string filePath = Path.Combine(Application.StartupPath, "version.txt");
 
             string now_version = File.ReadAllText(filePath);
 
@@ -42,21 +42,21 @@ namespace GalteNo
 
             dataConn.AddLog("로그인", "");
 
-            string pdffilechk = Application.StartupPath + "\\PDFLibNet.dll";
+            string pdffilechk = Path.Combine(Application.StartupPath, "PDFLibNet.dll");
             if (File.Exists(pdffilechk) == false)
-                    webClient.DownloadFile("https://www.omrservice.example/setup/GalteNo_setup/PDFLibNet.dll", pdffilechk);
+                    webClient.DownloadFile(dataConn.Setting("OmrServiceHost", "https://www.omrservice.example") + "/setup/GalteNo_setup/PDFLibNet.dll", pdffilechk);
 
-            pdffilechk = Application.StartupPath + "\\pdfium.dll";
+            pdffilechk = Path.Combine(Application.StartupPath, "pdfium.dll");
             if (File.Exists(pdffilechk) == false)
-                    webClient.DownloadFile("https://www.omrservice.example/setup/GalteNo_setup/pdfium.dll", pdffilechk);
+                    webClient.DownloadFile(dataConn.Setting("OmrServiceHost", "https://www.omrservice.example") + "/setup/GalteNo_setup/pdfium.dll", pdffilechk);
 
-            pdffilechk = Application.StartupPath + "\\PdfiumViewer.dll";
+            pdffilechk = Path.Combine(Application.StartupPath, "PdfiumViewer.dll");
             if (File.Exists(pdffilechk) == false)
-                 webClient.DownloadFile("https://www.omrservice.example/setup/GalteNo_setup/PdfiumViewer.dll", pdffilechk);
+                 webClient.DownloadFile(dataConn.Setting("OmrServiceHost", "https://www.omrservice.example") + "/setup/GalteNo_setup/PdfiumViewer.dll", pdffilechk);
 
 
-            string pdftoimagefile = Application.StartupPath + "\\PdfToImage2.exe";
-            webClient.DownloadFile("https://www.omrservice.example/setup/GalteNo_setup/PdfToImage2.exe", pdftoimagefile);
+            string pdftoimagefile = Path.Combine(Application.StartupPath, "PdfToImage2.exe");
+            webClient.DownloadFile(dataConn.Setting("OmrServiceHost", "https://www.omrservice.example") + "/setup/GalteNo_setup/PdfToImage2.exe", pdftoimagefile);
 
             pic_batang.Width = this.Width;
 
@@ -125,7 +125,7 @@ namespace GalteNo
         private void ctlNoticeLine1_LineClick(int b_idx, string b_title)
         {
 
-            string uri = "https://www.omrservice.example/upgrade_view.aspx?Hd_B_IDX=" + b_idx.ToString();
+            string uri = dataConn.Setting("OmrServiceHost", "https://www.omrservice.example") + "/upgrade_view.aspx?Hd_B_IDX=" + b_idx.ToString();
 
             System.Diagnostics.Process.Start(uri);
 
@@ -642,7 +642,7 @@ namespace GalteNo
                 File.Delete(filename);
 
             WebClient webClient = new WebClient();
-            webClient.DownloadFile("https://www.learnsupport.example/setup/GalteNo_setup/GalteNo_사용설명서.pdf", filename);
+            webClient.DownloadFile(dataConn.Setting("ManualHost", "https://www.learnsupport.example") + "/setup/GalteNo_setup/GalteNo_사용설명서.pdf", filename);
 
             Cursor.Current = Cursors.Default;
 
@@ -882,7 +882,7 @@ namespace GalteNo
                 File.Delete(filename);
 
             WebClient webClient = new WebClient();
-            webClient.DownloadFile("https://www.omrservice.example/setup/GalteNo_setup/GalteNo_사용설명서_part"+ partidx + ".pdf", filename);
+            webClient.DownloadFile(dataConn.Setting("OmrServiceHost", "https://www.omrservice.example") + "/setup/GalteNo_setup/GalteNo_사용설명서_part"+ partidx + ".pdf", filename);
 
             Cursor.Current = Cursors.Default;
 

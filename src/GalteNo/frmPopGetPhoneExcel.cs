@@ -252,7 +252,7 @@ namespace GalteNo
             // existing file at the chosen path is replaced.
             WebClient myWebClient = new WebClient();
 
-            myWebClient.DownloadFile("http://downloads.example/setup/GalteNo_setup/학생정보샘플.xlsx", saveFileDialog.FileName);
+            myWebClient.DownloadFile(dataConn.Setting("StudentSampleHost", "http://downloads.example") + "/setup/GalteNo_setup/학생정보샘플.xlsx", saveFileDialog.FileName);
         
         }
     }

@@ -68,6 +68,7 @@ namespace GalteNo
 
         private void btn_brn_save_Click(object sender, EventArgs e)
         {
+            dataConn dataConn = new dataConn();
             StringBuilder sb = new StringBuilder();
             string sdata = string.Empty;
             // The payload is {"branch_info_T01":[{"3":[{...}]}]}. Title and name are URI-escaped
@@ -85,7 +86,6 @@ namespace GalteNo
 
             sdata = "{\"branch_info_T01\":[" + sb.ToString() + "]}";
 
-            dataConn dataConn = new dataConn();
             DataTable dt = dataConn.requestData("/job_app/galteno/branch_info_T01.aspx", sdata);
 
             // The first reply row holds RESULT. Any value other than "OK" shows its DESCRIPTION.
@@ -114,6 +114,7 @@ namespace GalteNo
                 txt_m_password2.Focus();
                 return;
             }
+            dataConn dataConn = new dataConn();
             StringBuilder sb = new StringBuilder();
             string sdata = string.Empty;
             sb.Append("\r\n" +
@@ -125,7 +126,6 @@ namespace GalteNo
             // Only this top-level key differs from the branch save; the page is the same.
             sdata = "{\"member_info_T01\":[" + sb.ToString() + "]}";
 
-            dataConn dataConn = new dataConn();
             DataTable dt = dataConn.requestData("/job_app/galteno/branch_info_T01.aspx", sdata);
 
             if (Operator.ToSafeString(dt.Rows[0]["RESULT"]) == "OK")

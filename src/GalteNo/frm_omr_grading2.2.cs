@@ -7,7 +7,6 @@ using Microsoft.Web.WebView2.WinForms;
 using System.Security.Permissions;
 using System.Net.Security;
 using System.Security.Cryptography.X509Certificates;
-using System.Net.Json;
 
 namespace GalteNo
 {

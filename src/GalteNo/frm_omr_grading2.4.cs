@@ -454,7 +454,7 @@ namespace GalteNo
                     if (!System.IO.File.Exists(marking_image_filename))
                     {
                         dataConn sCon = new dataConn();
-                        var ws = "http://203.0.113.10:84";
+                        var ws = dataConn.Setting("OnlineImageHost", "http://203.0.113.10:84");
                         sCon.DownloadFile(ws, @"/upload/" + filename, marking_image_filename);
                     }
                 }

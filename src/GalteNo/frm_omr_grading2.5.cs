@@ -14,7 +14,6 @@ using Microsoft.Web.WebView2.Core;
 using controllib;
 
 
-using System.Net.Json;
 
 
 

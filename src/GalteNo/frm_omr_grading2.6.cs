@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using System.Drawing.Drawing2D;
 using System.Drawing.Imaging;
 using System.IO.Compression;
-using System.Net.Json;
 using GalteNo.Properties;
 using System.Security.Permissions;
 using System.Runtime.InteropServices;

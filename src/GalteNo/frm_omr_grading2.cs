@@ -7,16 +7,12 @@ using System.Drawing.Imaging;
 using System.Runtime.InteropServices;
 using System.Security.Permissions;
 using classsDataTable;
-using functionWeb;
 using System.Net.Http;
 using Microsoft.Web.WebView2.WinForms;
 using Microsoft.Web.WebView2.Core;
-using functionString;
 using System.Runtime.InteropServices.ComTypes;
-using System.Net.Json;
 using System.Media;
 using TwainLib;
-using control09data;
 using controllib;
 
 namespace GalteNo

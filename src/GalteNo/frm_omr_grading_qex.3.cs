@@ -21,7 +21,7 @@ namespace GalteNo
     {
         #region WindowsApi 메시지 보내기
         [StructLayout(LayoutKind.Sequential)]
-        private struct COPYDATASTRUCT {
+        public struct COPYDATASTRUCT {
             public IntPtr dwData;
             public int cbData;
             [MarshalAs(UnmanagedType.LPStr)]

@@ -150,7 +150,7 @@ namespace GalteNo
                 O_GYOSI = "";
                 if (O_TYPE.IndexOf("F") >= 0)
                 {
-                    List<Point>[] boxes = ClsImage.find4Box2(image, boldmode: false, cornerRange);
+                    List<Point>[] boxes = ClsImage.find4Box2(image, border: false, cornerRange);
 
                     if (cbo_CHEJUM.SelectedItem == "SCANNER")
                     {

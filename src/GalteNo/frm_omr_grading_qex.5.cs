@@ -125,7 +125,7 @@ namespace GalteNo
                 if (!System.IO.File.Exists(imagefilename))
                 {
                     dataConn csql = new dataConn();
-                    string url = "http://203.0.113.10:84";
+                    string url = dataConn.Setting("OnlineImageHost", "http://203.0.113.10:84");
                     csql.DownloadFile(url, "/upload/" + file_path, imagefilename);
                 }
             }

@@ -6,7 +6,6 @@ using System.Runtime.InteropServices;
 using System.Security.Permissions;
 using System.Windows.Forms;
 using static GalteNo.frm_omr_grading;
-using static GalteNo.frm_omr_xls_setup;
 
 
 namespace GalteNo

@@ -269,11 +269,11 @@ namespace GalteNo
                     if (EDIT_YN == "Y" || O_ADD_GUBUN == "ADD_DIRECT")
                     {
                         //타이틀 편집이 되는 OMR인 경우에는 각 지점별 폴더로의 파일이 있다
-                        wc.DownloadFile("http://admin.sheetserver.example/OmrRead/OmrFile/OmrSettingFile/branch/" + dataConn.M_BRANCH + "/" + O_IMG_FILE, fullname);
+                        wc.DownloadFile(dataConn.Setting("SheetServer", "http://admin.sheetserver.example") + "/OmrRead/OmrFile/OmrSettingFile/branch/" + dataConn.M_BRANCH + "/" + O_IMG_FILE, fullname);
                     }
                     else
                     {
-                        wc.DownloadFile("http://admin.sheetserver.example/OmrRead/OmrFile/OmrSettingFile/" + O_IMG_FILE, fullname);
+                        wc.DownloadFile(dataConn.Setting("SheetServer", "http://admin.sheetserver.example") + "/OmrRead/OmrFile/OmrSettingFile/" + O_IMG_FILE, fullname);
                     }
                 }
 
@@ -426,7 +426,7 @@ namespace GalteNo
 
                     String filePath = "/OmrRead/OmrFile/OmrSettingFile/";
                     // 이미지 파일 서버 경로
-                    Uri serverPath = new Uri("http://admin.sheetserver.example/job_app/galteno/omr_imagefile_upload.aspx?file_path=" + filePath);
+                    Uri serverPath = new Uri(dataConn.Setting("SheetServer", "http://admin.sheetserver.example") + "/job_app/galteno/omr_imagefile_upload.aspx?file_path=" + filePath);
 
                     // 이미지 파일 업로드, 업로드한 파일의 ID 얻음
                     byte[] responseArray = wClient.UploadFile(serverPath, "POST", imagepath + txt_O_IMG_FILE.Text);
@@ -494,7 +494,7 @@ namespace GalteNo
                 MessageBox.Show("저장 버튼을 먼저 눌러주세요.");
             else
             {
-                frm_omr_setting2 frm = new frm_omr_setting2();
+                frm_omr_setting frm = new frm_omr_setting();
                 frm.O_IDX = Operator.ToSafeString(tbomrsheet.Rows[tbomrsheet.RowPosition]["O_IDX"]);
                 frm.O_IMG_FILE = Operator.ToSafeString(tbomrsheet.Rows[tbomrsheet.RowPosition]["O_IMG_FILE"]);
                 frm.O_NAME = Operator.ToSafeString(tbomrsheet.Rows[tbomrsheet.RowPosition]["O_NAME"]);
@@ -622,7 +622,7 @@ namespace GalteNo
                 MessageBox.Show("저장 버튼을 먼저 눌러주세요.");
             else
             {
-                frm_omr_setting_r frm = new frm_omr_setting_r();
+                frm_omr_setting frm = new frm_omr_setting();
                 frm.O_IDX = Operator.ToSafeString(tbomrsheet.Rows[tbomrsheet.RowPosition]["O_IDX"]);
                 frm.O_IMG_FILE = Operator.ToSafeString(tbomrsheet.Rows[tbomrsheet.RowPosition]["O_IMG_FILE"]);
                 frm.O_NAME = Operator.ToSafeString(tbomrsheet.Rows[tbomrsheet.RowPosition]["O_NAME"]);

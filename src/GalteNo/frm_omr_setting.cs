@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Data;
 using System.Drawing;
 using System.Drawing.Drawing2D;
-using System.Net.Json;
 using System.Text;
 using System.Windows.Forms;
 
@@ -21,6 +20,9 @@ namespace GalteNo
         public string O_IMG_FILE = string.Empty;
         public string IMG_PATH = string.Empty;
         public string HV_GUBUN = string.Empty;
+        public string O_TYPE = string.Empty;
+        public string O_TYPE_NAME = string.Empty;
+        public string O_PAPERSIZE = string.Empty;
         DataTable bogi_info_dt = new DataTable("table1");
 
         bool munhang_bogi_select = false;

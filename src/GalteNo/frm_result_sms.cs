@@ -2,7 +2,7 @@ using System;
 using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
-using static classsDataTable;
+using classsDataTable;
 /*
  * 성적문자 보내기
  */

@@ -766,7 +766,7 @@ namespace GalteNo
 
 
             System.Net.WebClient wc = new System.Net.WebClient();
-            wc.DownloadFile(@"http://www.omr-setup.example/setup/GalteNo_setup/문항정보샘플_모의수능.xlsx", dlg.FileName);
+            wc.DownloadFile(dataConn.Setting("MsuSampleHost", "http://www.omr-setup.example") + @"/setup/GalteNo_setup/문항정보샘플_모의수능.xlsx", dlg.FileName);
         }
 
         private void txt_TS_TITLE_KeyUp(object sender, KeyEventArgs e)

@@ -579,7 +579,7 @@ using System;
                     if (sf.FileName == "") return;
 
                     System.Net.WebClient wc = new System.Net.WebClient();
-                    wc.DownloadFile("http://www.omr-vendor.example/setup/GalteNo_setup/문항정보샘플_국가자격.xlsx", sf.FileName);
+                    wc.DownloadFile(dataConn.Setting("QexSampleHost", "http://www.omr-vendor.example") + "/setup/GalteNo_setup/문항정보샘플_국가자격.xlsx", sf.FileName);
                 }
 
                 /// <summary>

@@ -116,7 +116,7 @@ namespace controllib
         /// column types; other edit types ("Text", "Combo", "Button") use a text column with an
         /// overlay editor.
         /// </summary>
-        public void AddGridHeaderColumn(string HdText, string DtName, int cWid, string cAlign, string cEditType, bool cEditable, bool Vis, string cMask)
+        public void AddGridHeaderColumn(string HdText, string DtName, int cWid, string cAlign, string cEditType, bool cEditable, bool Vis, string cMask = "")
         {
             // The array grows by one per call, copying the existing entries.
             if (GRIDCOLb.Length == 0) GRIDCOLb = new GRIDCOLr[GRIDCOLb.Length + 1];

@@ -1,0 +1,271 @@
+#!/usr/bin/env python3
+"""Stand-in for the maker's web server (the .aspx pages GalteNo calls), on 127.0.0.1.
+
+    python3 stubs/server/server.py [--port 8091] [--data FILE]
+
+It keeps its data in one JSON file (default ~/.galteno_server/data.json, or $GALTENO_DATA),
+made with a seed on first start: one academy branch and its director's login.
+Query pages ("_S01") get form fields and answer {"columns": [...], "rows": [[...]]};
+save pages ("_T01") get the program's JSON text and answer RESULT / RESULT_VALUE / DESCRIPTION.
+"""
+import argparse
+from html import escape
+import json
+import os
+import re
+import sys
+import threading
+import urllib.parse
+from http.server import BaseHTTPRequestHandler, ThreadingHTTPServer
+
+LOCK = threading.Lock()
+DB = {}
+DATA_FILE = ""
+
+
+def seed():
+    return {
+        "branch": [{"B_IDX": "1001", "B_TITLE": "갈테노학원", "B_TEL": "02-123-4567",
+                    "B_REM_GR_COUNT": 500, "PAY_CNT": 0}],
+        "member": [{"M_IDX": "1", "M_BRANCH": "1001", "M_ID": "director", "M_PASSWORD": "galteno1234",
+                    "M_NAME": "김원장", "M_PHONE": "010-1234-5678"}],
+        "board": [
+            {"B_IDX": 3, "B_BRANCH": "0", "B_BOARD_GUBUN": "upgrade_omr_m7", "B_TITLE": "자격시험 OMR 채점 기능이 추가되었습니다."},
+            {"B_IDX": 2, "B_BRANCH": "0", "B_BOARD_GUBUN": "upgrade_omr_m7", "B_TITLE": "모의수능 성적표 양식이 개선되었습니다."},
+            {"B_IDX": 1, "B_BRANCH": "0", "B_BOARD_GUBUN": "upgrade_omr_m7", "B_TITLE": "GalteNo 서비스를 시작합니다."},
+        ],
+        "prog_action_log": [],
+    }
+
+
+def load(path):
+    global DB, DATA_FILE
+    DATA_FILE = path
+    if os.path.exists(path):
+        with open(path, encoding="utf-8") as f:
+            DB = json.load(f)
+    else:
+        DB = seed()
+        save()
+
+
+def save():
+    os.makedirs(os.path.dirname(os.path.abspath(DATA_FILE)), exist_ok=True)
+    tmp = DATA_FILE + ".tmp"
+    with open(tmp, "w", encoding="utf-8") as f:
+        json.dump(DB, f, ensure_ascii=False, indent=1)
+    os.replace(tmp, DATA_FILE)
+
+
+# ---------------------------------------------------------------- wire formats
+
+def table(columns, rows):
+    """rows: dicts; every column is answered, as text."""
+    return {"columns": columns,
+            "rows": [["" if r.get(c) is None else str(r.get(c)) for c in columns] for r in rows]}
+
+
+def result(ok=True, value="", description=""):
+    return table(["RESULT", "RESULT_VALUE", "DESCRIPTION"],
+                 [{"RESULT": "OK" if ok else "ERROR", "RESULT_VALUE": value, "DESCRIPTION": description}])
+
+
+def clean_json(text):
+    """The program builds its JSON by hand: drop the stray commas it can leave
+    (leading, doubled or trailing inside an array or object), outside strings."""
+    out, i, n, in_str = [], 0, len(text), False
+    while i < n:
+        ch = text[i]
+        if in_str:
+            out.append(ch)
+            if ch == "\\" and i + 1 < n:
+                out.append(text[i + 1])
+                i += 1
+            elif ch == '"':
+                in_str = False
+        elif ch == '"':
+            in_str = True
+            out.append(ch)
+        elif ch == ",":
+            j = i + 1
+            while j < n and text[j] in " \t\r\n":
+                j += 1
+            prev = "".join(out).rstrip()[-1:]
+            if not (j < n and text[j] in ",]}") and prev not in ("[", "{", ","):
+                out.append(ch)
+        else:
+            out.append(ch)
+        i += 1
+    return "".join(out)
+
+
+def decode(v):
+    return urllib.parse.unquote(v) if isinstance(v, str) else v
+
+
+def parse_body(text):
+    """[(top key, op, record)] in order; duplicate top keys are all kept; values URL-decoded."""
+    pairs = json.loads(clean_json(text), object_pairs_hook=lambda p: p)
+    out = []
+    for key, arr in pairs:
+        for entry in arr or []:
+            for op, records in entry:
+                for rec in records or []:
+                    out.append((key, op, {k: decode(v) for k, v in rec}))
+    return out
+
+
+# ---------------------------------------------------------------- pages
+
+def member_of_branch(b_idx):
+    return next((m for m in DB["member"] if m["M_BRANCH"] == b_idx), {})
+
+
+def login_S01(p):
+    rows = [m for m in DB["member"] if m["M_ID"] == p.get("IN_M_ID") and m["M_PASSWORD"] == p.get("IN_M_PASSWORD")]
+    return table(["M_IDX", "M_BRANCH", "M_NAME", "M_ID"], rows)
+
+
+def branch_info_S01(p):
+    rows = []
+    for b in DB["branch"]:
+        if b["B_IDX"] == p.get("IN_B_IDX"):
+            m = member_of_branch(b["B_IDX"])
+            rows.append(dict(b, M_NAME=m.get("M_NAME", ""), M_PHONE=m.get("M_PHONE", "")))
+    return table(["B_IDX", "B_TITLE", "B_TEL", "B_REM_GR_COUNT", "PAY_CNT", "M_NAME", "M_PHONE"], rows)
+
+
+def branch_info_T01(body):
+    for key, op, r in parse_body(body):
+        if key == "branch_info_T01":
+            for b in DB["branch"]:
+                if b["B_IDX"] == r.get("B_IDX"):
+                    b.update(B_TITLE=r.get("B_TITLE", b["B_TITLE"]), B_TEL=r.get("B_TEL", b["B_TEL"]))
+            for m in DB["member"]:
+                if m["M_IDX"] == r.get("M_IDX"):
+                    m.update(M_NAME=r.get("M_NAME", m["M_NAME"]), M_PHONE=r.get("M_PHONE", m["M_PHONE"]))
+        elif key == "member_info_T01":
+            member = next((m for m in DB["member"] if m["M_IDX"] == r.get("M_IDX")), None)
+            if member is None:
+                return result(False, description="회원 정보가 없습니다.")
+            member["M_PASSWORD"] = r.get("M_PASSWORD", "")
+    save()
+    return result()
+
+
+def upgrade_omr_m7_list_S01(p):
+    rows = [b for b in DB["board"]
+            if b["B_BRANCH"] == p.get("IN_M_BRANCH", "0") and b["B_BOARD_GUBUN"] == p.get("IN_B_BOARD_GUBUN")]
+    rows.sort(key=lambda b: -int(b["B_IDX"]))
+    return table(["B_IDX", "B_TITLE"], rows)
+
+
+def prog_action_log_T01(body):
+    for key, op, r in parse_body(body):
+        DB["prog_action_log"].append(r)
+    save()
+    return result()
+
+
+QUERIES = {
+    "login_S01": login_S01,
+    "branch_info_S01": branch_info_S01,
+    "upgrade_omr_m7_list_S01": upgrade_omr_m7_list_S01,
+}
+SAVES = {
+    "branch_info_T01": branch_info_T01,
+    "prog_action_log_T01": prog_action_log_T01,
+}
+
+
+def blank_pdf():
+    """A one-page blank PDF (the manuals)."""
+    objs = [b"<< /Type /Catalog /Pages 2 0 R >>",
+            b"<< /Type /Pages /Kids [3 0 R] /Count 1 >>",
+            b"<< /Type /Page /Parent 2 0 R /MediaBox [0 0 595 842] >>"]
+    out, offs = bytearray(b"%PDF-1.4\n"), []
+    for i, o in enumerate(objs, 1):
+        offs.append(len(out))
+        out += b"%d 0 obj\n%s\nendobj\n" % (i, o)
+    xref = len(out)
+    out += b"xref\n0 %d\n0000000000 65535 f \n" % (len(objs) + 1)
+    for o in offs:
+        out += b"%010d 00000 n \n" % o
+    out += b"trailer\n<< /Size %d /Root 1 0 R >>\nstartxref\n%d\n%%%%EOF\n" % (len(objs) + 1, xref)
+    return bytes(out)
+
+
+def html(title, body):
+    return "<!DOCTYPE html><html><head><meta charset='utf-8'><title>%s</title></head><body>%s</body></html>" % (escape(title), body)
+
+
+SETUP_FILES = {"PDFLibNet.dll", "pdfium.dll", "PdfiumViewer.dll", "PdfToImage2.exe"}
+
+
+class Handler(BaseHTTPRequestHandler):
+    def log_message(self, fmt, *args):
+        if os.environ.get("GALTENO_SERVER_LOG"):
+            sys.stderr.write("%s\n" % (fmt % args))
+
+    def send(self, code, body, ctype="application/json; charset=utf-8"):
+        if isinstance(body, (dict, list)):
+            body = json.dumps(body, ensure_ascii=False)
+        if isinstance(body, str):
+            body = body.encode("utf-8")
+        self.send_response(code)
+        self.send_header("Content-Type", ctype)
+        self.send_header("Content-Length", str(len(body)))
+        self.end_headers()
+        self.wfile.write(body)
+
+    def page(self):
+        return os.path.splitext(os.path.basename(urllib.parse.urlparse(self.path).path))[0]
+
+    def do_POST(self):
+        length = int(self.headers.get("Content-Length") or 0)
+        raw = self.rfile.read(length)
+        name = self.page()
+        with LOCK:
+            try:
+                if name in QUERIES:
+                    form = urllib.parse.parse_qs(raw.decode("utf-8"), keep_blank_values=True)
+                    # Keys are read without regard to case; % values are decoded.
+                    params = {k.upper(): decode(v[0]) for k, v in form.items()}
+                    return self.send(200, QUERIES[name](params))
+                if name in SAVES:
+                    return self.send(200, SAVES[name](raw.decode("utf-8")))
+            except Exception as e:  # the program shows DESCRIPTION
+                return self.send(200, result(False, description=str(e)))
+        self.send(404, result(False, description="no page " + name))
+
+    def do_GET(self):
+        path = urllib.parse.unquote(urllib.parse.urlparse(self.path).path)
+        base = os.path.basename(path)
+        q = {k: v[0] for k, v in urllib.parse.parse_qs(urllib.parse.urlparse(self.path).query).items()}
+        if base == "upgrade_view.aspx":
+            b = next((b for b in DB["board"] if str(b["B_IDX"]) == q.get("Hd_B_IDX")), None)
+            if b:
+                return self.send(200, html(b["B_TITLE"], "<h2>%s</h2>" % escape(b["B_TITLE"])), "text/html; charset=utf-8")
+        if base == "pop_manual_movie.aspx":
+            return self.send(200, html("사용설명 동영상", "<p>동영상 %s</p>" % escape(q.get("movie", ""))), "text/html; charset=utf-8")
+        if path.startswith("/setup/GalteNo_setup/"):
+            if base in SETUP_FILES:
+                return self.send(200, b"", "application/octet-stream")
+            if base.endswith(".pdf"):
+                return self.send(200, blank_pdf(), "application/pdf")
+        self.send(404, "not found", "text/plain; charset=utf-8")
+
+
+def main():
+    ap = argparse.ArgumentParser()
+    ap.add_argument("--port", type=int, default=int(os.environ.get("GALTENO_PORT", "8091")))
+    ap.add_argument("--data", default=os.environ.get("GALTENO_DATA") or os.path.expanduser("~/.galteno_server/data.json"))
+    a = ap.parse_args()
+    load(a.data)
+    srv = ThreadingHTTPServer(("127.0.0.1", a.port), Handler)
+    print("GalteNo server on http://127.0.0.1:%d (data %s)" % (a.port, a.data), flush=True)
+    srv.serve_forever()
+
+
+if __name__ == "__main__":
+    main()
