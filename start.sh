@@ -8,4 +8,4 @@ python3 stubs/server/server.py &
 server=$!
 trap 'kill $server' EXIT
 sleep 1
-MONO_IOMAP=all mono src/GalteNo/bin/Debug/net48/GalteNo.exe
+mono src/GalteNo/bin/Debug/net48/GalteNo.exe

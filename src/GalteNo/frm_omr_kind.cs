@@ -297,7 +297,7 @@ namespace GalteNo
             try
             {
                 string basePath = Path.GetFullPath(imagepath);
-                if (!basePath.EndsWith(Path.DirectorySeparatorChar.ToString()))
+                if (!basePath.EndsWith(Path.DirectorySeparatorChar.ToString()) && !basePath.EndsWith("\\"))
                     basePath += Path.DirectorySeparatorChar;
                 // The separator is added so that a sibling folder whose name merely starts the
                 // same way, such as "o_img_file2", fails the prefix test. The comparison ignores
@@ -364,7 +364,7 @@ namespace GalteNo
             if (DialogResult.Yes == MessageBox.Show("정말 삭제하시겠습니까?", "확인"
                 , MessageBoxButtons.YesNo, MessageBoxIcon.Question))
             {
-
+                tbomrsheet.setRowStatus(tbomrsheet.RowPosition, "D");
             }
 
         }

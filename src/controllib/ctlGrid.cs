@@ -141,7 +141,7 @@ namespace controllib
                 wColumn.HeaderText = HdText;
                 wColumn.DataPropertyName = DtName;
                 wColumn.Name = DtName;
-                wColumn.Width = cWid;
+                wColumn.Width = Math.Max(cWid, wColumn.MinimumWidth);
                 switch (cAlign)
                 {
                     case "left":
@@ -171,7 +171,7 @@ namespace controllib
                 wColumn.HeaderText = HdText;
                 wColumn.DataPropertyName = DtName;
                 wColumn.Name = DtName;
-                wColumn.Width = cWid;
+                wColumn.Width = Math.Max(cWid, wColumn.MinimumWidth);
                 switch (cAlign)
                 {
                     case "left":
@@ -201,7 +201,7 @@ namespace controllib
                 wColumn.HeaderText = HdText;
                 wColumn.DataPropertyName = DtName;
                 wColumn.Name = DtName;
-                wColumn.Width = cWid;
+                wColumn.Width = Math.Max(cWid, wColumn.MinimumWidth);
                 switch (cAlign)
                 {
                     case "left":
@@ -408,7 +408,7 @@ namespace controllib
                     wColumn2.HeaderText = GRIDCOLb[i].HeaderText;
                     wColumn2.DataPropertyName = GRIDCOLb[i].DataPropertyName;
                     wColumn2.Name = GRIDCOLb[i].DataPropertyName;
-                    wColumn2.Width = GRIDCOLb[i].Width;
+                    wColumn2.Width = Math.Max(GRIDCOLb[i].Width, wColumn2.MinimumWidth);
                     switch (GRIDCOLb[i].Align)
                     {
                         case "left":
@@ -438,7 +438,7 @@ namespace controllib
                     wColumn2.HeaderText = GRIDCOLb[i].HeaderText;
                     wColumn2.DataPropertyName = GRIDCOLb[i].DataPropertyName;
                     wColumn2.Name = GRIDCOLb[i].DataPropertyName;
-                    wColumn2.Width = GRIDCOLb[i].Width;
+                    wColumn2.Width = Math.Max(GRIDCOLb[i].Width, wColumn2.MinimumWidth);
                     switch (GRIDCOLb[i].Align)
                     {
                         case "left":
@@ -468,7 +468,7 @@ namespace controllib
                     wColumn2.HeaderText = GRIDCOLb[i].HeaderText;
                     wColumn2.DataPropertyName = GRIDCOLb[i].DataPropertyName;
                     wColumn2.Name = GRIDCOLb[i].DataPropertyName;
-                    wColumn2.Width = GRIDCOLb[i].Width;
+                    wColumn2.Width = Math.Max(GRIDCOLb[i].Width, wColumn2.MinimumWidth);
                     switch (GRIDCOLb[i].Align)
                     {
                         case "left":

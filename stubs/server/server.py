@@ -25,9 +25,9 @@ DATA_FILE = ""
 
 def seed():
     return {
-        "branch": [{"B_IDX": "1001", "B_TITLE": "갈테노학원", "B_TEL": "02-123-4567",
+        "branch": [{"B_IDX": "100001", "B_TITLE": "갈테노학원", "B_TEL": "02-123-4567",
                     "B_REM_GR_COUNT": 500, "PAY_CNT": 0}],
-        "member": [{"M_IDX": "1", "M_BRANCH": "1001", "M_ID": "director", "M_PASSWORD": "galteno1234",
+        "member": [{"M_IDX": "1", "M_BRANCH": "100001", "M_ID": "director", "M_PASSWORD": "galteno1234",
                     "M_NAME": "김원장", "M_PHONE": "010-1234-5678"}],
         "board": [
             {"B_IDX": 3, "B_BRANCH": "0", "B_BOARD_GUBUN": "upgrade_omr_m7", "B_TITLE": "자격시험 OMR 채점 기능이 추가되었습니다."},
@@ -35,7 +35,20 @@ def seed():
             {"B_IDX": 1, "B_BRANCH": "0", "B_BOARD_GUBUN": "upgrade_omr_m7", "B_TITLE": "GalteNo 서비스를 시작합니다."},
         ],
         "prog_action_log": [],
+        "omrsheet": [],
+        "omrbogi": [],
+        "omrinfoitem": [],
+        "seq": {},
     }
+
+
+def next_idx(name, start=1):
+    DB["seq"][name] = max(DB["seq"].get(name, start - 1) + 1, start)
+    return DB["seq"][name]
+
+
+def files_dir():
+    return os.path.join(os.path.dirname(os.path.abspath(DATA_FILE)), "files")
 
 
 def load(path):
@@ -167,12 +180,119 @@ def prog_action_log_T01(body):
     return result()
 
 
+O_TYPE_NAMES = {"T": "TOP타이밍", "F": "4박스", "B": "BOTTOM타이밍"}
+OMRSHEET_COLUMNS = ["ROWNO", "CATE", "O_NAME", "O_ACTIVE_NAME", "O_IDX", "O_ACTIVE", "O_IMG_FILE", "O_BRANCH", "GU_BUN",
+                    "O_TYPE", "O_TYPE_NAME", "O_PAPERSIZE", "EDIT_YN", "OMR_KIND", "O_ADD_GUBUN", "O_GYOSI",
+                    "O_BOX_X1", "O_BOX_Y1", "O_BOX_X2", "O_BOX_Y2", "O_SKCNT", "O_TMCNT", "O_ADDSKCNT",
+                    "INFO_CNT", "MUNHANG1_CNT", "MUNHANG2_CNT"]
+
+
+def omrsheet_S01(p):
+    branch = p.get("IN_M_BRANCH", "")
+    rows = []
+    for o in DB["omrsheet"]:
+        if o["O_BRANCH"] not in (branch, "0"):
+            continue
+        if p.get("IN_O_ACTIVE", "") not in ("", o["O_ACTIVE"]):
+            continue
+        rows.append(dict(o, ROWNO="", CATE="기본" if o["O_BRANCH"] == "0" else "지점",
+                         O_ACTIVE_NAME="사용" if o["O_ACTIVE"] == "1" else "사용안함",
+                         O_TYPE_NAME=O_TYPE_NAMES.get(o.get("O_TYPE"), "")))
+    rows.sort(key=lambda o: int(o["O_IDX"]))
+    return table(OMRSHEET_COLUMNS, rows)
+
+
+def omrsheet_T01(body):
+    value = ""
+    for key, op, r in parse_body(body):
+        fields = {k: r[k] for k in ("O_BRANCH", "O_NAME", "O_ACTIVE", "O_IMG_FILE", "GU_BUN", "O_TYPE", "O_GYOSI", "O_PAPERSIZE") if k in r}
+        sheet = next((o for o in DB["omrsheet"] if o["O_IDX"] == r.get("O_IDX")), None)
+        if op == "2":
+            sheet = dict({c: "" for c in OMRSHEET_COLUMNS if c not in ("ROWNO", "CATE", "O_ACTIVE_NAME", "O_TYPE_NAME")},
+                         **fields, O_IDX=str(next_idx("omrsheet", 1)))
+            DB["omrsheet"].append(sheet)
+        elif sheet is None:
+            return result(False, description="OMR 정보가 없습니다.")
+        elif op == "3":
+            sheet.update(fields)
+        elif op == "4":
+            DB["omrsheet"].remove(sheet)
+            for t in ("omrbogi", "omrinfoitem"):
+                DB[t] = [b for b in DB[t] if b["O_IDX"] != sheet["O_IDX"]]
+        value = sheet["O_IDX"]
+    save()
+    return result(value=value)
+
+
+def omrbogi_S01(p):
+    rows = [b for b in DB["omrbogi"] if b["O_IDX"] == p.get("IN_O_IDX")]
+    return table(["O_IDX", "O_GUBUN", "O_MH_GUBUN", "O_BUNHO", "O_BOGIINDEX", "O_TOP", "O_LEFT"], rows)
+
+
+def omrinfoitem_S01(p):
+    rows = [dict(i, O_ITEM_GUBUN=i.get("O_ITEM_GUBUN") or "info", O_ST_IDX2=int(i["O_ST_IDX"] or 0))
+            for i in DB["omrinfoitem"] if i["O_IDX"] == p.get("IN_O_IDX")]
+    rows.sort(key=lambda i: i["O_ST_IDX2"])
+    return table(["O_IDX", "O_ITEM", "O_ST_IDX", "O_EN_IDX", "O_ITEM_GUBUN", "O_NVL", "O_ST_IDX2"], rows)
+
+
+def omrsetting_T01(body):
+    """The corner boxes update the sheet; the bubbles and info items sent replace the old ones."""
+    records = parse_body(body)
+    for key, op, r in records:
+        if key == "omrsheet_T01":
+            sheet = next((o for o in DB["omrsheet"] if o["O_IDX"] == r.get("O_IDX")), None)
+            if sheet is None:
+                return result(False, description="OMR 정보가 없습니다.")
+            sheet.update({k: r[k] for k in ("O_BOX_X1", "O_BOX_Y1", "O_BOX_X2", "O_BOX_Y2") if k in r})
+            DB["omrbogi"] = [b for b in DB["omrbogi"] if b["O_IDX"] != sheet["O_IDX"]]
+            DB["omrinfoitem"] = [i for i in DB["omrinfoitem"] if i["O_IDX"] != sheet["O_IDX"]]
+    for key, op, r in records:
+        if key == "omrbogi_T01":
+            DB["omrbogi"].append(r)
+        elif key == "omrinfoitem_T01":
+            DB["omrinfoitem"].append(dict(r, O_ITEM_GUBUN="info", O_NVL=""))
+    save()
+    return result()
+
+
+def multipart_file(headers, raw):
+    """(file name, bytes) of the first file part of a multipart/form-data body."""
+    boundary = re.search(r'boundary="?([^";]+)"?', headers.get("Content-Type", "")).group(1).encode()
+    for part in raw.split(b"--" + boundary):
+        head, sep, data = part.partition(b"\r\n\r\n")
+        m = re.search(rb'filename="([^"]*)"', head)
+        if sep and m:
+            return m.group(1).decode("utf-8", "replace"), data[:-2] if data.endswith(b"\r\n") else data
+    raise ValueError("no file")
+
+
+def store_upload(folder, name, data):
+    """Stores the file under folder; a name already taken gets a number in front. Answers the name."""
+    folder = os.path.normpath(os.path.join(files_dir(), folder.strip("/")))
+    if not folder.startswith(files_dir()):
+        raise ValueError("file_path")
+    os.makedirs(folder, exist_ok=True)
+    base = os.path.basename(name.replace("\\", "/")) or "file"
+    stored, n = base, 1
+    while os.path.exists(os.path.join(folder, stored)):
+        stored, n = "%d_%s" % (n, base), n + 1
+    with open(os.path.join(folder, stored), "wb") as f:
+        f.write(data)
+    return stored
+
+
 QUERIES = {
+    "omrsheet_S01": omrsheet_S01,
+    "omrbogi_S01": omrbogi_S01,
+    "omrinfoitem_S01": omrinfoitem_S01,
     "login_S01": login_S01,
     "branch_info_S01": branch_info_S01,
     "upgrade_omr_m7_list_S01": upgrade_omr_m7_list_S01,
 }
 SAVES = {
+    "omrsheet_T01": omrsheet_T01,
+    "omrsetting_T01": omrsetting_T01,
     "branch_info_T01": branch_info_T01,
     "prog_action_log_T01": prog_action_log_T01,
 }
@@ -227,6 +347,9 @@ class Handler(BaseHTTPRequestHandler):
         name = self.page()
         with LOCK:
             try:
+                if name == "omr_imagefile_upload":
+                    folder = urllib.parse.parse_qs(urllib.parse.urlparse(self.path).query).get("file_path", [""])[0]
+                    return self.send(200, store_upload(folder, *multipart_file(self.headers, raw)), "text/plain; charset=utf-8")
                 if name in QUERIES:
                     form = urllib.parse.parse_qs(raw.decode("utf-8"), keep_blank_values=True)
                     # Keys are read without regard to case; % values are decoded.
@@ -248,6 +371,10 @@ class Handler(BaseHTTPRequestHandler):
                 return self.send(200, html(b["B_TITLE"], "<h2>%s</h2>" % escape(b["B_TITLE"])), "text/html; charset=utf-8")
         if base == "pop_manual_movie.aspx":
             return self.send(200, html("사용설명 동영상", "<p>동영상 %s</p>" % escape(q.get("movie", ""))), "text/html; charset=utf-8")
+        stored = os.path.normpath(os.path.join(files_dir(), path.lstrip("/")))
+        if stored.startswith(files_dir() + os.sep) and os.path.isfile(stored):
+            with open(stored, "rb") as f:
+                return self.send(200, f.read(), "application/octet-stream")
         if path.startswith("/setup/GalteNo_setup/"):
             if base in SETUP_FILES:
                 return self.send(200, b"", "application/octet-stream")

@@ -5,7 +5,7 @@ using Xunit;
 namespace GalteNo.Tests
 {
     [Collection("server")]
-    public class ConfigTests
+    public class ConfigTests : FormTest
     {
         static frm_config_set Open(frmFrame frame)
         {

@@ -5,7 +5,7 @@ using Xunit;
 namespace GalteNo.Tests
 {
     [Collection("server")]
-    public class StartTests
+    public class StartTests : FormTest
     {
         public static frmFrame LogIn(frmLogin login, string password = "galteno1234")
         {
@@ -13,7 +13,7 @@ namespace GalteNo.Tests
             login.txt_m_id.Text = "director";
             login.txt_m_password.Text = password;
             login.btn_login.PerformClick();
-            return Application.OpenForms.OfType<frmFrame>().FirstOrDefault();
+            return Application.OpenForms.OfType<frmFrame>().LastOrDefault(f => f.Visible);
         }
 
         [Fact]

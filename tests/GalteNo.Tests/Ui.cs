@@ -1,10 +1,22 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 
 namespace GalteNo.Tests
 {
+    /// <summary>
+    /// A test that opens forms: every form still open is closed after it.
+    /// </summary>
+    public abstract class FormTest : IDisposable
+    {
+        public void Dispose()
+        {
+            foreach (Form f in new List<Form>(Application.OpenForms.Cast<Form>())) f.Dispose();
+        }
+    }
+
     /// <summary>
     /// Reaches a form's designer fields and handlers by name, and answers its message boxes.
     /// </summary>

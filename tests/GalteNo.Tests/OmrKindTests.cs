@@ -1,0 +1,122 @@
+using System;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using classsDataTable;
+using Xunit;
+
+namespace GalteNo.Tests
+{
+    [Collection("server")]
+    public class OmrKindTests : FormTest
+    {
+        const string ImagePath = "c:\\GalteNo\\o_img_file\\";
+
+        /// <summary>A white portrait sheet with four black corner boxes and rows of bubbles.</summary>
+        public static string MakeSheetImage(string name)
+        {
+            string file = Path.Combine(Path.GetTempPath(), name);
+            using (Bitmap bmp = new Bitmap(1035, 1470))
+            using (Graphics g = Graphics.FromImage(bmp))
+            {
+                g.Clear(Color.White);
+                foreach (Point p in new[] { new Point(30, 30), new Point(975, 30), new Point(975, 1410), new Point(30, 1410) })
+                    g.FillRectangle(Brushes.Black, p.X, p.Y, 30, 30);
+                for (int row = 0; row < 10; row++)
+                    for (int col = 0; col < 5; col++)
+                        g.DrawEllipse(Pens.Black, 200 + col * 25, 300 + row * 30, 14, 20);
+                bmp.Save(file, System.Drawing.Imaging.ImageFormat.Png);
+            }
+            return file;
+        }
+
+        static frm_omr_kind Open(frmFrame frame)
+        {
+            Ui.Click(frame, "lbl_menu_omr_kind_Click");
+            return Ui.Field<Panel>(frame, "pnl_form").Controls.OfType<frm_omr_kind>().Single();
+        }
+
+        static int RowOf(frm_omr_kind kind, string name)
+        {
+            clsDataTable tb = kind.tbomrsheet;
+            for (int i = 0; i < tb.Rows.Count; i++)
+                if (tb.Rows[i]["O_NAME"].ToString() == name) return i;
+            return -1;
+        }
+
+        static void Select(frm_omr_kind kind, int row)
+        {
+            kind.tbomrsheet.RowPosition = row;
+            Ui.Call(kind, "grd_omr_kind_RowPosChanged", row, -1);
+        }
+
+        [Fact]
+        public void AddedSheetKeepsItsImageAndBubblesAndIsDeleted()
+        {
+            frmLogin login = new frmLogin();
+            frmFrame frame = StartTests.LogIn(login);
+            frm_omr_kind kind = Open(frame);
+
+            // 추가, then 찾기 (which copies the picked image into the image folder), then 저장.
+            string image = MakeSheetImage("omr-kind-test.png");
+            Ui.Click(kind, "btn_add_Click");
+            Ui.Field<TextBox>(kind, "txt_O_NAME").Text = "테스트 OMR";
+            Ui.Field<TextBox>(kind, "txt_O_IMG_FILE").Text = "omr-kind-test.png";
+            File.Copy(image, ImagePath + "omr-kind-test.png", true);
+            Assert.Equal(new[] { "저장 완료" }, Ui.Answering(DialogResult.OK, () => Ui.Click(kind, "btn_save_Click")));
+
+            // Chosen again after a fresh list, the image comes back from the server.
+            File.Delete(ImagePath + "omr-kind-test.png");
+            kind.getData();
+            int row = RowOf(kind, "테스트 OMR");
+            Select(kind, row);
+            Assert.NotNull(Ui.Field<PictureBox>(kind, "pic_omr").Image);
+            string oIdx = kind.tbomrsheet.Rows[row]["O_IDX"].ToString();
+
+            // 설정: three bubbles of question 1 and one info item, saved and read back.
+            Ui.Click(kind, "btn_setting_Click");
+            frm_omr_setting setting = Application.OpenForms.OfType<frm_omr_setting>().Last();
+            Ui.Field<TextBox>(setting, "txtJisunda").Text = "3";
+            Ui.Click(setting, "btn_create_bogi_munhang_Click");
+            Ui.Call(setting, "picOMR_MouseDown", setting, new MouseEventArgs(MouseButtons.Left, 1, 200, 300, 0));
+            Ui.Click(setting, "btn_infoitem_add_Click");
+            DataTableRow(setting, "학번", "1", "8");
+            Assert.Equal(new[] { "저장 완료" }, Ui.Answering(DialogResult.OK, () => Ui.Click(setting, "btn_save_Click")));
+            setting.Close();
+
+            frm_omr_setting again = new frm_omr_setting { O_IDX = oIdx, O_IMG_FILE = kind.tbomrsheet.Rows[row]["O_IMG_FILE"].ToString(), IMG_PATH = ImagePath };
+            again.Show();
+            var bubbles = Ui.Field<PictureBox>(again, "picOMR").Controls.OfType<CtrBogi>().OrderBy(b => b.Left).ToList();
+            Assert.Equal(new[] { "1", "2", "3" }, bubbles.Select(b => b.BogiIndex));
+            Assert.Equal(new[] { 200, 225, 250 }, bubbles.Select(b => b.Left));
+            Assert.All(bubbles, b => Assert.Equal(300, b.Top));
+            clsDataTable items = Ui.Field<clsDataTable>(again, "tbInfoItem");
+            Assert.Equal("학번", items.Rows[0]["O_ITEM"].ToString());
+            again.Close();
+
+            // A second sheet of the same name (spaces aside) is refused.
+            Ui.Click(kind, "btn_add_Click");
+            Ui.Field<TextBox>(kind, "txt_O_NAME").Text = "테스트OMR";
+            Assert.Equal(new[] { "동일한 이름의 OMR 종류명이 이미 있습니다." }, Ui.Answering(DialogResult.OK, () => Ui.Click(kind, "btn_save_Click")));
+            Ui.Click(kind, "btn_cancel_Click");
+
+            // 삭제 then 저장 removes it.
+            Select(kind, RowOf(kind, "테스트 OMR"));
+            Ui.Answering(DialogResult.Yes, () => Ui.Click(kind, "btn_del_Click"));
+            Ui.Answering(DialogResult.OK, () => Ui.Click(kind, "btn_save_Click"));
+            kind.getData();
+            Assert.Equal(-1, RowOf(kind, "테스트 OMR"));
+            frame.Close();
+            login.Close();
+        }
+
+        static void DataTableRow(frm_omr_setting setting, string item, string start, string end)
+        {
+            clsDataTable items = Ui.Field<clsDataTable>(setting, "tbInfoItem");
+            items.Rows[items.Rows.Count - 1]["O_ITEM"] = item;
+            items.Rows[items.Rows.Count - 1]["O_ST_IDX"] = start;
+            items.Rows[items.Rows.Count - 1]["O_EN_IDX"] = end;
+        }
+    }
+}
