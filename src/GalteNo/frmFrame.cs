@@ -68,6 +68,10 @@ namespace GalteNo
             ctlNoticeLine1.Visible = false;
 
             get_notice();
+
+            // Mono scales the controls for its font after the form's own Resize has laid them
+            // out, so the layout is made again here.
+            frmFrame_Resize(sender, e);
         }
 
         WebClient webClient = new WebClient();

@@ -250,6 +250,8 @@ namespace controllib
                     if (tbds_1.Columns.IndexOf("$status") < 0) tbds_1.Columns.Add("$status", Type.GetType("System.String"));
                     if (tbds_1.Columns.IndexOf("_status") < 0) tbds_1.Columns.Add("_status", Type.GetType("System.String"));
                 }
+                // refreshGridHeader builds every column, so none is generated from the table.
+                dGrid1.AutoGenerateColumns = false;
                 dGrid1.DataSource = value;
                 refreshGridHeader();
 
@@ -928,7 +930,7 @@ namespace controllib
             if (tbds_1.Rows[rowidx]["_status"].ToString() == "I")
             {
                 dGrid1.Rows[rowidx].Cells[0].Style.BackColor = Color.LightSkyBlue;
-                int colidx = ((DataTable)dGrid1.DataSource).Columns.IndexOf("$status");
+                int colidx = dGrid1.Columns["$status"].Index;
                 dGrid1.Rows[rowidx].Cells[colidx].Style.BackColor = Color.LightSkyBlue;
             }
 

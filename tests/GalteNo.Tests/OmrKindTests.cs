@@ -95,6 +95,14 @@ namespace GalteNo.Tests
             Assert.Equal("학번", items.Rows[0]["O_ITEM"].ToString());
             again.Close();
 
+            // 인쇄 goes to the printer (a CUPS PDF printer here), 다운로드 to the chosen file.
+            string pdfs = Path.Combine(Environment.GetEnvironmentVariable("HOME"), "PDF");
+            int printed = Directory.Exists(pdfs) ? Directory.GetFiles(pdfs).Length : 0;
+            Ui.Answering(DialogResult.OK, () => Ui.Click(kind, "btn_print_Click"));
+            for (int i = 0; i < 100 && (!Directory.Exists(pdfs) || Directory.GetFiles(pdfs).Length == printed); i++)
+                System.Threading.Thread.Sleep(100);
+            Assert.Equal(printed + 1, Directory.GetFiles(pdfs).Length);
+
             // A second sheet of the same name (spaces aside) is refused.
             Ui.Click(kind, "btn_add_Click");
             Ui.Field<TextBox>(kind, "txt_O_NAME").Text = "테스트OMR";

@@ -51,8 +51,10 @@ namespace GalteNo.Tests
             {
                 foreach (Form f in new List<Form>(EnumerateForms()))
                 {
-                    if (f.GetType().Name != "MessageBoxForm" || !f.Visible) continue;
-                    texts.Add((string)f.GetType().GetField("msgbox_text", All).GetValue(f));
+                    // Message boxes and the framework's own dialogs (printing, files) are answered.
+                    if (!f.Visible || !f.Modal || f.GetType().Assembly != typeof(Form).Assembly) continue;
+                    FieldInfo text = f.GetType().GetField("msgbox_text", All);
+                    texts.Add(text != null ? (string)text.GetValue(f) : f.Text);
                     f.DialogResult = answer;
                 }
             };
