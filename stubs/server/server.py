@@ -16,6 +16,8 @@ import re
 import sys
 import threading
 import urllib.parse
+
+import sheets
 from http.server import BaseHTTPRequestHandler, ThreadingHTTPServer
 
 LOCK = threading.Lock()
@@ -26,9 +28,13 @@ DATA_FILE = ""
 def seed():
     return {
         "branch": [{"B_IDX": "100001", "B_TITLE": "갈테노학원", "B_TEL": "02-123-4567",
-                    "B_REM_GR_COUNT": 500, "PAY_CNT": 0}],
+                    "B_REM_GR_COUNT": 500, "PAY_CNT": 0},
+                   {"B_IDX": "100002", "B_TITLE": "다른학원", "B_TEL": "02-765-4321",
+                    "B_REM_GR_COUNT": 100, "PAY_CNT": 0}],
         "member": [{"M_IDX": "1", "M_BRANCH": "100001", "M_ID": "director", "M_PASSWORD": "galteno1234",
-                    "M_NAME": "김원장", "M_PHONE": "010-1234-5678"}],
+                    "M_NAME": "김원장", "M_PHONE": "010-1234-5678"},
+                   {"M_IDX": "2", "M_BRANCH": "100002", "M_ID": "other", "M_PASSWORD": "galteno5678",
+                    "M_NAME": "이원장", "M_PHONE": "010-2222-3333"}],
         "board": [
             {"B_IDX": 3, "B_BRANCH": "0", "B_BOARD_GUBUN": "upgrade_omr_m7", "B_TITLE": "자격시험 OMR 채점 기능이 추가되었습니다."},
             {"B_IDX": 2, "B_BRANCH": "0", "B_BOARD_GUBUN": "upgrade_omr_m7", "B_TITLE": "모의수능 성적표 양식이 개선되었습니다."},
@@ -38,6 +44,7 @@ def seed():
         "omrsheet": [],
         "omrbogi": [],
         "omrinfoitem": [],
+        "omrbranch": [],
         "seq": {},
     }
 
@@ -59,7 +66,24 @@ def load(path):
             DB = json.load(f)
     else:
         DB = seed()
+        seed_sheets()
         save()
+
+
+def seed_sheets():
+    """The shared sheets (O_BRANCH "0") with their layouts and images."""
+    folder = os.path.join(files_dir(), "OmrRead/OmrFile/OmrSettingFile")
+    os.makedirs(folder, exist_ok=True)
+    for o_idx, name, file, questions in sheets.SHARED:
+        bogi, items = sheets.layout(o_idx, questions)
+        with open(os.path.join(folder, file), "wb") as f:
+            f.write(sheets.draw(bogi).png())
+        (x1, y1), _, (x2, y2), _ = sheets.corners()
+        DB["omrsheet"].append(dict({c: "" for c in OMRSHEET_STORED}, O_IDX=o_idx, O_BRANCH="0", O_NAME=name,
+                                   O_ACTIVE="1", O_IMG_FILE=file, O_TYPE="F", O_GYOSI="1", O_PAPERSIZE="A4",
+                                   O_BOX_X1=str(x1), O_BOX_Y1=str(y1), O_BOX_X2=str(x2), O_BOX_Y2=str(y2)))
+        DB["omrbogi"] += bogi
+        DB["omrinfoitem"] += [dict(i, O_ITEM_GUBUN="info", O_NVL="") for i in items]
 
 
 def save():
@@ -187,6 +211,11 @@ OMRSHEET_COLUMNS = ["ROWNO", "CATE", "O_NAME", "O_ACTIVE_NAME", "O_IDX", "O_ACTI
                     "INFO_CNT", "MUNHANG1_CNT", "MUNHANG2_CNT"]
 
 
+OMRSHEET_SENT = ["O_BRANCH", "O_NAME", "O_ACTIVE", "O_IMG_FILE", "GU_BUN", "O_TYPE", "O_GYOSI", "O_PAPERSIZE",
+                 "EDIT_YN", "O_ADD_GUBUN"]
+OMRSHEET_STORED = [c for c in OMRSHEET_COLUMNS if c not in ("ROWNO", "CATE", "O_ACTIVE_NAME", "O_TYPE_NAME")]
+
+
 def omrsheet_S01(p):
     branch = p.get("IN_M_BRANCH", "")
     rows = []
@@ -195,24 +224,48 @@ def omrsheet_S01(p):
             continue
         if p.get("IN_O_ACTIVE", "") not in ("", o["O_ACTIVE"]):
             continue
-        rows.append(dict(o, ROWNO="", CATE="기본" if o["O_BRANCH"] == "0" else "지점",
+        own = next((b for b in DB["omrbranch"] if b["M_BRANCH"] == branch and b["O_IDX"] == o["O_IDX"]), {})
+        rows.append(dict(o, **own, ROWNO="", CATE="기본" if o["O_BRANCH"] == "0" else "지점",
                          O_ACTIVE_NAME="사용" if o["O_ACTIVE"] == "1" else "사용안함",
                          O_TYPE_NAME=O_TYPE_NAMES.get(o.get("O_TYPE"), "")))
     rows.sort(key=lambda o: int(o["O_IDX"]))
     return table(OMRSHEET_COLUMNS, rows)
 
 
+def add_direct(sheet, org_idx):
+    """OMR 추가: the new row of the branch is a copy of the shared sheet org_idx, with its layout,
+    and its image in the branch's folder."""
+    org = next((o for o in DB["omrsheet"] if o["O_IDX"] == org_idx and o["O_BRANCH"] == "0"), None)
+    if org is None:
+        raise ValueError("공용 OMR이 없습니다.")
+    for k in ("O_BOX_X1", "O_BOX_Y1", "O_BOX_X2", "O_BOX_Y2", "O_SKCNT", "O_TMCNT", "O_ADDSKCNT", "OMR_KIND"):
+        sheet[k] = org.get(k, "")
+    for t in ("omrbogi", "omrinfoitem"):
+        DB[t] += [dict(b, O_IDX=sheet["O_IDX"]) for b in DB[t] if b["O_IDX"] == org_idx]
+    base = os.path.join(files_dir(), "OmrRead/OmrFile/OmrSettingFile")
+    with open(os.path.join(base, org["O_IMG_FILE"]), "rb") as f:
+        sheet["O_IMG_FILE"] = store_upload("OmrRead/OmrFile/OmrSettingFile/branch/" + sheet["O_BRANCH"], org["O_IMG_FILE"], f.read())
+
+
 def omrsheet_T01(body):
     value = ""
     for key, op, r in parse_body(body):
-        fields = {k: r[k] for k in ("O_BRANCH", "O_NAME", "O_ACTIVE", "O_IMG_FILE", "GU_BUN", "O_TYPE", "O_GYOSI", "O_PAPERSIZE") if k in r}
+        fields = {k: r[k] for k in OMRSHEET_SENT if k in r}
         sheet = next((o for o in DB["omrsheet"] if o["O_IDX"] == r.get("O_IDX")), None)
         if op == "2":
-            sheet = dict({c: "" for c in OMRSHEET_COLUMNS if c not in ("ROWNO", "CATE", "O_ACTIVE_NAME", "O_TYPE_NAME")},
-                         **fields, O_IDX=str(next_idx("omrsheet", 1)))
+            sheet = dict({c: "" for c in OMRSHEET_STORED}, **fields, O_IDX=str(next_idx("omrsheet", 20001)))
+            if sheet["O_ADD_GUBUN"] == "ADD_DIRECT":
+                add_direct(sheet, r.get("O_ORG_IDX", ""))
             DB["omrsheet"].append(sheet)
         elif sheet is None:
             return result(False, description="OMR 정보가 없습니다.")
+        elif op == "3" and sheet["O_BRANCH"] == "0" and r.get("O_BRANCH", "0") != "0":
+            # 타이틀 편집 of a shared sheet: the branch's own image, for that branch alone.
+            own = next((b for b in DB["omrbranch"] if b["M_BRANCH"] == r["O_BRANCH"] and b["O_IDX"] == sheet["O_IDX"]), None)
+            if own is None:
+                own = {"M_BRANCH": r["O_BRANCH"], "O_IDX": sheet["O_IDX"]}
+                DB["omrbranch"].append(own)
+            own.update({k: r[k] for k in ("EDIT_YN", "O_IMG_FILE") if k in r})
         elif op == "3":
             sheet.update(fields)
         elif op == "4":
