@@ -21,11 +21,30 @@ using System;
 
                 string[] B_TP_SELKWA = null;
 
+                /// <summary>
+                /// 시험 구분 (TS_TESTTYPE) and the log prefix of the screen.
+                /// </summary>
+                string TS_TESTTYPE = "qex";
+                string LOG_GUBUN = "자격시험:";
+
                 public frm_test_insert_qex()
                 {
                     InitializeComponent();
 
                     B_TP_SELKWA = new string[] { "A", "B" };
+                }
+
+                /// <summary>
+                /// The same screen for another test type with one question set (TP_SELKWA "0"):
+                /// the second tab is left out.
+                /// </summary>
+                protected frm_test_insert_qex(string testtype, string log_gubun) : this()
+                {
+                    TS_TESTTYPE = testtype;
+                    LOG_GUBUN = log_gubun;
+                    B_TP_SELKWA = new string[] { "0" };
+                    tab1.TabPages.Remove(tabPage1);
+                    tabPage0.Text = "문항정보";
                 }
 
                 #region 폼 로딩
@@ -95,7 +114,7 @@ using System;
 
                     #region 하단 그리드
 
-                    for (int i = 0; i < 2; ++i)
+                    for (int i = 0; i < B_TP_SELKWA.Length; ++i)
                     {
                         // Grids are found by the names grd_testprob0 and grd_testprob1, so index i
                         // must match the designer names.
@@ -145,22 +164,22 @@ using System;
                     tbtestsheet = new classsDataTable.clsDataTable(grd_testsheet);
 
                     dataConn db = new dataConn();
-                    // The search is always limited to the qex test type and the current branch.
+                    // The search is always limited to the screen's test type and the current branch.
                     // The title is percent-encoded before it goes into the request string.
                     string jsonstr = "IN_M_BRANCH=" + dataConn.M_BRANCH +
                                             ",IN_TS_TITLE=" + Uri.EscapeUriString(txt_omr_kind_name.Text) +
-                                            ",IN_TS_TESTTYPE=qex" +
+                                            ",IN_TS_TESTTYPE=" + TS_TESTTYPE +
                                             ",IN_TS_ACTIVE=" + cbo_use_yn.SelectedItem;
 
                     db.requestSData("/job_app/galteno/testsheet_S01.aspx", jsonstr, ref tbtestsheet);
                     grd_testsheet.DataSource = tbtestsheet;
 
-                    dataConn.AddLog("자격시험:" + this.Text + ":검색", jsonstr);
+                    dataConn.AddLog(LOG_GUBUN + this.Text + ":검색", jsonstr);
                 }
 
                 private void ClearInfo()
                 {
-                    for (int i = 0; i < 2; i++)
+                    for (int i = 0; i < B_TP_SELKWA.Length; i++)
                     {
                         if (tbtestprob[i] != null) tbtestprob[i].ClearData();
                     }
@@ -218,7 +237,7 @@ using System;
                     dataConn db = new dataConn();
 
                     string jsonstr = string.Empty;
-                    for (int i = 0; i < 2; i++)
+                    for (int i = 0; i < B_TP_SELKWA.Length; i++)
                     {
                         // The sheet index comes from the table's current position, and the same
                         // query runs once per version letter in B_TP_SELKWA.
@@ -259,7 +278,7 @@ using System;
 
                     txt_TS_TITLE.Focus();
 
-                    dataConn.AddLog("자격시험:" + this.Text + ":추가", "");
+                    dataConn.AddLog(LOG_GUBUN + this.Text + ":추가", "");
                 }
 
                 private void btn_cancel_Click(object sender, EventArgs e)
@@ -267,7 +286,7 @@ using System;
                     tbtestsheet.CancelRow(tbtestsheet.RowPosition);
                     if (tbtestsheet.Rows.Count == 0) ClearInfo();
 
-                    dataConn.AddLog("자격시험:" + this.Text + ":취소", "");
+                    dataConn.AddLog(LOG_GUBUN + this.Text + ":취소", "");
                 }
 
                 private void btn_del_Click(object sender, EventArgs e)
@@ -313,7 +332,7 @@ using System;
                         }
 
                         MessageBox.Show("삭제 완료");
-                        dataConn.AddLog("자격시험:" + this.Text + ":저장", "TS_IDX=" + deletedTsIdx);
+                        dataConn.AddLog(LOG_GUBUN + this.Text + ":저장", "TS_IDX=" + deletedTsIdx);
                     }
                     else
                     {
@@ -342,7 +361,7 @@ using System;
                     }
 
                     StringBuilder sbtestsheet = new StringBuilder();
-                    StringBuilder[] sbtestprob = new StringBuilder[2];
+                    StringBuilder[] sbtestprob = new StringBuilder[B_TP_SELKWA.Length];
 
                     DataRow dr = tbtestsheet.Rows[tbtestsheet.RowPosition];
 
@@ -380,13 +399,13 @@ using System;
                                                     "    \"TS_AREA_TITLE3\":\"" + Uri.EscapeUriString(Operator.ToSafeString(dr["TS_AREA_TITLE3"]).Trim()) + "\",\r\n" +
                                                     "    \"TS_ACTIVE\":\"" + Operator.ToSafeString(dr["TS_ACTIVE"]).Trim() + "\",\r\n" +
                                                     "    \"TS_BOGI_TYPE\":\"" + Operator.ToSafeString(dr["TS_BOGI_TYPE"]).Trim() + "\",\r\n" +
-                                                    "    \"TS_TESTTYPE\":\"qex\",\r\n" +
+                                                    "    \"TS_TESTTYPE\":\"" + TS_TESTTYPE + "\",\r\n" +
                                                     "    \"TS_KWAMOK\":\"" + Operator.ToSafeString(dr["TS_KWAMOK"]).Trim() + "\"\r\n" +
                                                     "}]}\r\n");
 
 
                     classsDataTable.clsDataTable tbprob;
-                    for (int i = 0; i < 2; i++)
+                    for (int i = 0; i < B_TP_SELKWA.Length; i++)
                     {
                         tbprob = new classsDataTable.clsDataTable();
                         tbprob = tbtestprob[i];
@@ -414,10 +433,10 @@ using System;
 
 
                     string jsondata = "{\r\n" +
-                                                    "                          \"testsheet_T01\":[" + sbtestsheet.ToString() + "],\r\n" +
-                                                    "                          \"testprob_T01\":[" + sbtestprob[0].ToString() + "],\r\n" +
-                                                    "                          \"testprob_T01\":[" + sbtestprob[1].ToString() + "]\r\n" +
-                                                    "                      }";
+                                                    "                          \"testsheet_T01\":[" + sbtestsheet.ToString() + "]";
+                    for (int i = 0; i < B_TP_SELKWA.Length; i++)
+                        jsondata += ",\r\n                          \"testprob_T01\":[" + sbtestprob[i].ToString() + "]";
+                    jsondata += "\r\n                      }";
 
                     dataConn db = new dataConn();
                     DataTable table = db.requestData("/job_app/galteno/testsheet_T01.aspx", jsondata);
@@ -431,13 +450,13 @@ using System;
                         // (3), not a second insert.
                         tbtestsheet.setRowStatus(tbtestsheet.RowPosition, "");
 
-                        for (int i = 0; i < 2; i++)
+                        for (int i = 0; i < B_TP_SELKWA.Length; i++)
                         {
                             for (int j = 0; j < tbtestprob[i].Rows.Count; j++) tbtestprob[i].setRowStatus(j, "");
                         }
 
                         MessageBox.Show("저장 완료");
-                        dataConn.AddLog("자격시험:" + this.Text + ":저장", "TS_IDX=" + Operator.ToSafeString(dr["TS_IDX"]) + ",TS_TITLE=" + Operator.ToSafeString(dr["TS_TITLE"]));
+                        dataConn.AddLog(LOG_GUBUN + this.Text + ":저장", "TS_IDX=" + Operator.ToSafeString(dr["TS_IDX"]) + ",TS_TITLE=" + Operator.ToSafeString(dr["TS_TITLE"]));
                     }
                     else
                     {
@@ -565,7 +584,7 @@ using System;
                         }
                     }
 
-                    dataConn.AddLog("자격시험:" + btn_excel_paste.Text, "");
+                    dataConn.AddLog(LOG_GUBUN + btn_excel_paste.Text, "");
                 }
 
                 private void btn_sample_download_Click(object sender, EventArgs e)
@@ -608,7 +627,7 @@ using System;
             if (tbtestsheet.RowPosition < 0) return;
 
             int sCnt = Operator.ToSafeInt(txt_TS_PROBCNT.Text);
-            for (int i=0;i<2;i++)
+            for (int i=0;i<B_TP_SELKWA.Length;i++)
             {
                 classsDataTable.clsDataTable tbprob = new classsDataTable.clsDataTable();
 

@@ -934,7 +934,7 @@ namespace controllib
                 dGrid1.Rows[rowidx].Cells[colidx].Style.BackColor = Color.LightSkyBlue;
             }
 
-            if (dGrid1.CurrentCell == null) return;
+            if (dGrid1.Rows.Count == 0) return;
             int pos = 0;
             for (int i = 0; i < dGrid1.Columns.Count; i++)
             {

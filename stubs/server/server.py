@@ -17,6 +17,7 @@ import sys
 import threading
 import urllib.parse
 
+import samples
 import sheets
 from http.server import BaseHTTPRequestHandler, ThreadingHTTPServer
 
@@ -45,6 +46,8 @@ def seed():
         "omrbogi": [],
         "omrinfoitem": [],
         "omrbranch": [],
+        "testsheet": [],
+        "testprob": [],
         "seq": {},
     }
 
@@ -335,7 +338,108 @@ def store_upload(folder, name, data):
     return stored
 
 
+TESTSHEET_FIELDS = ["TS_IDX", "TS_BRANCH", "TS_TITLE", "TS_PROBCNT", "TS_AREA_TITLE1", "TS_AREA_TITLE2", "TS_AREA_TITLE3",
+                    "TS_ACTIVE", "TS_BOGI_TYPE", "TS_TESTTYPE", "TS_KWAMOK"]
+TESTPROB_FIELDS = ["TP_TS_IDX", "TP_SELKWA", "TP_NUMBER", "TP_AREA1", "TP_AREA2", "TP_AREA3", "TP_MH_GUBUN", "TP_ANSWER", "TP_BAEJUM"]
+MH_GUBUN_NAMES = {"1": "객관식", "2": "주관식(점수)", "3": "주관식(숫자답안)"}
+
+# 모의수능 과목과 선택과목: TK_KWAMOK, 이름, 문항수, 선택과목들
+KWAMOK = [
+    ("1", "국어", 45, ["화법과작문", "언어와매체"]),
+    ("2", "수학", 30, ["확률과통계", "미적분", "기하"]),
+    ("3", "영어", 45, []),
+    ("4", "탐구", 20, ["생활과윤리", "윤리와사상", "한국지리", "세계지리", "동아시아사", "세계사", "경제", "정치와법",
+                     "사회문화", "물리학I", "화학I", "생명과학I", "지구과학I", "물리학II", "화학II", "생명과학II", "지구과학II"]),
+    ("5", "한국사", 20, []),
+]
+
+
+def kwamok_name(code):
+    return next((k[1] for k in KWAMOK if k[0] == code), "")
+
+
+def testkwamok_S01(p):
+    columns = ["TK_KWAMOK", "TK_KWAMOK_NAME", "TK_PROBCNT", "SELKWA_CNT"] + ["TSK_SELKWA_NAME_%d" % i for i in range(1, 18)]
+    rows = []
+    if p.get("IN_TK_TESTTYPE") == "msu":
+        for code, name, probcnt, electives in KWAMOK:
+            row = {"TK_KWAMOK": code, "TK_KWAMOK_NAME": name, "TK_PROBCNT": probcnt, "SELKWA_CNT": len(electives)}
+            row.update({"TSK_SELKWA_NAME_%d" % (i + 1): e for i, e in enumerate(electives)})
+            rows.append(row)
+    return table(columns, rows)
+
+
+def testsheet_S01(p):
+    rows = []
+    for t in DB["testsheet"]:
+        if t["TS_BRANCH"] != p.get("IN_M_BRANCH"):
+            continue
+        if "IN_TS_TESTTYPE" in p and t["TS_TESTTYPE"] != p["IN_TS_TESTTYPE"]:
+            continue
+        if p.get("IN_TS_ACTIVE", "") not in ("", t["TS_ACTIVE"]) or p.get("IN_TS_TITLE", "") not in t["TS_TITLE"]:
+            continue
+        rows.append(dict(t, TS_ACTIVE_NAME="사용" if t["TS_ACTIVE"] == "1" else "사용안함",
+                         TS_KWAMOK_NAME=kwamok_name(t["TS_KWAMOK"]) if t["TS_TESTTYPE"] == "msu" else ""))
+    rows.sort(key=lambda t: -int(t["TS_IDX"]))
+    return table(["ROWNO", "TS_TITLE", "TS_KWAMOK_NAME", "TS_ACTIVE_NAME"] + TESTSHEET_FIELDS, rows)
+
+
+def testsheet_T01(body):
+    """The test (op 2 insert, 3 update, 4 delete with its questions); the question rows of the
+    body, under one testprob_T01 key per elective or form, replace the test's old ones."""
+    records = parse_body(body)
+    ts_idx = ""
+    for key, op, r in records:
+        if key != "testsheet_T01":
+            continue
+        sheet = next((t for t in DB["testsheet"] if t["TS_IDX"] == r.get("TS_IDX")), None)
+        if op == "2":
+            sheet = dict({c: r.get(c, "") for c in TESTSHEET_FIELDS}, TS_IDX=str(next_idx("testsheet", 1)))
+            DB["testsheet"].append(sheet)
+        elif sheet is None:
+            return result(False, description="시험 정보가 없습니다.")
+        elif op == "3":
+            sheet.update({c: r[c] for c in TESTSHEET_FIELDS if c in r and c != "TS_IDX"})
+        elif op == "4":
+            DB["testsheet"].remove(sheet)
+            DB["testprob"] = [q for q in DB["testprob"] if q["TP_TS_IDX"] != sheet["TS_IDX"]]
+        ts_idx = sheet["TS_IDX"]
+    probs = [dict({c: r.get(c, "") for c in TESTPROB_FIELDS}, TP_TS_IDX=ts_idx) for key, op, r in records if key == "testprob_T01"]
+    if any(key == "testprob_T01" for key, op, r in records):
+        DB["testprob"] = [q for q in DB["testprob"] if q["TP_TS_IDX"] != ts_idx] + probs
+    save()
+    return result(value=ts_idx)
+
+
+def number(v):
+    try:
+        return int(float(v))
+    except ValueError:
+        return 0
+
+
+def test_questions(ts_idx, selkwa=""):
+    rows = [dict(q, TP_MH_GUBUN_NAME=MH_GUBUN_NAMES.get(q["TP_MH_GUBUN"], ""), TP_NUMBER2=number(q["TP_NUMBER"]))
+            for q in DB["testprob"] if q["TP_TS_IDX"] == ts_idx and selkwa in ("", q["TP_SELKWA"])]
+    rows.sort(key=lambda q: (q["TP_SELKWA"], q["TP_NUMBER2"]))
+    return rows
+
+
+def testprob_r_S01(p):
+    return table(["TP_NUMBER", "TP_ANSWER", "TP_BAEJUM", "TP_AREA1", "TP_AREA2", "TP_MH_GUBUN", "TP_MH_GUBUN_NAME",
+                  "TP_TS_IDX", "TP_SELKWA", "TP_NUMBER2"], test_questions(p.get("IN_TS_IDX", ""), p.get("IN_SELKWA", "")))
+
+
+def testprob_S01(p):
+    return table(["TP_NUMBER", "TP_ANSWER", "TP_BAEJUM", "TP_MH_GUBUN", "TP_AREA1", "TP_AREA2", "TP_SELKWA"],
+                 test_questions(p.get("IN_TS_IDX", "")))
+
+
 QUERIES = {
+    "testkwamok_S01": testkwamok_S01,
+    "testsheet_S01": testsheet_S01,
+    "testprob_r_S01": testprob_r_S01,
+    "testprob_S01": testprob_S01,
     "omrsheet_S01": omrsheet_S01,
     "omrbogi_S01": omrbogi_S01,
     "omrinfoitem_S01": omrinfoitem_S01,
@@ -344,6 +448,7 @@ QUERIES = {
     "upgrade_omr_m7_list_S01": upgrade_omr_m7_list_S01,
 }
 SAVES = {
+    "testsheet_T01": testsheet_T01,
     "omrsheet_T01": omrsheet_T01,
     "omrsetting_T01": omrsetting_T01,
     "branch_info_T01": branch_info_T01,
@@ -431,6 +536,9 @@ class Handler(BaseHTTPRequestHandler):
         if path.startswith("/setup/GalteNo_setup/"):
             if base in SETUP_FILES:
                 return self.send(200, b"", "application/octet-stream")
+            if base in samples.SAMPLES:
+                return self.send(200, samples.xlsx(samples.SAMPLES[base]),
+                                 "application/vnd.openxmlformats-officedocument.spreadsheetml.sheet")
             if base.endswith(".pdf"):
                 return self.send(200, blank_pdf(), "application/pdf")
         self.send(404, "not found", "text/plain; charset=utf-8")

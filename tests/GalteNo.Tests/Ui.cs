@@ -26,12 +26,19 @@ namespace GalteNo.Tests
 
         public static T Field<T>(object owner, string name)
         {
-            return (T)owner.GetType().GetField(name, All).GetValue(owner);
+            for (Type t = owner.GetType(); t != null; t = t.BaseType)
+                if (t.GetField(name, All) != null) return (T)t.GetField(name, All).GetValue(owner);
+            throw new MissingFieldException(owner.GetType().Name, name);
         }
 
         public static object Call(object owner, string name, params object[] args)
         {
-            return owner.GetType().GetMethod(name, All).Invoke(owner, args);
+            for (Type t = owner.GetType(); t != null; t = t.BaseType)
+            {
+                MethodInfo m = t.GetMethod(name, All | BindingFlags.DeclaredOnly);
+                if (m != null) return m.Invoke(owner, args);
+            }
+            throw new MissingMethodException(owner.GetType().Name, name);
         }
 
         public static void Click(object owner, string handler)
