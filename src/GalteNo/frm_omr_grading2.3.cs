@@ -603,10 +603,10 @@ namespace GalteNo
                 {
                     continue;
                 }
-                System.IO.FileStream fs = new System.IO.FileStream(selectedpath + "\\" + imgname, System.IO.FileMode.Open, System.IO.FileAccess.Read);
+                System.IO.FileStream fs = new System.IO.FileStream(Path.Combine(selectedpath, imgname), System.IO.FileMode.Open, System.IO.FileAccess.Read);
                 Bitmap b = (Bitmap)Image.FromStream(fs);
                 // Tag carries the source path along with the bitmap into GradingProcess.
-                b.Tag = (object)(selectedpath + "\\" + imgname);
+                b.Tag = (object)(Path.Combine(selectedpath, imgname));
                 fs.Close();
                 this.GradingProcess(ref b);
                 b.Dispose();

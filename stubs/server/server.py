@@ -48,6 +48,9 @@ def seed():
         "omrbranch": [],
         "testsheet": [],
         "testprob": [],
+        "test_result": [],
+        "gr_count_log": [],
+        "branchpay": [],
         "seq": {},
     }
 
@@ -435,7 +438,67 @@ def testprob_S01(p):
                  test_questions(p.get("IN_TS_IDX", "")))
 
 
+RESULT_FIELDS = ["TR_IDX", "TR_TS_IDX", "TR_BRANCH", "TR_STU_NO", "TR_M_NAME", "TR_CLASS_NAME", "TR_PROBOX", "TR_ANSWER",
+                 "TR_PSCORE", "TR_TSCORE", "TR_TESTDT", "TR_TIME_STAMP", "TR_OMR_IMAGE", "TR_UID", "TR_O_IDX", "TR_GYOSI",
+                 "TR_ABC", "TR_SELKWA"]
+
+
+def month_of(testdt):
+    """yyyy-MM of a test date written yyyy-MM-dd or, by a culture's short date, M/d/yyyy."""
+    m = re.match(r"(\d{4})-(\d{1,2})", testdt)
+    if m:
+        return "%s-%02d" % (m.group(1), int(m.group(2)))
+    m = re.match(r"(\d{1,2})/(\d{1,2})/(\d{4})", testdt)
+    return "%s-%02d" % (m.group(3), int(m.group(1))) if m else ""
+
+
+def results(branch, ts_idx):
+    return [r for r in DB["test_result"] if r["TR_BRANCH"] == branch and r["TR_TS_IDX"] == ts_idx]
+
+
+def branchpay_S01(p):
+    return table(["B_IDX"], [b for b in DB["branchpay"] if b["B_IDX"] == p.get("IN_M_BRANCH")])
+
+
+def timestamp_S01(p):
+    stamps = sorted({r["TR_TIME_STAMP"] for r in results(p.get("IN_M_BRANCH"), p.get("IN_TS_IDX"))
+                     if month_of(r["TR_TESTDT"]) == p.get("IN_YYYYMM")}, reverse=True)
+    return table(["TR_TIME_STAMP"], [{"TR_TIME_STAMP": t} for t in stamps])
+
+
+def test_result_S01(p):
+    rows = [r for r in results(p.get("IN_TR_BRANCH"), p.get("IN_TR_TS_IDX"))
+            if month_of(r["TR_TESTDT"]) == p.get("IN_YYYYMM") and p.get("IN_TIME_STAMP", "") in ("", r["TR_TIME_STAMP"])]
+    rows.sort(key=lambda r: int(r["TR_IDX"]))
+    return table(RESULT_FIELDS, rows)
+
+
+def test_result_T01(body):
+    """Saves results (op 1: new without TR_IDX, else an update) and lowers the branch's remaining
+    gradings by the new ones; test_result_delete_T01 deletes."""
+    new = {}
+    for key, op, r in parse_body(body):
+        if key in ("test_result_T01", "test_result_qex_T01"):
+            old = next((t for t in DB["test_result"] if r.get("TR_IDX") and t["TR_IDX"] == r["TR_IDX"]), None)
+            if old is None:
+                old = {"TR_IDX": str(next_idx("test_result", 1))}
+                DB["test_result"].append(old)
+                new[r.get("TR_BRANCH")] = new.get(r.get("TR_BRANCH"), 0) + 1
+            old.update({k: r[k] for k in RESULT_FIELDS if k in r and k != "TR_IDX"})
+        elif key in ("test_result_T02", "test_result_qex_T02"):
+            DB["gr_count_log"].append(r)
+        elif key == "test_result_delete_T01":
+            DB["test_result"] = [t for t in DB["test_result"] if t["TR_IDX"] != r.get("TR_IDX")]
+    for b in DB["branch"]:
+        b["B_REM_GR_COUNT"] = int(b["B_REM_GR_COUNT"]) - new.get(b["B_IDX"], 0)
+    save()
+    return result()
+
+
 QUERIES = {
+    "branchpay_S01": branchpay_S01,
+    "timestamp_S01": timestamp_S01,
+    "test_result_S01": test_result_S01,
     "testkwamok_S01": testkwamok_S01,
     "testsheet_S01": testsheet_S01,
     "testprob_r_S01": testprob_r_S01,
@@ -448,6 +511,7 @@ QUERIES = {
     "upgrade_omr_m7_list_S01": upgrade_omr_m7_list_S01,
 }
 SAVES = {
+    "test_result_T01": test_result_T01,
     "testsheet_T01": testsheet_T01,
     "omrsheet_T01": omrsheet_T01,
     "omrsetting_T01": omrsetting_T01,

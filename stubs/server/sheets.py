@@ -8,40 +8,62 @@ BOX = 30                   # corner boxes
 MARK_W, MARK_H = 16, 20    # a bubble, as the graders read it
 
 
+RED = (220, 60, 60)         # bubbles are printed in red, which the graders do not read as a mark
+BLACK = (0, 0, 0)
+GREY = (160, 160, 160)
+
+
 class Page:
     def __init__(self, w=W, h=H):
         self.w, self.h = w, h
-        self.px = bytearray(b"\xff" * (w * h))
+        self.px = bytearray(b"\xff" * (w * h * 3))
 
-    def rect(self, x, y, w, h, v=0):
+    def put(self, x, y, color):
+        if 0 <= x < self.w and 0 <= y < self.h:
+            self.px[(y * self.w + x) * 3:(y * self.w + x) * 3 + 3] = bytes(color)
+
+    def rect(self, x, y, w, h, color=BLACK):
         for yy in range(max(y, 0), min(y + h, self.h)):
-            self.px[yy * self.w + max(x, 0):yy * self.w + min(x + w, self.w)] = bytes([v]) * (min(x + w, self.w) - max(x, 0))
+            start, end = max(x, 0), min(x + w, self.w)
+            self.px[(yy * self.w + start) * 3:(yy * self.w + end) * 3] = bytes(color) * (end - start)
 
-    def ellipse(self, x, y, w, h, fill=False):
+    def ellipse(self, x, y, w, h, color=RED, fill=False):
         cx, cy, rx, ry = x + w / 2.0, y + h / 2.0, w / 2.0, h / 2.0
         for yy in range(y, y + h + 1):
             for xx in range(x, x + w + 1):
                 d = ((xx - cx) / rx) ** 2 + ((yy - cy) / ry) ** 2
                 if d <= 1.0 and (fill or d >= 0.72):
-                    if 0 <= xx < self.w and 0 <= yy < self.h:
-                        self.px[yy * self.w + xx] = 0
+                    self.put(xx, yy, color)
 
     def png(self):
-        raw = b"".join(b"\x00" + bytes(self.px[y * self.w:(y + 1) * self.w]) for y in range(self.h))
+        row = self.w * 3
+        raw = b"".join(b"\x00" + bytes(self.px[y * row:(y + 1) * row]) for y in range(self.h))
         def chunk(t, d):
             return struct.pack(">I", len(d)) + t + d + struct.pack(">I", zlib.crc32(t + d) & 0xffffffff)
-        return (b"\x89PNG\r\n\x1a\n" + chunk(b"IHDR", struct.pack(">IIBBBBB", self.w, self.h, 8, 0, 0, 0, 0))
+        return (b"\x89PNG\r\n\x1a\n" + chunk(b"IHDR", struct.pack(">IIBBBBB", self.w, self.h, 8, 2, 0, 0, 0))
                 + chunk(b"IDAT", zlib.compress(raw, 6)) + chunk(b"IEND", b""))
 
 
-def layout(o_idx, questions=20, choices=5, id_digits=8):
-    """Bubbles and info items of a four-box sheet: the student number (학번) as id_digits columns
-    of 0-9, then the questions in blocks of ten rows."""
-    bogi, items = [], [{"O_IDX": o_idx, "O_ITEM": "학번", "O_ST_IDX": "1", "O_EN_IDX": str(id_digits)}]
+JAUM = "ㄱㄴㄷㄹㅁㅂㅅㅇㅈㅊㅋㅌㅍㅎ"
+MOUM = "ㅏㅑㅓㅕㅗㅛㅜㅠㅡㅣㅐㅒㅔㅖㅘㅚㅝㅟㅢ"
+
+
+def layout(o_idx, questions=20, choices=5, id_digits=8, name_letters=3):
+    """Bubbles and info items of a four-box sheet, as 설정 places them: the student number (학번)
+    as id_digits columns of 0-9, the name (성명) as three columns a letter (초성 ㄱ-ㅎ, 중성 ㅏ-ㅢ,
+    종성 ㄱ-ㅎ), then the questions in blocks of ten rows."""
+    bogi = []
+    items = [{"O_IDX": o_idx, "O_ITEM": "학번", "O_ST_IDX": "1", "O_EN_IDX": str(id_digits)},
+             {"O_IDX": o_idx, "O_ITEM": "성명", "O_ST_IDX": str(id_digits + 1), "O_EN_IDX": str(id_digits + 3 * name_letters)}]
+
+    def column(bunho, left, top, marks):
+        for d, mark in enumerate(marks):
+            bogi.append({"O_IDX": o_idx, "O_GUBUN": "info", "O_MH_GUBUN": "0", "O_BUNHO": str(bunho),
+                         "O_BOGIINDEX": mark, "O_TOP": str(top + 28 * d), "O_LEFT": str(left)})
     for c in range(id_digits):
-        for d in range(10):
-            bogi.append({"O_IDX": o_idx, "O_GUBUN": "info", "O_MH_GUBUN": "0", "O_BUNHO": str(c + 1),
-                         "O_BOGIINDEX": str(d), "O_TOP": str(260 + 30 * d), "O_LEFT": str(90 + 25 * c)})
+        column(c + 1, 90 + 25 * c, 260, "0123456789")
+    for c in range(3 * name_letters):
+        column(id_digits + 1 + c, 90 + 25 * c, 600, MOUM if c % 3 == 1 else JAUM)
     for q in range(questions):
         block, row = divmod(q, 10)
         for ch in range(choices):
@@ -56,14 +78,16 @@ def corners():
 
 
 def draw(bogi, marked=()):
-    """The sheet with every bubble drawn; the (O_BUNHO, O_BOGIINDEX, O_GUBUN) in marked filled."""
+    """The sheet with every bubble drawn; the (O_BUNHO, O_BOGIINDEX, O_GUBUN) in marked filled black."""
     page = Page()
     for x, y in corners():
         page.rect(x, y, BOX, BOX)
-    page.rect(150, 120, W - 300, 40, 160)   # where the title is printed
+    page.rect(150, 120, W - 300, 40, GREY)   # where the title is printed
     for b in bogi:
-        fill = (b["O_BUNHO"], b["O_BOGIINDEX"], b["O_GUBUN"]) in marked
-        page.ellipse(int(b["O_LEFT"]), int(b["O_TOP"]), MARK_W, MARK_H, fill)
+        if (b["O_BUNHO"], b["O_BOGIINDEX"], b["O_GUBUN"]) in marked:
+            page.ellipse(int(b["O_LEFT"]), int(b["O_TOP"]), MARK_W, MARK_H, BLACK, True)
+        else:
+            page.ellipse(int(b["O_LEFT"]), int(b["O_TOP"]), MARK_W, MARK_H)
     return page
 
 

@@ -7,10 +7,10 @@ namespace GalteNo.Tests
     [Collection("server")]
     public class StartTests : FormTest
     {
-        public static frmFrame LogIn(frmLogin login, string password = "galteno1234")
+        public static frmFrame LogIn(frmLogin login, string password = "galteno1234", string id = "director")
         {
             login.Show();
-            login.txt_m_id.Text = "director";
+            login.txt_m_id.Text = id;
             login.txt_m_password.Text = password;
             login.btn_login.PerformClick();
             return Application.OpenForms.OfType<frmFrame>().LastOrDefault(f => f.Visible);

@@ -60,9 +60,10 @@ namespace GalteNo.Tests
                 {
                     // Message boxes and the framework's own dialogs (printing, files) are answered.
                     if (!f.Visible || !f.Modal || f.GetType().Assembly != typeof(Form).Assembly) continue;
+                    // A message box gets the answer; a dialog (printing, files, folders) is accepted.
                     FieldInfo text = f.GetType().GetField("msgbox_text", All);
                     texts.Add(text != null ? (string)text.GetValue(f) : f.Text);
-                    f.DialogResult = answer;
+                    f.DialogResult = text != null ? answer : DialogResult.OK;
                 }
             };
             timer.Start();

@@ -1,0 +1,108 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using classsDataTable;
+using ClosedXML.Excel;
+using Xunit;
+
+namespace GalteNo.Tests
+{
+    [Collection("server")]
+    public class GradingTests : FormTest
+    {
+        static readonly string[] Key = "1 2 3 4 5 1 2 3 4 5 1 2 3 4 5 1 2 3 4 5".Split(' ');
+
+        static string[] Marked(params (int q, string mark)[] changes)
+        {
+            string[] answers = (string[])Key.Clone();
+            foreach (var c in changes) answers[c.q - 1] = c.mark;
+            return answers;
+        }
+
+        static frm_omr_grading2 Open(frmFrame frame, string ts_idx)
+        {
+            frm_omr_grading2 grading = new frm_omr_grading2 { parentForm = frame };
+            grading.Show();
+            controllib.ctlCombo tests = Ui.Field<controllib.ctlCombo>(grading, "cbo_testsheet");
+            tests.SelectedItem = ts_idx;
+            Ui.Call(grading, "cbo_testsheet_SelectedValueChanged", tests.SelectedIndex, ts_idx, tests.SelectedText);
+            controllib.ctlCombo omr = Ui.Field<controllib.ctlCombo>(grading, "cbo_O_NAME");
+            omr.SelectedItem = "1";
+            Ui.Call(grading, "cbo_O_NAME_SelectedValueChanged", omr.SelectedIndex, "1", omr.SelectedText);
+            return grading;
+        }
+
+        [Fact]
+        public void FolderOfSheetsIsGradedSavedSearchedAndExported()
+        {
+            // The second academy (100 gradings left), so the other tests keep the first one's count.
+            frmFrame frame = StartTests.LogIn(new frmLogin(), "galteno5678", "other");
+            string ts_idx = Sheets.EnterTest("채점 테스트", "bsc", Key);
+
+            string folder = Path.Combine(Path.GetTempPath(), "galteno-sheets-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            var students = new[]
+            {
+                ("20260001", "김철수", Marked()),
+                ("20260002", "이영희", Marked((3, "1"))),
+                ("20260003", "박민수", Marked((5, "1^5"))),
+                ("20260004", "최지우", Marked()),
+                ("20260005", "정하늘", Marked((1, "2"), (20, ""))),
+            };
+            foreach (var (no, name, answers) in students)
+                Sheets.Draw("1", Path.Combine(folder, no + ".png"), no.Select(c => c.ToString()).Concat(Sheets.Jamo(name)).ToArray(), answers);
+
+            frm_omr_grading2 grading = Open(frame, ts_idx);
+            // 채점시작 with no test chosen is refused.
+            frm_omr_grading2 empty = new frm_omr_grading2 { parentForm = frame };
+            empty.Show();
+            Assert.Contains("시험지를 선택하여 주시기 바랍니다.", Ui.Answering(DialogResult.Yes, () => Ui.Click(empty, "btn_dev_start_Click")));
+
+            // 채점시작 in image mode reads the folder chosen in the folder dialog.
+            Ui.Field<TextBox>(grading, "txt_CLASS_NAME").Text = "1반";
+            new dataConn().SetCookie(dataConn.Domain, "OMR_SELECTEDPATH", folder);
+            Ui.Answering(DialogResult.Yes, () => Ui.Click(grading, "btn_dev_start_Click"));
+
+            clsDataTable rows = Ui.Field<clsDataTable>(grading, "tbtestresult");
+            var graded = rows.Rows.Cast<System.Data.DataRow>().OrderBy(r => r["TR_STU_NO"].ToString())
+                .Select(r => r["TR_STU_NO"] + " " + r["TR_M_NAME"] + " " + r["TR_TSCORE"]).ToArray();
+            Assert.Equal(new[] { "20260001 김철수 100", "20260002 이영희 95", "20260003 박민수 95", "20260004 최지우 100", "20260005 정하늘 90" }, graded);
+            int two = rows.Rows.Cast<System.Data.DataRow>().ToList().FindIndex(r => r["TR_STU_NO"].ToString() == "20260003");
+            Assert.Equal("1,5", rows.Rows[two]["TR_ANS5"].ToString());
+
+            // Correcting the double mark rescores the row.
+            rows.Rows[two]["TR_ANS5"] = "5";
+            Ui.Call(grading, "grd_testresult_CellEndEdit", two, 0, "TR_ANS5");
+            Assert.Equal("100", rows.Rows[two]["TR_TSCORE"].ToString());
+
+            var saved = Ui.Answering(DialogResult.Yes, () => Ui.Click(grading, "btn_save_Click"));
+            Assert.Contains("결과자료 저장이 완료되었습니다.", saved);
+            Assert.Equal("95", frame.get_gr_count());
+
+            // After a restart, 검색 gives the five rows back; 삭제 removes one.
+            frm_omr_grading2 again = Open(frame, ts_idx);
+            Ui.Click(again, "btn_search_Click");
+            clsDataTable found = Ui.Field<clsDataTable>(again, "tbtestresult");
+            Assert.Equal(5, found.Rows.Count);
+            Assert.Equal("1반", found.Rows[0]["TR_CLASS_NAME"].ToString());
+            found.RowPosition = 0;
+            Ui.Answering(DialogResult.Yes, () => Ui.Click(again, "btn_delete_Click"));
+            Ui.Click(again, "btn_search_Click");
+            Assert.Equal(4, found.Rows.Count);
+
+            // 엑셀 writes the grid to an .xlsx: the O/X option gives O for a right answer.
+            Ui.Field<RadioButton>(again, "rdo_probox_excel").Checked = true;
+            string xlsx = Path.Combine(folder, "결과.xlsx");
+            Ui.Answering(DialogResult.OK, () => Ui.Call(again, "make_excel_file", xlsx));
+            using (XLWorkbook book = new XLWorkbook(xlsx))
+            {
+                IXLWorksheet sheet = book.Worksheet(1);
+                Assert.Equal("이름", sheet.Cell(1, 2).GetString());
+                Assert.Equal(found.Rows[0]["TR_M_NAME"].ToString(), sheet.Cell(2, 2).GetString());
+                Assert.Equal(found.Rows[0]["TR_TSCORE"].ToString(), sheet.Cell(2, 5).GetString());
+                Assert.Equal(5, sheet.RowsUsed().Count());
+            }
+        }
+    }
+}

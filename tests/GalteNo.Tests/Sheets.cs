@@ -1,0 +1,77 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Net;
+using classsDataTable;
+
+namespace GalteNo.Tests
+{
+    /// <summary>
+    /// Test data: a test entered on the server, and scanned sheets made from a shared sheet's image
+    /// with marks filled into its bubbles.
+    /// </summary>
+    public static class Sheets
+    {
+        /// <summary>Saves a test of the given answers (5 points each) and gives its TS_IDX.</summary>
+        public static string EnterTest(string title, string testtype, string[] answers, string selkwa = "0")
+        {
+            string probs = string.Join(",", answers.Select((a, i) =>
+                "{\"2\":[{\"TP_TS_IDX\":\"\",\"TP_SELKWA\":\"" + selkwa + "\",\"TP_NUMBER\":\"" + (i + 1) + "\",\"TP_AREA1\":\"" + Uri.EscapeUriString("영역" + (i % 2 + 1)) +
+                "\",\"TP_AREA2\":\"\",\"TP_AREA3\":\"\",\"TP_MH_GUBUN\":\"1\",\"TP_ANSWER\":\"" + a + "\",\"TP_BAEJUM\":\"5\"}]}"));
+            string json = "{\"testsheet_T01\":[{\"2\":[{\"TS_IDX\":\"\",\"TS_BRANCH\":\"" + dataConn.M_BRANCH + "\",\"TS_TITLE\":\"" + Uri.EscapeUriString(title) +
+                "\",\"TS_PROBCNT\":\"" + answers.Length + "\",\"TS_AREA_TITLE1\":\"\",\"TS_AREA_TITLE2\":\"\",\"TS_AREA_TITLE3\":\"\",\"TS_ACTIVE\":\"1\",\"TS_BOGI_TYPE\":\"1\",\"TS_TESTTYPE\":\"" + testtype +
+                "\",\"TS_KWAMOK\":\"\"}]}],\"testprob_T01\":[" + probs + "]}";
+            return new dataConn().requestData("/job_app/galteno/testsheet_T01.aspx", json).Rows[0]["RESULT_VALUE"].ToString();
+        }
+
+        const string Cho = "ㄱㄲㄴㄷㄸㄹㅁㅂㅃㅅㅆㅇㅈㅉㅊㅋㅌㅍㅎ";
+        const string Jung = "ㅏㅐㅑㅒㅓㅔㅕㅖㅗㅘㅙㅚㅛㅜㅝㅞㅟㅠㅡㅢㅣ";
+        const string Jong = " ㄱㄲㄳㄴㄵㄶㄷㄹㄺㄻㄼㄽㄾㄿㅀㅁㅂㅄㅅㅆㅇㅈㅊㅋㅌㅍㅎ";
+
+        /// <summary>The marks of a name: three jamo a syllable, a blank 종성 left unmarked.</summary>
+        public static IEnumerable<string> Jamo(string name)
+        {
+            foreach (char c in name)
+            {
+                int code = c - 0xAC00;
+                yield return Cho[code / 588].ToString();
+                yield return Jung[code % 588 / 28].ToString();
+                yield return Jong[code % 28].ToString().Trim();
+            }
+        }
+
+        /// <summary>
+        /// Draws a scanned sheet: the shared sheet's image with the info positions (1-based) and
+        /// question answers ("1^3" for two marks) filled in.
+        /// </summary>
+        public static void Draw(string o_idx, string file, string[] info, string[] answers)
+        {
+            clsDataTable sheet = new clsDataTable();
+            new dataConn().requestSData("/job_app/galteno/omrsheet_S01.aspx", "IN_M_BRANCH=0,IN_O_ACTIVE=1", ref sheet);
+            string image = sheet.Select("O_IDX = '" + o_idx + "'")[0]["O_IMG_FILE"].ToString();
+            clsDataTable bogi = new clsDataTable();
+            new dataConn().requestSData("/job_app/galteno/omrbogi_S01.aspx", "IN_O_IDX=" + o_idx, ref bogi);
+
+            byte[] blank = new WebClient().DownloadData(dataConn.Setting("SheetServer", "") + "/OmrRead/OmrFile/OmrSettingFile/" + image);
+            using (Bitmap bmp = new Bitmap(new MemoryStream(blank)))
+            using (Bitmap page = new Bitmap(bmp))
+            using (Graphics g = Graphics.FromImage(page))
+            {
+                foreach (DataRow b in bogi.Rows)
+                {
+                    int bunho = int.Parse(b["O_BUNHO"].ToString());
+                    string index = b["O_BOGIINDEX"].ToString();
+                    bool marked = b["O_GUBUN"].ToString() == "info"
+                        ? bunho <= info.Length && info[bunho - 1] == index
+                        : bunho <= answers.Length && answers[bunho - 1].Split('^').Contains(index);
+                    if (marked)
+                        g.FillEllipse(Brushes.Black, int.Parse(b["O_LEFT"].ToString()), int.Parse(b["O_TOP"].ToString()), 16, 20);
+                }
+                page.Save(file, System.Drawing.Imaging.ImageFormat.Png);
+            }
+        }
+    }
+}
