@@ -252,8 +252,8 @@ namespace GalteNo
         }
 
         /// <summary>
-        /// 위치이동: the cursor goes to the next row after the current one whose name holds the text,
-        /// from the top again after the last row.
+        /// 위치이동: the cursor goes to the next row after the current one whose name or number holds
+        /// the text, from the top again after the last row.
         /// </summary>
         public static void FindName(clsDataTable tbtestresult, string name)
         {
@@ -263,7 +263,7 @@ namespace GalteNo
             for (int k = 1; k <= count; k++)
             {
                 int row = (Math.Max(tbtestresult.RowPosition, -1) + k) % count;
-                if (Operator.ToSafeString(tbtestresult.Rows[row]["TR_M_NAME"]).Contains(name))
+                if (Operator.ToSafeString(tbtestresult.Rows[row]["TR_M_NAME"]).Contains(name) || Operator.ToSafeString(tbtestresult.Rows[row]["TR_STU_NO"]).Contains(name))
                 {
                     tbtestresult.RowPosition = row;
                     return;

@@ -101,7 +101,7 @@ namespace GalteNo
                 {
                     string name = columns[i].ToString();
                     // ROWNO는 순번으로 채운다
-                    dr[name] = name == "ROWNO" ? (object)(++rownum).ToString() : (values[i] ?? "").ToString();
+                    dr[name] = name == "ROWNO" ? (object)(++rownum).ToString() : (values[i] ?? "");
                 }
                 tb.Rows.Add(dr);
             }

@@ -556,7 +556,7 @@ namespace GalteNo
             for (int i = 0; i < fi.Length; i++)
             {
                 String fName = fi[i].Name.ToString();
-                string fullfname = selectedpath + "\\" + fName;
+                string fullfname = Path.Combine(selectedpath, fName);
                 string fExt = Path.GetExtension(fName);
                 if (fExt.ToLower() != ".bmp" && fExt.ToLower() != ".jpg" && fExt.ToLower() != ".jpeg" && fExt.ToLower() != ".gif" && fExt.ToLower() != ".png") continue;
 

@@ -80,8 +80,8 @@ def seed_sheets():
     """The shared sheets (O_BRANCH "0") with their layouts and images."""
     folder = os.path.join(files_dir(), "OmrRead/OmrFile/OmrSettingFile")
     os.makedirs(folder, exist_ok=True)
-    for o_idx, name, file, questions in sheets.SHARED:
-        bogi, items = sheets.layout(o_idx, questions)
+    for o_idx, name, file, make in sheets.SHARED:
+        bogi, items = make(o_idx)
         with open(os.path.join(folder, file), "wb") as f:
             f.write(sheets.draw(bogi).png())
         (x1, y1), _, (x2, y2), _ = sheets.corners()
@@ -103,9 +103,11 @@ def save():
 # ---------------------------------------------------------------- wire formats
 
 def table(columns, rows):
-    """rows: dicts; every column is answered, as text."""
-    return {"columns": columns,
-            "rows": [["" if r.get(c) is None else str(r.get(c)) for c in columns] for r in rows]}
+    """rows: dicts; every column is answered, numbers as numbers (a reader sorts them so), the rest
+    as text."""
+    def cell(v):
+        return v if isinstance(v, (int, float)) and not isinstance(v, bool) else ("" if v is None else str(v))
+    return {"columns": columns, "rows": [[cell(r.get(c)) for c in columns] for r in rows]}
 
 
 def result(ok=True, value="", description=""):
@@ -512,6 +514,7 @@ QUERIES = {
 }
 SAVES = {
     "test_result_T01": test_result_T01,
+    "test_result_qex_T01": test_result_T01,
     "testsheet_T01": testsheet_T01,
     "omrsheet_T01": omrsheet_T01,
     "omrsetting_T01": omrsetting_T01,

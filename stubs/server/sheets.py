@@ -73,6 +73,27 @@ def layout(o_idx, questions=20, choices=5, id_digits=8, name_letters=3):
     return bogi, items
 
 
+def layout_qex(o_idx, questions=40, choices=4, id_digits=8):
+    """A Q-net answer sheet as the 자격시험 grader reads it: 교시 (1-4), 형별 (A, B) and 수험번호 as
+    info items, then the questions (munhang1) in blocks of twenty rows."""
+    bogi = []
+    items = [{"O_IDX": o_idx, "O_ITEM": "교시", "O_ST_IDX": "1", "O_EN_IDX": "1"},
+             {"O_IDX": o_idx, "O_ITEM": "형별", "O_ST_IDX": "2", "O_EN_IDX": "2"},
+             {"O_IDX": o_idx, "O_ITEM": "수험번호", "O_ST_IDX": "3", "O_EN_IDX": str(2 + id_digits)}]
+    columns = [(1, 90, "1234"), (2, 130, "AB")] + [(3 + c, 180 + 25 * c, "0123456789") for c in range(id_digits)]
+    for bunho, left, marks in columns:
+        for d, mark in enumerate(marks):
+            bogi.append({"O_IDX": o_idx, "O_GUBUN": "info", "O_MH_GUBUN": "0", "O_BUNHO": str(bunho),
+                         "O_BOGIINDEX": mark, "O_TOP": str(260 + 28 * d), "O_LEFT": str(left)})
+    for q in range(questions):
+        block, row = divmod(q, 20)
+        for ch in range(choices):
+            bogi.append({"O_IDX": o_idx, "O_GUBUN": "munhang1", "O_MH_GUBUN": "1", "O_BUNHO": str(q + 1),
+                         "O_BOGIINDEX": str(ch + 1), "O_TOP": str(600 + 30 * row),
+                         "O_LEFT": str(90 + 200 * block + 25 * ch)})
+    return bogi, items
+
+
 def corners():
     return [(40, 40), (W - 40 - BOX, 40), (W - 40 - BOX, H - 40 - BOX), (40, H - 40 - BOX)]
 
@@ -92,6 +113,8 @@ def draw(bogi, marked=()):
 
 
 SHARED = [
-    # O_IDX, name, file, questions
-    ("1", "기본 OMR 20문항", "basic_omr_20.png", 20),
+    # O_IDX, name, file, layout
+    ("1", "기본 OMR 20문항", "basic_omr_20.png", lambda o: layout(o, 20)),
+    ("1045", "큐넷 국가자격 OMR (40문항)", "qnet_omr_40.png", lambda o: layout_qex(o, 40)),
+    ("1046", "큐넷 국가자격 OMR (60문항)", "qnet_omr_60.png", lambda o: layout_qex(o, 60)),
 ]

@@ -33,12 +33,76 @@ namespace GalteNo.Tests
             return grading;
         }
 
+        static frm_omr_grading_qex OpenQex(frmFrame frame, string ts_idx)
+        {
+            frm_omr_grading_qex grading = new frm_omr_grading_qex { parentForm = frame };
+            grading.Show();
+            controllib.ctlCombo tests = Ui.Field<controllib.ctlCombo>(grading, "cbo_testsheet");
+            tests.SelectedItem = ts_idx;
+            Ui.Call(grading, "cbo_testsheet_SelectedValueChanged", tests.SelectedIndex, ts_idx, tests.SelectedText);
+            controllib.ctlCombo omr = Ui.Field<controllib.ctlCombo>(grading, "cbo_O_NAME");
+            omr.SelectedItem = "1045";
+            Ui.Call(grading, "cbo_O_NAME_SelectedValueChanged", omr.SelectedIndex, "1045", omr.SelectedText);
+            return grading;
+        }
+
+        [Fact]
+        public void QualificationSheetsAreScoredByTheirForm()
+        {
+            frmFrame frame = StartTests.LogIn(new frmLogin(), "galteno5678", "other");
+            string[] a = Enumerable.Range(0, 40).Select(i => (i % 4 + 1).ToString()).ToArray();
+            string[] b = Enumerable.Reverse(a).ToArray();
+            string ts_idx = Sheets.EnterTest("자격시험 채점", "qex", a, "A", b);
+
+            string folder = Path.Combine(Path.GetTempPath(), "galteno-qex-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            string[] wrongA = (string[])a.Clone();
+            wrongA[0] = a[1];
+            wrongA[1] = a[0];
+            var sheets = new[] { ("1", "A", "11110001", a), ("1", "A", "11110002", wrongA), ("1", "B", "11110003", b), ("1", "", "11110004", b) };
+            foreach (var (gyosi, form, no, answers) in sheets)
+                Sheets.Draw("1045", Path.Combine(folder, no + ".png"), new[] { gyosi, form }.Concat(no.Select(c => c.ToString())).ToArray(), answers);
+
+            frm_omr_grading_qex grading = OpenQex(frame, ts_idx);
+            Ui.Field<TextBox>(grading, "txt_CLASS_NAME").Text = "자격반";
+            new dataConn().SetCookie(dataConn.Domain, "OMR_SELECTEDPATH", folder);
+            Ui.Answering(DialogResult.Yes, () => Ui.Click(grading, "btn_dev_start_Click"));
+
+            clsDataTable rows = Ui.Field<clsDataTable>(grading, "tbtestresult");
+            var graded = rows.Rows.Cast<System.Data.DataRow>().OrderBy(r => r["TR_STU_NO"].ToString())
+                .Select(r => r["TR_STU_NO"] + " " + r["TR_GYOSI"] + r["TR_ABC"] + " " + r["TR_TSCORE"]).ToArray();
+            Assert.Equal(new[] { "11110001 1A 100", "11110002 1A 95", "11110003 1B 100", "11110004 1 0" }, graded);
+            int unmarked = rows.Rows.Cast<System.Data.DataRow>().ToList().FindIndex(r => r["TR_STU_NO"].ToString() == "11110004");
+            var grid = Ui.Field<controllib.ctlGrid>(grading, "grd_testresult");
+            Assert.Equal(System.Drawing.Color.Orange, grid.Rows[unmarked].Cells["TR_ABC"].Style.BackColor);
+
+            // A sheet without its form can't be saved; once it is taken off the list, 저장 goes through.
+            Assert.Contains("형별이 없는 학생이 있습니다. 수정 후 다시 시도하여 주시기 바랍니다.", Ui.Answering(DialogResult.Yes, () => Ui.Click(grading, "btn_save_Click")));
+            rows.RowPosition = unmarked;
+            Ui.Answering(DialogResult.Yes, () => Ui.Click(grading, "btn_delete_Click"));
+            Assert.Contains("결과자료 저장이 완료되었습니다.", Ui.Answering(DialogResult.Yes, () => Ui.Click(grading, "btn_save_Click")));
+
+            frm_omr_grading_qex again = OpenQex(frame, ts_idx);
+            Ui.Click(again, "btn_search_Click");
+            clsDataTable found = Ui.Field<clsDataTable>(again, "tbtestresult");
+            Assert.Equal(new[] { "A", "A", "B" }, found.Rows.Cast<System.Data.DataRow>().Select(r => r["TR_ABC"].ToString()).OrderBy(x => x));
+
+            string csv = Path.Combine(folder, "결과.csv");
+            Ui.Answering(DialogResult.OK, () => Ui.Call(again, "make_csv_file", csv));
+            Assert.Equal(4, File.ReadAllLines(csv).Length);
+
+            Ui.Answering(DialogResult.Yes, () => Ui.Click(again, "btn_delete_all_Click"));
+            Ui.Click(again, "btn_search_Click");
+            Assert.Equal(0, found.Rows.Count);
+        }
+
         [Fact]
         public void FolderOfSheetsIsGradedSavedSearchedAndExported()
         {
-            // The second academy (100 gradings left), so the other tests keep the first one's count.
+            // The second academy, so the other tests keep the first one's count.
             frmFrame frame = StartTests.LogIn(new frmLogin(), "galteno5678", "other");
             string ts_idx = Sheets.EnterTest("채점 테스트", "bsc", Key);
+            int left = int.Parse(frame.get_gr_count());
 
             string folder = Path.Combine(Path.GetTempPath(), "galteno-sheets-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(folder);
@@ -78,7 +142,7 @@ namespace GalteNo.Tests
 
             var saved = Ui.Answering(DialogResult.Yes, () => Ui.Click(grading, "btn_save_Click"));
             Assert.Contains("결과자료 저장이 완료되었습니다.", saved);
-            Assert.Equal("95", frame.get_gr_count());
+            Assert.Equal((left - 5).ToString(), frame.get_gr_count());
 
             // After a restart, 검색 gives the five rows back; 삭제 removes one.
             frm_omr_grading2 again = Open(frame, ts_idx);

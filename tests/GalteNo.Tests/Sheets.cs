@@ -15,12 +15,16 @@ namespace GalteNo.Tests
     /// </summary>
     public static class Sheets
     {
-        /// <summary>Saves a test of the given answers (5 points each) and gives its TS_IDX.</summary>
-        public static string EnterTest(string title, string testtype, string[] answers, string selkwa = "0")
+        /// <summary>
+        /// Saves a test of the given answers (100 points in all) and gives its TS_IDX; with answersB,
+        /// the answers are form A's and those of form B follow.
+        /// </summary>
+        public static string EnterTest(string title, string testtype, string[] answers, string selkwa = "0", string[] answersB = null)
         {
-            string probs = string.Join(",", answers.Select((a, i) =>
-                "{\"2\":[{\"TP_TS_IDX\":\"\",\"TP_SELKWA\":\"" + selkwa + "\",\"TP_NUMBER\":\"" + (i + 1) + "\",\"TP_AREA1\":\"" + Uri.EscapeUriString("영역" + (i % 2 + 1)) +
-                "\",\"TP_AREA2\":\"\",\"TP_AREA3\":\"\",\"TP_MH_GUBUN\":\"1\",\"TP_ANSWER\":\"" + a + "\",\"TP_BAEJUM\":\"5\"}]}"));
+            string probs = string.Join(",", answers.Select((a, i) => new { a, i, s = selkwa })
+                .Concat((answersB ?? new string[0]).Select((a, i) => new { a, i, s = "B" })).Select(p =>
+                "{\"2\":[{\"TP_TS_IDX\":\"\",\"TP_SELKWA\":\"" + p.s + "\",\"TP_NUMBER\":\"" + (p.i + 1) + "\",\"TP_AREA1\":\"" + Uri.EscapeUriString("영역" + (p.i % 2 + 1)) +
+                "\",\"TP_AREA2\":\"\",\"TP_AREA3\":\"\",\"TP_MH_GUBUN\":\"1\",\"TP_ANSWER\":\"" + p.a + "\",\"TP_BAEJUM\":\"" + (100.0 / answers.Length).ToString(System.Globalization.CultureInfo.InvariantCulture) + "\"}]}"));
             string json = "{\"testsheet_T01\":[{\"2\":[{\"TS_IDX\":\"\",\"TS_BRANCH\":\"" + dataConn.M_BRANCH + "\",\"TS_TITLE\":\"" + Uri.EscapeUriString(title) +
                 "\",\"TS_PROBCNT\":\"" + answers.Length + "\",\"TS_AREA_TITLE1\":\"\",\"TS_AREA_TITLE2\":\"\",\"TS_AREA_TITLE3\":\"\",\"TS_ACTIVE\":\"1\",\"TS_BOGI_TYPE\":\"1\",\"TS_TESTTYPE\":\"" + testtype +
                 "\",\"TS_KWAMOK\":\"\"}]}],\"testprob_T01\":[" + probs + "]}";
