@@ -69,7 +69,7 @@ namespace GalteNo
             cc = new dataConn();
 
             // 자격증 OMR
-            param = "IN_M_BRANCH=" + dataConn.M_BRANCH + ",IN_TS_TITLE=,IN_TS_TESTTYPE=qex,IN_TS_ACTIVE=1";
+            param = "IN_M_BRANCH=" + dataConn.M_BRANCH + ",IN_TS_TITLE=,IN_TS_TESTTYPE=" + TS_TESTTYPE + ",IN_TS_ACTIVE=1";
             cc.requestSData("/job_app/galteno/testsheet_S01.aspx", param, ref tbTemp);
             for (i = 0; i < tbTemp.Rows.Count; i++)
             {
@@ -84,8 +84,8 @@ namespace GalteNo
             cc.requestSData("/job_app/galteno/omrsheet_S01.aspx", param, ref tbomrsheet);
             for (i = 0; i < tbomrsheet.Rows.Count; i++)
             {
-                // Only layouts 1045 and 1046 are offered on this form.
-                if (tbomrsheet.Rows[i]["O_IDX"].ToSafeString() != "1045" && tbomrsheet.Rows[i]["O_IDX"].ToSafeString() != "1046") continue;
+                // Only the screen's layouts (1045 and 1046 here) are offered on this form.
+                if (System.Array.IndexOf(OMR_O_IDX_LIST, tbomrsheet.Rows[i]["O_IDX"].ToSafeString()) < 0) continue;
                 cbo_O_NAME.Add(tbomrsheet.Rows[i]["O_IDX"].ToSafeString(), tbomrsheet.Rows[i]["O_NAME"].ToSafeString());
             }
 
@@ -536,7 +536,7 @@ namespace GalteNo
                 }
             }
 
-            dataConn.AddLog("자격시험:" + this.Text + ":채점시작",
+            dataConn.AddLog(LOG_GUBUN + this.Text + ":채점시작",
                         "OMR종류=" + cbo_O_NAME.SelectedText
                         + ",채점방식=" + cbo_CHEJUM.SelectedText
                         + ",학급명=" + txt_CLASS_NAME.Text

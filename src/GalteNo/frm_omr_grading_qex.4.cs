@@ -894,7 +894,7 @@ namespace GalteNo
             // Resets the previous-selection state together with the cleared result table.
             BEF_ROW = -1;
             BEF_COLUMN_NAME = "";
-            dataConn.AddLog("자격시험:" + Text + ":목록비우기", "");
+            dataConn.AddLog(LOG_GUBUN + Text + ":목록비우기", "");
         }
 
         private void btn_dev_stop_Click(object sender, EventArgs e)

@@ -461,7 +461,7 @@ namespace GalteNo
                   OmrImageFile_Upload();
 
                 MessageBox.Show("결과자료 저장이 완료되었습니다.", "확인");
-                dataConn.AddLog("자격시험:" + this.Text + ":결과자료저장", "TS_NAME=" + cbo_testsheet.SelectedText + ",건수=" + tbtestresult.Rows.Count.ToString());
+                dataConn.AddLog(LOG_GUBUN + this.Text + ":결과자료저장", "TS_NAME=" + cbo_testsheet.SelectedText + ",건수=" + tbtestresult.Rows.Count.ToString());
 
                 ((frmFrame)parentForm).get_gr_count();
 
@@ -657,7 +657,7 @@ namespace GalteNo
             BEF_ROW = -1;
             BEF_COLUMN_NAME = "";
 
-            dataConn.AddLog("자격시험:" + this.Text + ":검색", argument);
+            dataConn.AddLog(LOG_GUBUN + this.Text + ":검색", argument);
         }
 
         private void grd_testresult_CellEndEdit(int row, int col, string col_id)
@@ -709,7 +709,7 @@ namespace GalteNo
             BEF_COLUMN_NAME = "";
 
             // r is read after RemoveAt; the removed DataRow still holds its values in memory here.
-            dataConn.AddLog("자격시험:" + this.Text + ":현재행삭제", "TS_NAME=" + cbo_testsheet.SelectedText + ",TR_IDX=" + Operator.ToSafeString(r["TR_IDX"]));
+            dataConn.AddLog(LOG_GUBUN + this.Text + ":현재행삭제", "TS_NAME=" + cbo_testsheet.SelectedText + ",TR_IDX=" + Operator.ToSafeString(r["TR_IDX"]));
         }
 
         private void btn_scanner_select_Click(object sender, EventArgs e)
@@ -768,7 +768,7 @@ namespace GalteNo
             else
                 make_csv_file(saveFileDialog.FileName);
 
-            dataConn.AddLog("자격시험:" + this.Text + ":엑셀", "");
+            dataConn.AddLog(LOG_GUBUN + this.Text + ":엑셀", "");
         }
     }
 }

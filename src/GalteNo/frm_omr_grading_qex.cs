@@ -168,6 +168,24 @@ namespace GalteNo
 
         }
 
+        /// <summary>
+        /// 시험 구분 (TS_TESTTYPE), the sheets offered and the log prefix of the screen. The marked
+        /// form (형별, TR_ABC) is the TP_SELKWA the sheet is scored against.
+        /// </summary>
+        string TS_TESTTYPE = "qex";
+        string[] OMR_O_IDX_LIST = { "1045", "1046" };
+        string LOG_GUBUN = "자격시험:";
+
+        /// <summary>
+        /// The same screen for another test type and its sheets.
+        /// </summary>
+        protected frm_omr_grading_qex(string testtype, string[] o_idx_list, string log_gubun) : this()
+        {
+            TS_TESTTYPE = testtype;
+            OMR_O_IDX_LIST = o_idx_list;
+            LOG_GUBUN = log_gubun;
+        }
+
         
 
         private void frm_omr_grading_Load(object sender, EventArgs e)

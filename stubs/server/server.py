@@ -348,7 +348,7 @@ TESTSHEET_FIELDS = ["TS_IDX", "TS_BRANCH", "TS_TITLE", "TS_PROBCNT", "TS_AREA_TI
 TESTPROB_FIELDS = ["TP_TS_IDX", "TP_SELKWA", "TP_NUMBER", "TP_AREA1", "TP_AREA2", "TP_AREA3", "TP_MH_GUBUN", "TP_ANSWER", "TP_BAEJUM"]
 MH_GUBUN_NAMES = {"1": "객관식", "2": "주관식(점수)", "3": "주관식(숫자답안)"}
 
-# 모의수능 과목과 선택과목: TK_KWAMOK, 이름, 문항수, 선택과목들
+# 모의수능 과목과 선택과목: TK_KWAMOK, 이름, 문항수, 선택과목들 (공통 문항 수는 KWAMOK_COMMON)
 KWAMOK = [
     ("1", "국어", 45, ["화법과작문", "언어와매체"]),
     ("2", "수학", 30, ["확률과통계", "미적분", "기하"]),
@@ -357,6 +357,10 @@ KWAMOK = [
                      "사회문화", "물리학I", "화학I", "생명과학I", "지구과학I", "물리학II", "화학II", "생명과학II", "지구과학II"]),
     ("5", "한국사", 20, []),
 ]
+
+
+# 공통과목 문항 수: the first questions of every elective are the subject's common part.
+KWAMOK_COMMON = {"1": 34, "2": 22, "3": 45, "4": 0, "5": 20}
 
 
 def kwamok_name(code):
@@ -487,6 +491,8 @@ def test_result_T01(body):
                 DB["test_result"].append(old)
                 new[r.get("TR_BRANCH")] = new.get(r.get("TR_BRANCH"), 0) + 1
             old.update({k: r[k] for k in RESULT_FIELDS if k in r and k != "TR_IDX"})
+            if result_form(old) and next((t for t in DB["testsheet"] if t["TS_IDX"] == old["TR_TS_IDX"]), {}).get("TS_TESTTYPE") == "msu":
+                old["TR_SELKWA"] = old.get("TR_ABC", "")  # 모의수능: the marked elective
         elif key in ("test_result_T02", "test_result_qex_T02"):
             DB["gr_count_log"].append(r)
         elif key == "test_result_delete_T01":
@@ -497,7 +503,185 @@ def test_result_T01(body):
     return result()
 
 
+GRADES = {"11": "초1", "12": "초2", "13": "초3", "14": "초4", "15": "초5", "16": "초6", "21": "중1", "22": "중2",
+          "23": "중3", "31": "고1", "32": "고2", "33": "고3", "40": "대학", "50": "일반"}
+
+
+def report_results(p):
+    """Results of the branch and test whose test date falls in the months asked, of one class
+    or (class "") of all."""
+    rows = [r for r in DB["test_result"]
+            if r["TR_BRANCH"] == p.get("IN_M_BRANCH") and p.get("IN_TS_IDX", "") in ("", r["TR_TS_IDX"])
+            and p.get("IN_YYYYMM_ST", "") <= month_of(r["TR_TESTDT"]) <= p.get("IN_YYYYMM_EN", "9999")
+            and p.get("IN_CLASS_NAME", "") in ("", r.get("TR_CLASS_NAME", ""))]
+    rows.sort(key=lambda r: (r.get("TR_CLASS_NAME", ""), r.get("TR_STU_NO", ""), int(r["TR_IDX"])))
+    return rows
+
+
+def result_form(r):
+    """The TP_SELKWA a result was scored against: the form (qex) or elective (msu), else all."""
+    test = next((t for t in DB["testsheet"] if t["TS_IDX"] == r["TR_TS_IDX"]), {})
+    return r.get("TR_ABC", "") if test.get("TS_TESTTYPE") in ("qex", "msu") else ""
+
+
+def question_scores(r):
+    """(question, points got) of a result, its questions in number order."""
+    questions = test_questions(r["TR_TS_IDX"], result_form(r))
+    if result_form(r) == "" and questions:
+        questions = [q for q in questions if q["TP_SELKWA"] == questions[0]["TP_SELKWA"]]
+    got = r.get("TR_PSCORE", "").split(",")
+    return [(q, float(got[i]) if i < len(got) and re.match(r"^-?[0-9.]+$", got[i]) else 0.0) for i, q in enumerate(questions)]
+
+
+def area_names(ts_idx):
+    names = []
+    for q in test_questions(ts_idx):
+        if q["TP_AREA1"] not in names:
+            names.append(q["TP_AREA1"])
+    return names
+
+
+def num(v):
+    v = round(v, 5)
+    return int(v) if v == int(v) else v
+
+
+def area_scores(r):
+    """Per area of the test, in areaname_S01 order: (name, points got, full points)."""
+    scores = question_scores(r)
+    return [(a, num(sum(g for q, g in scores if q["TP_AREA1"] == a)),
+             num(sum(float(q["TP_BAEJUM"] or 0) for q, g in scores if q["TP_AREA1"] == a))) for a in area_names(r["TR_TS_IDX"])]
+
+
+def report_row(r):
+    row = dict(r, TR_GRADE_NAME=GRADES.get(r.get("TR_GRADE", ""), ""))
+    for k, (name, got, full) in enumerate(area_scores(r), 1):
+        row["SCORE%d" % k], row["BAEJUM%d" % k] = got, full
+    return row
+
+
+REPORT_COLUMNS = ["TR_IDX", "TR_TS_IDX", "TR_BRANCH", "TR_M_NAME", "TR_STU_NO", "TR_CLASS_NAME", "TR_GRADE", "TR_GRADE_NAME",
+                  "TR_PHONE", "TR_TSCORE", "TR_SMS_SENDED_DATE"]
+
+
+def score_columns(ts_idx):
+    n = max(len(area_names(ts_idx)), 1)
+    return [c % k for k in range(1, n + 1) for c in ("SCORE%d", "BAEJUM%d")]
+
+
+def class_S01(p):
+    names = sorted({r.get("TR_CLASS_NAME", "") for r in report_results(dict(p, IN_CLASS_NAME=""))} - {""})
+    return table(["TR_CLASS_NAME"], [{"TR_CLASS_NAME": n} for n in names])
+
+
+def areaname_S01(p):
+    return table(["TP_AREA1"], [{"TP_AREA1": a} for a in area_names(p.get("IN_TS_IDX", ""))])
+
+
+def report_print_S01(p):
+    return table(REPORT_COLUMNS + score_columns(p.get("IN_TS_IDX", "")), [report_row(r) for r in report_results(p)])
+
+
+def report_print_qex_S01(p):
+    rows = [dict(report_row(r), TR_ABC_NAME=(r.get("TR_ABC", "") + "형") if r.get("TR_ABC") else "") for r in report_results(p)]
+    return table(REPORT_COLUMNS + ["TR_ABC", "TR_ABC_NAME"] + score_columns(p.get("IN_TS_IDX", "")), rows)
+
+
+def msu_row(r):
+    test = next((t for t in DB["testsheet"] if t["TS_IDX"] == r["TR_TS_IDX"]), {})
+    kwamok = next((k for k in KWAMOK if k[0] == test.get("TS_KWAMOK")), None)
+    selkwa = r.get("TR_SELKWA") or r.get("TR_ABC", "")
+    electives = kwamok[3] if kwamok else []
+    common = KWAMOK_COMMON.get(test.get("TS_KWAMOK"), 0) if electives else len(question_scores(r))
+    scores = question_scores(r)
+    areas = area_scores(r) or [(kwamok_name(test.get("TS_KWAMOK", "")) or "총점", r.get("TR_TSCORE", "0"), 100)]
+    return dict(report_row(r), TR_SELKWA_NAME=electives[int(selkwa) - 1] if selkwa.isdigit() and 0 < int(selkwa) <= len(electives) else "",
+                TR_COMMON_SCORE=num(sum(g for q, g in scores[:common])), TR_SELKWA_SCORE=num(sum(g for q, g in scores[common:])),
+                TA_NAME="^".join("%s|%s|%s" % a for a in areas))
+
+
+def report_print_msu_S01(p):
+    columns = REPORT_COLUMNS + ["TR_STDSCORE", "TR_SELKWA_NAME", "TR_COMMON_SCORE", "TR_SELKWA_SCORE", "TR_STDSCORE100",
+                                "TR_AVG_STDSCORE", "TA_NAME"]
+    return table(columns, [msu_row(r) for r in report_results(p)])
+
+
+def report_print_S02(p):
+    totals = sorted((float(r.get("TR_TSCORE") or 0) for r in report_results(dict(p, IN_CLASS_NAME=""))), reverse=True)
+    if not totals:
+        return table(["TR_AVG_TSCORE", "TR_TOP_TSCORE", "TR_UP30AVG_TSCORE"], [])
+    top = totals[:max(1, round(len(totals) * 0.3))]
+    return table(["TR_AVG_TSCORE", "TR_TOP_TSCORE", "TR_UP30AVG_TSCORE"],
+                 [{"TR_AVG_TSCORE": num(sum(totals) / len(totals)), "TR_TOP_TSCORE": num(totals[0]),
+                   "TR_UP30AVG_TSCORE": num(sum(top) / len(top))}])
+
+
+def earlier_info(p, fields):
+    """For each result of the test: the fields a blank of which is filled from the same student's
+    (branch and number) latest earlier result where they are set."""
+    rows = []
+    for r in DB["test_result"]:
+        if r["TR_TS_IDX"] != p.get("IN_TS_IDX"):
+            continue
+        row = {"TR_IDX": r["TR_IDX"]}
+        for f in fields:
+            row[f] = r.get(f, "")
+            if not row[f]:
+                for o in sorted(DB["test_result"], key=lambda o: -int(o["TR_IDX"])):
+                    if o is not r and o["TR_BRANCH"] == r["TR_BRANCH"] and o.get("TR_STU_NO") == r.get("TR_STU_NO") and o.get(f):
+                        row[f] = o[f]
+                        break
+        rows.append(row)
+    return rows
+
+
+def report_print_S03(p):
+    return table(["TR_IDX", "TR_PHONE", "TR_GRADE"], earlier_info(p, ["TR_PHONE", "TR_GRADE"]))
+
+
+def report_print_qex_S03(p):
+    return table(["TR_IDX", "TR_PHONE", "TR_M_NAME"], earlier_info(p, ["TR_PHONE", "TR_M_NAME"]))
+
+
+def test_result_stuinfo_T01(body):
+    for key, op, r in parse_body(body):
+        for t in DB["test_result"]:
+            if t["TR_IDX"] == r.get("TR_IDX"):
+                t.update({k: r[k] for k in ("TR_GRADE", "TR_PHONE", "TR_M_NAME", "TR_STU_NO", "TR_CLASS_NAME") if k in r})
+    save()
+    return result()
+
+
+def test_stdscore_msu_T01(body):
+    """표준점수: 100 + 20·z of each total over the test's results in the months, with its
+    percentile rank (TR_STDSCORE100) and the average standard score."""
+    for key, op, r in parse_body(body):
+        rows = report_results({"IN_M_BRANCH": r.get("TR_BRANCH"), "IN_TS_IDX": r.get("TR_TS_IDX"),
+                               "IN_YYYYMM_ST": r.get("YYYYMM_ST", ""), "IN_YYYYMM_EN": r.get("YYYYMM_EN", "9999")})
+        totals = [float(t.get("TR_TSCORE") or 0) for t in rows]
+        if not totals:
+            continue
+        mean = sum(totals) / len(totals)
+        sd = (sum((x - mean) ** 2 for x in totals) / len(totals)) ** 0.5
+        for t, x in zip(rows, totals):
+            t["TR_STDSCORE"] = num(round(100 + 20 * (x - mean) / sd, 1) if sd else 100)
+            t["TR_STDSCORE100"] = num(round(100.0 * sum(1 for y in totals if y <= x) / len(totals), 1))
+        average = sum(float(t["TR_STDSCORE"]) for t in rows) / len(rows)
+        for t in rows:
+            t["TR_AVG_STDSCORE"] = num(round(average, 1))
+    save()
+    return result()
+
+
 QUERIES = {
+    "class_S01": class_S01,
+    "areaname_S01": areaname_S01,
+    "report_print_S01": report_print_S01,
+    "report_print_qex_S01": report_print_qex_S01,
+    "report_print_msu_S01": report_print_msu_S01,
+    "report_print_S02": report_print_S02,
+    "report_print_S03": report_print_S03,
+    "report_print_qex_S03": report_print_qex_S03,
     "branchpay_S01": branchpay_S01,
     "timestamp_S01": timestamp_S01,
     "test_result_S01": test_result_S01,
@@ -513,6 +697,8 @@ QUERIES = {
     "upgrade_omr_m7_list_S01": upgrade_omr_m7_list_S01,
 }
 SAVES = {
+    "test_result_stuinfo_T01": test_result_stuinfo_T01,
+    "test_stdscore_msu_T01": test_stdscore_msu_T01,
     "test_result_T01": test_result_T01,
     "test_result_qex_T01": test_result_T01,
     "testsheet_T01": testsheet_T01,

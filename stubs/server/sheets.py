@@ -94,6 +94,32 @@ def layout_qex(o_idx, questions=40, choices=4, id_digits=8):
     return bogi, items
 
 
+def layout_msu(o_idx, questions, electives, id_digits=8):
+    """A mock-exam answer sheet: 교시 (1-4), 선택과목 (its number, as TP_SELKWA has it; two columns,
+    십의 자리 and 일의 자리, when there are more than nine) and 수험번호 as info items, then
+    five-choice questions (munhang1) in blocks of twenty rows."""
+    bogi = []
+    width = 2 if electives > 9 else 1
+    items = [{"O_IDX": o_idx, "O_ITEM": "교시", "O_ST_IDX": "1", "O_EN_IDX": "1"},
+             {"O_IDX": o_idx, "O_ITEM": "선택과목", "O_ST_IDX": "2", "O_EN_IDX": str(1 + width)},
+             {"O_IDX": o_idx, "O_ITEM": "수험번호", "O_ST_IDX": str(2 + width), "O_EN_IDX": str(1 + width + id_digits)}]
+    # A subject without electives has the one bubble 0 (TP_SELKWA "0", 공통).
+    choice = {1: "123456789"[:electives] or "0", 2: ["1", "0123456789"]}[width]
+    columns = [(1, 90, "1234")] + [(2 + c, 130 + 25 * c, choice[c] if width == 2 else choice) for c in range(width)]
+    columns += [(2 + width + c, 200 + 25 * c, "0123456789") for c in range(id_digits)]
+    for bunho, left, marks in columns:
+        for d, mark in enumerate(marks):
+            bogi.append({"O_IDX": o_idx, "O_GUBUN": "info", "O_MH_GUBUN": "0", "O_BUNHO": str(bunho),
+                         "O_BOGIINDEX": mark, "O_TOP": str(260 + 28 * d), "O_LEFT": str(left)})
+    for q in range(questions):
+        block, row = divmod(q, 20)
+        for ch in range(5):
+            bogi.append({"O_IDX": o_idx, "O_GUBUN": "munhang1", "O_MH_GUBUN": "1", "O_BUNHO": str(q + 1),
+                         "O_BOGIINDEX": str(ch + 1), "O_TOP": str(600 + 30 * row),
+                         "O_LEFT": str(90 + 200 * block + 25 * ch)})
+    return bogi, items
+
+
 def corners():
     return [(40, 40), (W - 40 - BOX, 40), (W - 40 - BOX, H - 40 - BOX), (40, H - 40 - BOX)]
 
@@ -117,4 +143,9 @@ SHARED = [
     ("1", "기본 OMR 20문항", "basic_omr_20.png", lambda o: layout(o, 20)),
     ("1045", "큐넷 국가자격 OMR (40문항)", "qnet_omr_40.png", lambda o: layout_qex(o, 40)),
     ("1046", "큐넷 국가자격 OMR (60문항)", "qnet_omr_60.png", lambda o: layout_qex(o, 60)),
+    ("10001", "모의수능 국어 OMR", "msu_omr_1.png", lambda o: layout_msu(o, 45, 2)),
+    ("10002", "모의수능 수학 OMR", "msu_omr_2.png", lambda o: layout_msu(o, 30, 3)),
+    ("10003", "모의수능 영어 OMR", "msu_omr_3.png", lambda o: layout_msu(o, 45, 0)),
+    ("10004", "모의수능 탐구 OMR", "msu_omr_4.png", lambda o: layout_msu(o, 20, 17)),
+    ("10005", "모의수능 한국사 OMR", "msu_omr_5.png", lambda o: layout_msu(o, 20, 0)),
 ]

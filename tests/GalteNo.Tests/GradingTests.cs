@@ -52,7 +52,7 @@ namespace GalteNo.Tests
             frmFrame frame = StartTests.LogIn(new frmLogin(), "galteno5678", "other");
             string[] a = Enumerable.Range(0, 40).Select(i => (i % 4 + 1).ToString()).ToArray();
             string[] b = Enumerable.Reverse(a).ToArray();
-            string ts_idx = Sheets.EnterTest("자격시험 채점", "qex", a, "A", b);
+            string ts_idx = Sheets.EnterTest("자격시험 채점", "qex", "", ("A", a), ("B", b));
 
             string folder = Path.Combine(Path.GetTempPath(), "galteno-qex-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(folder);
@@ -97,11 +97,58 @@ namespace GalteNo.Tests
         }
 
         [Fact]
+        public void MockSheetsAreScoredByTheirElectiveAndReported()
+        {
+            frmFrame frame = StartTests.LogIn(new frmLogin(), "galteno5678", "other");
+            // 수학: questions 1-22 are common, 23-30 differ by elective.
+            string[] common = Enumerable.Range(0, 22).Select(i => (i % 5 + 1).ToString()).ToArray();
+            string[][] electives = Enumerable.Range(0, 3).Select(e => common.Concat(Enumerable.Range(0, 8).Select(i => ((i + e) % 5 + 1).ToString())).ToArray()).ToArray();
+            string ts_idx = Sheets.EnterTest("6월 모의고사 수학", "msu", "2", ("1", electives[0]), ("2", electives[1]), ("3", electives[2]));
+
+            string folder = Path.Combine(Path.GetTempPath(), "galteno-msu-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            string[] commonWrong = (string[])electives[2].Clone();
+            commonWrong[4] = "1";
+            string[] electiveWrong = (string[])electives[0].Clone();
+            electiveWrong[24] = electiveWrong[24] == "1" ? "2" : "1";
+            var sheets = new[] { ("1", "22220001", electives[0]), ("2", "22220002", electives[1]), ("3", "22220003", commonWrong), ("1", "22220004", electiveWrong) };
+            foreach (var (elective, no, answers) in sheets)
+                Sheets.Draw("10002", Path.Combine(folder, no + ".png"), new[] { "2", elective }.Concat(no.Select(c => c.ToString())).ToArray(), answers);
+
+            Ui.Click(frame, "lbl_menu_omr_grading_msu_Click");
+            frm_omr_grading_msu grading = Ui.Field<Panel>(frame, "pnl_form").Controls.OfType<frm_omr_grading_msu>().Single();
+            controllib.ctlCombo tests = Ui.Field<controllib.ctlCombo>(grading, "cbo_testsheet");
+            tests.SelectedItem = ts_idx;
+            Ui.Call(grading, "cbo_testsheet_SelectedValueChanged", tests.SelectedIndex, ts_idx, tests.SelectedText);
+            controllib.ctlCombo omr = Ui.Field<controllib.ctlCombo>(grading, "cbo_O_NAME");
+            omr.SelectedItem = "10002";
+            Ui.Call(grading, "cbo_O_NAME_SelectedValueChanged", omr.SelectedIndex, "10002", omr.SelectedText);
+            Ui.Field<TextBox>(grading, "txt_CLASS_NAME").Text = "수학반";
+            new dataConn().SetCookie(dataConn.Domain, "OMR_SELECTEDPATH", folder);
+            Ui.Answering(DialogResult.Yes, () => Ui.Click(grading, "btn_dev_start_Click"));
+
+            clsDataTable rows = Ui.Field<clsDataTable>(grading, "tbtestresult");
+            var graded = rows.Rows.Cast<System.Data.DataRow>().OrderBy(r => r["TR_STU_NO"].ToString())
+                .Select(r => r["TR_STU_NO"] + " " + r["TR_ABC"] + " " + r["TR_TSCORE"]).ToArray();
+            Assert.Equal(new[] { "22220001 1 100", "22220002 2 100", "22220003 3 96.66667", "22220004 1 96.66667" }, graded);
+            Assert.Contains("결과자료 저장이 완료되었습니다.", Ui.Answering(DialogResult.Yes, () => Ui.Click(grading, "btn_save_Click")));
+
+            // 모의수능 성적표인쇄 shows each elective with its common and elective points.
+            Ui.Click(frame, "lbl_menu_report_print_msu_Click");
+            frm_report_print_msu report = Ui.Field<Panel>(frame, "pnl_form").Controls.OfType<frm_report_print_msu>().Single();
+            Ui.Field<controllib.ctlCombo>(report, "cbo_testsheet").SelectedItem = ts_idx;
+            Ui.Click(report, "btn_search_Click");
+            var listed = Ui.Field<clsDataTable>(report, "tbtestresult").Rows.Cast<System.Data.DataRow>()
+                .Select(r => r["TR_STU_NO"] + " " + r["TR_SELKWA_NAME"] + " " + r["TR_COMMON_SCORE"] + " " + r["TR_SELKWA_SCORE"]).ToArray();
+            Assert.Equal(new[] { "22220001 확률과통계 73.33333 26.66667", "22220002 미적분 73.33333 26.66667", "22220003 기하 70 26.66667", "22220004 확률과통계 73.33333 23.33333" }, listed);
+        }
+
+        [Fact]
         public void FolderOfSheetsIsGradedSavedSearchedAndExported()
         {
             // The second academy, so the other tests keep the first one's count.
             frmFrame frame = StartTests.LogIn(new frmLogin(), "galteno5678", "other");
-            string ts_idx = Sheets.EnterTest("채점 테스트", "bsc", Key);
+            string ts_idx = Sheets.EnterTest("채점 테스트", "bsc", "", ("0", Key));
             int left = int.Parse(frame.get_gr_count());
 
             string folder = Path.Combine(Path.GetTempPath(), "galteno-sheets-" + Guid.NewGuid().ToString("N"));
@@ -121,6 +168,7 @@ namespace GalteNo.Tests
             // 채점시작 with no test chosen is refused.
             frm_omr_grading2 empty = new frm_omr_grading2 { parentForm = frame };
             empty.Show();
+            Ui.Field<controllib.ctlCombo>(empty, "cbo_O_NAME").SelectedItem = "1";
             Assert.Contains("시험지를 선택하여 주시기 바랍니다.", Ui.Answering(DialogResult.Yes, () => Ui.Click(empty, "btn_dev_start_Click")));
 
             // 채점시작 in image mode reads the folder chosen in the folder dialog.

@@ -16,18 +16,18 @@ namespace GalteNo.Tests
     public static class Sheets
     {
         /// <summary>
-        /// Saves a test of the given answers (100 points in all) and gives its TS_IDX; with answersB,
-        /// the answers are form A's and those of form B follow.
+        /// Saves a test and gives its TS_IDX: each set is a TP_SELKWA (an elective or a form) with its
+        /// answers, worth 100 points in all.
         /// </summary>
-        public static string EnterTest(string title, string testtype, string[] answers, string selkwa = "0", string[] answersB = null)
+        public static string EnterTest(string title, string testtype, string kwamok, params (string selkwa, string[] answers)[] sets)
         {
-            string probs = string.Join(",", answers.Select((a, i) => new { a, i, s = selkwa })
-                .Concat((answersB ?? new string[0]).Select((a, i) => new { a, i, s = "B" })).Select(p =>
-                "{\"2\":[{\"TP_TS_IDX\":\"\",\"TP_SELKWA\":\"" + p.s + "\",\"TP_NUMBER\":\"" + (p.i + 1) + "\",\"TP_AREA1\":\"" + Uri.EscapeUriString("영역" + (p.i % 2 + 1)) +
-                "\",\"TP_AREA2\":\"\",\"TP_AREA3\":\"\",\"TP_MH_GUBUN\":\"1\",\"TP_ANSWER\":\"" + p.a + "\",\"TP_BAEJUM\":\"" + (100.0 / answers.Length).ToString(System.Globalization.CultureInfo.InvariantCulture) + "\"}]}"));
+            string probs = string.Join(",", sets.SelectMany(set => set.answers.Select((a, i) =>
+                "{\"2\":[{\"TP_TS_IDX\":\"\",\"TP_SELKWA\":\"" + set.selkwa + "\",\"TP_NUMBER\":\"" + (i + 1) + "\",\"TP_AREA1\":\"" + Uri.EscapeUriString("영역" + (i % 2 + 1)) +
+                "\",\"TP_AREA2\":\"\",\"TP_AREA3\":\"\",\"TP_MH_GUBUN\":\"1\",\"TP_ANSWER\":\"" + a + "\",\"TP_BAEJUM\":\"" +
+                (100.0 / set.answers.Length).ToString(System.Globalization.CultureInfo.InvariantCulture) + "\"}]}")));
             string json = "{\"testsheet_T01\":[{\"2\":[{\"TS_IDX\":\"\",\"TS_BRANCH\":\"" + dataConn.M_BRANCH + "\",\"TS_TITLE\":\"" + Uri.EscapeUriString(title) +
-                "\",\"TS_PROBCNT\":\"" + answers.Length + "\",\"TS_AREA_TITLE1\":\"\",\"TS_AREA_TITLE2\":\"\",\"TS_AREA_TITLE3\":\"\",\"TS_ACTIVE\":\"1\",\"TS_BOGI_TYPE\":\"1\",\"TS_TESTTYPE\":\"" + testtype +
-                "\",\"TS_KWAMOK\":\"\"}]}],\"testprob_T01\":[" + probs + "]}";
+                "\",\"TS_PROBCNT\":\"" + sets[0].answers.Length + "\",\"TS_AREA_TITLE1\":\"\",\"TS_AREA_TITLE2\":\"\",\"TS_AREA_TITLE3\":\"\",\"TS_ACTIVE\":\"1\",\"TS_BOGI_TYPE\":\"1\",\"TS_TESTTYPE\":\"" + testtype +
+                "\",\"TS_KWAMOK\":\"" + kwamok + "\"}]}],\"testprob_T01\":[" + probs + "]}";
             return new dataConn().requestData("/job_app/galteno/testsheet_T01.aspx", json).Rows[0]["RESULT_VALUE"].ToString();
         }
 
