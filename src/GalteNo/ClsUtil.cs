@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 
 namespace GalteNo
 {
@@ -20,6 +21,18 @@ namespace GalteNo
                 if (width > max) return text.Substring(0, i) + "...";
             }
             return text;
+        }
+
+        /// <summary>
+        /// 열기: a web page in the browser or a file in its program. Off Windows this goes through
+        /// xdg-open, which Mono's shell execute does not reach.
+        /// </summary>
+        public static void Open(string target)
+        {
+            if (Environment.OSVersion.Platform == PlatformID.Unix)
+                Process.Start(new ProcessStartInfo("xdg-open", "\"" + target + "\"") { UseShellExecute = false });
+            else
+                Process.Start(target);
         }
 
         /// <summary>

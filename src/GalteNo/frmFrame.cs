@@ -131,7 +131,7 @@ namespace GalteNo
 
             string uri = dataConn.Setting("OmrServiceHost", "https://www.omrservice.example") + "/upgrade_view.aspx?Hd_B_IDX=" + b_idx.ToString();
 
-            System.Diagnostics.Process.Start(uri);
+            ClsUtil.Open(uri);
 
         }
 
@@ -652,7 +652,7 @@ namespace GalteNo
 
             try
             {
-                System.Diagnostics.Process.Start(filename);
+                ClsUtil.Open(filename);
 
             }
             catch (Exception e1)
@@ -665,7 +665,7 @@ namespace GalteNo
         private void lbl_menu_rm_control_Click(object sender, EventArgs e)
         {
             string uri = "http://helpu.kr/sampledesk";  
-            System.Diagnostics.Process.Start(uri);
+            ClsUtil.Open(uri);
         }
         #endregion
         #region 최대화 버튼
@@ -838,7 +838,7 @@ namespace GalteNo
 
             string uri = dataConn.Domain + "/application/GalteNo/pop_manual_movie.aspx?movie=I9vdDjM83Q4";
 
-            System.Diagnostics.Process.Start(uri);
+            ClsUtil.Open(uri);
         }
 
         private void pic_doc2_Click(object sender, EventArgs e)
@@ -850,7 +850,7 @@ namespace GalteNo
         {
             string uri = dataConn.Domain + "/application/GalteNo/pop_manual_movie.aspx?movie=QUj7T3_7VIY";
 
-            System.Diagnostics.Process.Start(uri);
+            ClsUtil.Open(uri);
         }
 
         private void pic_doc3_Click(object sender, EventArgs e)
@@ -862,7 +862,7 @@ namespace GalteNo
         {
             string uri = dataConn.Domain + "/application/GalteNo/pop_manual_movie.aspx?movie=zvi1dDU4QnE";
 
-            System.Diagnostics.Process.Start(uri);
+            ClsUtil.Open(uri);
         }
 
         private void pic_doc4_Click(object sender, EventArgs e)
@@ -874,7 +874,7 @@ namespace GalteNo
         {
             string uri = dataConn.Domain + "/application/GalteNo/pop_manual_movie.aspx?movie=PPWvHSi2U4U";
 
-            System.Diagnostics.Process.Start(uri);
+            ClsUtil.Open(uri);
         }
 
         private void part_manual_doc_download(string partidx)
@@ -892,7 +892,7 @@ namespace GalteNo
 
             try
             {
-                System.Diagnostics.Process.Start(filename);
+                ClsUtil.Open(filename);
 
             }
             catch (Exception e1)

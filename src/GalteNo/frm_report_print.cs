@@ -425,7 +425,7 @@ namespace GalteNo
 
             string linkURL = dataConn.Domain + "/application/GalteNo/moi_report_GalteNo.aspx?m_branch=" + dataConn.M_BRANCH + "&ts_idx=" + cbo_testsheet.SelectedItem + "&tr_idx_list=" + TR_IDX_STR + "&isprint=Y";
             // Opens the report URL with the default browser.
-            System.Diagnostics.Process.Start(linkURL);
+            ClsUtil.Open(linkURL);
             dataConn.AddLog("일반:" + this.Text + ":인쇄", "TS_NAME=" + cbo_testsheet.SelectedText);
         }
 
@@ -725,7 +725,7 @@ namespace GalteNo
 
             if (DialogResult.Yes == MessageBox.Show("csv 파일로 저장되었습니다. 열어서 확인 하시겠습니까?", "확인", MessageBoxButtons.YesNo, MessageBoxIcon.Question))
             {
-                System.Diagnostics.Process.Start(fileName);
+                ClsUtil.Open(fileName);
             }
 
         }
@@ -831,7 +831,7 @@ namespace GalteNo
 
                 if (DialogResult.Yes == MessageBox.Show("엑셀로 저장되었습니다. 열어서 확인 하시겠습니까?", "확인", MessageBoxButtons.YesNo, MessageBoxIcon.Question))
                 {
-                    System.Diagnostics.Process.Start(fileName);
+                    ClsUtil.Open(fileName);
                 }
             }
             catch (Exception e1)

@@ -370,7 +370,7 @@ namespace GalteNo {
             string url = "";
             url = dataConn.Domain + "/application/GalteNo/moi_report_msu_GalteNo.aspx?m_branch=" + dataConn.M_BRANCH + "&ts_idx=" + cbo_testsheet.SelectedItem + "&tr_idx_list=" + print_tr_idx_list + "&isprint=Y";
             // The URL is opened by the default browser through the shell.
-            System.Diagnostics.Process.Start(url);
+            ClsUtil.Open(url);
 
             dataConn.AddLog("수능영역:" + this.Text + ":인쇄", "TS_NAME=" + cbo_testsheet.SelectedText);
         }
@@ -607,7 +607,7 @@ namespace GalteNo {
             Cursor.Current = Cursors.Default;
 
             if (DialogResult.Yes == MessageBox.Show("csv 파일로 저장되었습니다. 열어서 확인 하시겠습니까?", "확인", MessageBoxButtons.YesNo, MessageBoxIcon.Question)) {
-                System.Diagnostics.Process.Start(fileName);
+                ClsUtil.Open(fileName);
             }
         }
 
@@ -705,7 +705,7 @@ namespace GalteNo {
                 Cursor.Current = Cursors.Default;
 
                 if (DialogResult.Yes == MessageBox.Show("엑셀로 저장되었습니다. 열어서 확인 하시겠습니까?", "확인", MessageBoxButtons.YesNo, MessageBoxIcon.Question)) {
-                    System.Diagnostics.Process.Start(fileName);
+                    ClsUtil.Open(fileName);
                 }
             } catch (Exception) {
                 Cursor.Current = Cursors.Default;
@@ -724,11 +724,11 @@ namespace GalteNo {
             if (TS_KWAMOK == "1" || TS_KWAMOK == "2") {
                 
                 string url = dataConn.Domain + "/application/GalteNo/problist_msu_GalteNo.aspx?m_branch=" + dataConn.M_BRANCH + "&ts_idx=" + cbo_testsheet.SelectedItem + "&job_gb=print";
-                System.Diagnostics.Process.Start(url);
+                ClsUtil.Open(url);
             }
             else {
                 string url = dataConn.Domain + "/application/GalteNo/problist_GalteNo.aspx?m_branch=" + dataConn.M_BRANCH + "&ts_idx=" + cbo_testsheet.SelectedItem + "&job_gb=print";
-                System.Diagnostics.Process.Start(url);
+                ClsUtil.Open(url);
             }
 
             dataConn.AddLog("수능영역:" + this.Text + ":문항분석표", "TS_NAME=" + cbo_testsheet.SelectedText);

@@ -422,7 +422,7 @@ namespace GalteNo
                 url = dataConn.Domain + "/application/GalteNo/moi_report_qex_GalteNo.aspx?m_branch=" + dataConn.M_BRANCH + "&ts_idx=" + cbo_testsheet.SelectedItem + "&tr_idx_list=" + tr_idx_list + "&isprint=Y";
 
                 // Process.Start on a URL opens it in the default browser.
-                System.Diagnostics.Process.Start(url);
+                ClsUtil.Open(url);
 
                 dataConn.AddLog("자격시험:" + this.Text + ":인쇄", "TS_NAME=" + cbo_testsheet.SelectedText);
             }
@@ -685,7 +685,7 @@ namespace GalteNo
 
             if (DialogResult.Yes == MessageBox.Show("csv 파일로 저장되었습니다. 열어서 확인 하시겠습니까?", "확인", MessageBoxButtons.YesNo, MessageBoxIcon.Question))
             {
-                System.Diagnostics.Process.Start(fileName);
+                ClsUtil.Open(fileName);
             }
         }
 
@@ -801,7 +801,7 @@ namespace GalteNo
 
                 if (DialogResult.Yes == MessageBox.Show("엑셀로 저장되었습니다. 열어서 확인 하시겠습니까?", "확인", MessageBoxButtons.YesNo, MessageBoxIcon.Question))
                 {
-                    System.Diagnostics.Process.Start(fileName);
+                    ClsUtil.Open(fileName);
                 }
             }
             catch (Exception)
@@ -822,7 +822,7 @@ namespace GalteNo
                 // The item analysis is per exam, so no student selection is needed.
                 string url = dataConn.Domain + "/application/GalteNo/problist_qex_GalteNo.aspx?m_branch=" + dataConn.M_BRANCH + "&ts_idx=" + cbo_testsheet.SelectedItem + "&job_gb=print";
 
-                System.Diagnostics.Process.Start(url);
+                ClsUtil.Open(url);
 
                 dataConn.AddLog("자격시험:" + this.Text + ":문항분석표", "TS_NAME=" + cbo_testsheet.SelectedText);
             }

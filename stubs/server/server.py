@@ -673,7 +673,70 @@ def test_stdscore_msu_T01(body):
     return result()
 
 
+def problist_rows(p):
+    """문항분석: per question of each form, its answer, points and the share of results (of the
+    branch, months and class) that got it right."""
+    rows = []
+    results = report_results(p)
+    for q in test_questions(p.get("IN_TS_IDX", "")):
+        taken = [r for r in results if result_form(r) in ("", q["TP_SELKWA"])]
+        right = sum(1 for r in taken if r.get("TR_PROBOX", "")[q["TP_NUMBER2"] - 1:q["TP_NUMBER2"]] == "O")
+        rows.append(dict(q, TOTAL_CNT=len(taken), CORRECT_CNT=right,
+                         CORRECT_RATE=num(round(100.0 * right / len(taken), 1)) if taken else 0))
+    return rows
+
+
+def problist_S01(p):
+    return table(["TP_SELKWA", "TP_NUMBER", "TP_ANSWER", "TP_BAEJUM", "TP_AREA1", "TOTAL_CNT", "CORRECT_CNT", "CORRECT_RATE"],
+                 problist_rows(p))
+
+
+def problist_page(q):
+    test = next((t for t in DB["testsheet"] if t["TS_IDX"] == q.get("ts_idx")), {})
+    rows = problist_rows({"IN_M_BRANCH": q.get("m_branch"), "IN_TS_IDX": q.get("ts_idx")})
+    body = "<h2>%s 문항분석표</h2><table border='1'><tr><th>구분</th><th>문항</th><th>정답</th><th>배점</th><th>영역</th><th>응시</th><th>정답자</th><th>정답률(%%)</th></tr>" % escape(test.get("TS_TITLE", ""))
+    for r in rows:
+        body += "<tr>" + "".join("<td>%s</td>" % escape(str(r[c])) for c in
+                                 ("TP_SELKWA", "TP_NUMBER", "TP_ANSWER", "TP_BAEJUM", "TP_AREA1", "TOTAL_CNT", "CORRECT_CNT", "CORRECT_RATE")) + "</tr>"
+    return html(test.get("TS_TITLE", "") + " 문항분석표", body + "</table>")
+
+
+def report_page(q):
+    """성적표: one card per result in tr_idx_list ("a|b"), with the test's average and top."""
+    test = next((t for t in DB["testsheet"] if t["TS_IDX"] == q.get("ts_idx")), {})
+    ids = q.get("tr_idx_list", "").split("|")
+    stats = report_print_S02({"IN_M_BRANCH": q.get("m_branch"), "IN_TS_IDX": q.get("ts_idx")})["rows"]
+    body = "<h1>%s 성적표</h1>" % escape(test.get("TS_TITLE", ""))
+    for r in DB["test_result"]:
+        if r["TR_IDX"] not in ids or r["TR_BRANCH"] != q.get("m_branch"):
+            continue
+        row = msu_row(r)
+        body += "<div class='card' id='card%s'><h2>%s</h2><p>학번 %s · 학급 %s · 총점 <b class='total'>%s</b></p>" % (
+            r["TR_IDX"], escape(r.get("TR_M_NAME", "")), escape(r.get("TR_STU_NO", "")), escape(r.get("TR_CLASS_NAME", "")), escape(str(r.get("TR_TSCORE", ""))))
+        if test.get("TS_TESTTYPE") == "msu":
+            body += "<p>선택과목 %s · 공통 %s · 선택 %s · 표준점수 %s</p>" % (
+                escape(row["TR_SELKWA_NAME"]), row["TR_COMMON_SCORE"], row["TR_SELKWA_SCORE"], escape(str(r.get("TR_STDSCORE", ""))))
+        if test.get("TS_TESTTYPE") == "qex":
+            body += "<p>형별 %s</p>" % escape(r.get("TR_ABC", ""))
+        body += "<table border='1'><tr><th>영역</th><th>점수</th><th>배점</th></tr>"
+        body += "".join("<tr><td>%s</td><td>%s</td><td>%s</td></tr>" % (escape(a), g, f) for a, g, f in area_scores(r))
+        body += "</table>"
+        if stats:
+            body += "<p>평균 %s · 최고 %s · 상위30%% 평균 %s</p>" % tuple(stats[0])
+        body += "</div>"
+    if q.get("isprint") == "Y":
+        body += "<script>window.print();</script>"
+    return html(test.get("TS_TITLE", "") + " 성적표", body)
+
+
+PAGES = {
+    "moi_report_GalteNo.aspx": report_page, "moi_report_msu_GalteNo.aspx": report_page, "moi_report_qex_GalteNo.aspx": report_page,
+    "problist_GalteNo.aspx": problist_page, "problist_msu_GalteNo.aspx": problist_page, "problist_qex_GalteNo.aspx": problist_page,
+}
+
+
 QUERIES = {
+    "problist_S01": problist_S01,
     "class_S01": class_S01,
     "areaname_S01": areaname_S01,
     "report_print_S01": report_print_S01,
@@ -780,6 +843,9 @@ class Handler(BaseHTTPRequestHandler):
             b = next((b for b in DB["board"] if str(b["B_IDX"]) == q.get("Hd_B_IDX")), None)
             if b:
                 return self.send(200, html(b["B_TITLE"], "<h2>%s</h2>" % escape(b["B_TITLE"])), "text/html; charset=utf-8")
+        if base in PAGES:
+            with LOCK:
+                return self.send(200, PAGES[base](q), "text/html; charset=utf-8")
         if base == "pop_manual_movie.aspx":
             return self.send(200, html("사용설명 동영상", "<p>동영상 %s</p>" % escape(q.get("movie", ""))), "text/html; charset=utf-8")
         stored = os.path.normpath(os.path.join(files_dir(), path.lstrip("/")))

@@ -31,6 +31,25 @@ namespace GalteNo.Tests
             return new dataConn().requestData("/job_app/galteno/testsheet_T01.aspx", json).Rows[0]["RESULT_VALUE"].ToString();
         }
 
+        /// <summary>
+        /// Saves graded results of a test the way the graders send them; each student is number,
+        /// name, the question numbers answered wrong (of questions worth `points`) and the form or
+        /// elective marked ("" for none).
+        /// </summary>
+        public static void SaveResults(string ts_idx, int questions, double points, params (string no, string name, int[] wrong, string form)[] students)
+        {
+            string rows = string.Join(",", students.Select(st =>
+            {
+                string probox = new string(Enumerable.Range(1, questions).Select(q => st.wrong.Contains(q) ? 'X' : 'O').ToArray());
+                string pscore = string.Concat(Enumerable.Range(1, questions).Select(q => (st.wrong.Contains(q) ? "0" : points.ToString(System.Globalization.CultureInfo.InvariantCulture)) + ","));
+                return "{\"1\":[{\"TR_IDX\":\"\",\"TR_TS_IDX\":\"" + ts_idx + "\",\"TR_BRANCH\":\"" + dataConn.M_BRANCH + "\",\"TR_STU_NO\":\"" + st.no +
+                    "\",\"TR_M_NAME\":\"" + Uri.EscapeUriString(st.name) + "\",\"TR_CLASS_NAME\":\"" + Uri.EscapeUriString("1반") + "\",\"TR_PROBOX\":\"" + probox +
+                    "\",\"TR_ANSWER\":\"\",\"TR_PSCORE\":\"" + pscore + "\",\"TR_TSCORE\":\"" + ((questions - st.wrong.Length) * points).ToString(System.Globalization.CultureInfo.InvariantCulture) +
+                    "\",\"TR_TESTDT\":\"" + DateTime.Now.ToString("yyyy-MM-dd") + "\",\"TR_TIME_STAMP\":\"" + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + "\",\"TR_OMR_IMAGE\":\"\",\"TR_UID\":\"0101010101\",\"TR_O_IDX\":\"1\",\"TR_ABC\":\"" + st.form + "\"}]}";
+            }));
+            new dataConn().requestData("/job_app/galteno/test_result_T01.aspx", "{\"test_result_T01\":[" + rows + "],\"test_result_T02\":[]}");
+        }
+
         const string Cho = "ㄱㄲㄴㄷㄸㄹㅁㅂㅃㅅㅆㅇㅈㅉㅊㅋㅌㅍㅎ";
         const string Jung = "ㅏㅐㅑㅒㅓㅔㅕㅖㅗㅘㅙㅚㅛㅜㅝㅞㅟㅠㅡㅢㅣ";
         const string Jong = " ㄱㄲㄳㄴㄵㄶㄷㄹㄺㄻㄼㄽㄾㄿㅀㅁㅂㅄㅅㅆㅇㅈㅊㅋㅌㅍㅎ";
