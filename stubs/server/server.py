@@ -15,6 +15,7 @@ import os
 import re
 import sys
 import threading
+import time
 import urllib.parse
 
 import samples
@@ -29,9 +30,14 @@ DATA_FILE = ""
 def seed():
     return {
         "branch": [{"B_IDX": "100001", "B_TITLE": "갈테노학원", "B_TEL": "02-123-4567",
-                    "B_REM_GR_COUNT": 500, "PAY_CNT": 0},
+                    "B_REM_GR_COUNT": 500, "PAY_CNT": 0, "B_REM_POINT": 3000, "B_SMS_TEXT": ""},
                    {"B_IDX": "100002", "B_TITLE": "다른학원", "B_TEL": "02-765-4321",
-                    "B_REM_GR_COUNT": 100, "PAY_CNT": 0}],
+                    "B_REM_GR_COUNT": 100, "PAY_CNT": 0, "B_REM_POINT": 0, "B_SMS_TEXT": ""}],
+        # 발신번호: the numbers registered for sending texts
+        "sender_numbers": ["010-1234-5678", "010-2222-3333"],
+        "sms": [],
+        "payments": [],
+        "billing_paid": False,
         "member": [{"M_IDX": "1", "M_BRANCH": "100001", "M_ID": "director", "M_PASSWORD": "galteno1234",
                     "M_NAME": "김원장", "M_PHONE": "010-1234-5678"},
                    {"M_IDX": "2", "M_BRANCH": "100002", "M_ID": "other", "M_PASSWORD": "galteno5678",
@@ -735,7 +741,83 @@ PAGES = {
 }
 
 
+def branch_of(b_idx):
+    return next((b for b in DB["branch"] if b["B_IDX"] == b_idx), None)
+
+
+def branchtel_S01(p):
+    b = branch_of(p.get("IN_M_BRANCH"))
+    m = next((m for m in DB["member"] if m["M_IDX"] == p.get("IN_M_IDX")), {})
+    rows = [dict(b, M_PHONE=m.get("M_PHONE", ""))] if b else []
+    return table(["M_PHONE", "B_TEL", "B_SMS_TEXT", "B_TITLE"], rows)
+
+
+def send_sms_check_number_S01(p):
+    return table(["SENDCNT"], [{"SENDCNT": DB["sender_numbers"].count(p.get("IN_TELNO", ""))}])
+
+
+def point_rem_S01(p):
+    b = branch_of(p.get("IN_M_BRANCH"))
+    return table(["B_REM_POINT"], [b] if b else [])
+
+
+def send_sms_T01(body):
+    """문자 전송 (T01 the send, T02 a message per student, T03 the template). The texts are handed
+    to the carrier by the maker's server; here each is recorded as sent, or reserved for its
+    time, its cost taken from the points and its result marked sent. A batch is priced as LMS when
+    the template is over 80 bytes (UTF-8, as the program counts on this machine), else as SMS."""
+    records = parse_body(body)
+    head = next((r for k, op, r in records if k == "send_sms_T01"), None)
+    messages = [r for k, op, r in records if k == "send_sms_T02"]
+    template = next((r for k, op, r in records if k == "send_sms_T03"), None)
+    if template:
+        b = branch_of(template.get("M_BRANCH"))
+        if b is not None:
+            b["B_SMS_TEXT"] = template.get("B_SMS_TEXT", "")
+    if head:
+        b = branch_of(head.get("M_BRANCH"))
+        if head.get("SENDERTEL") not in DB["sender_numbers"]:
+            return result(False, description="등록되지 않은 발신번호입니다.")
+        lms = len((template or {}).get("B_SMS_TEXT", "").encode("utf-8")) > 80
+        cost = len(messages) * int(head.get("B_LMS_PRICE" if lms else "B_SMS_PRICE") or 0)
+        if b is None or int(b.get("B_REM_POINT", 0)) < cost:
+            return result(False, description="포인트 잔액이 부족합니다.")
+        b["B_REM_POINT"] = int(b["B_REM_POINT"]) - cost
+        when = ("%s %s:%s" % (head.get("RSVDATE"), head.get("RSVHOUR"), head.get("RSVMINUTE")) if head.get("NOWLATER") == "LATER"
+                else time.strftime("%Y-%m-%d %H:%M"))
+        for m in messages:
+            DB["sms"].append(dict(m, M_BRANCH=head.get("M_BRANCH"), SENDERTEL=head.get("SENDERTEL"), TYPE="LMS" if lms else "SMS",
+                                  STATUS="예약" if head.get("NOWLATER") == "LATER" else "전송", SEND_DATE=when))
+            for t in DB["test_result"]:
+                if t["TR_IDX"] == m.get("M_IDX"):
+                    t["TR_SMS_SENDED_DATE"] = when
+    save()
+    return result()
+
+
+def payment_T01(body):
+    """결제: a stand-in of the billing service. It answers unpaid and changes nothing, unless a test
+    has set it to paid (POST /billing/paid); then the amount is added to the points (POINT) or, at
+    100원 a grading, to the remaining gradings (USE)."""
+    for key, op, r in parse_body(body):
+        DB["payments"].append(dict(r, PAID=DB["billing_paid"]))
+        if not DB["billing_paid"]:
+            save()
+            return result(False, description="결제가 완료되지 않았습니다.")
+        b = branch_of(r.get("M_BRANCH"))
+        amount = int(r.get("AMOUNT") or 0)
+        if r.get("PAY_GB") == "POINT":
+            b["B_REM_POINT"] = int(b["B_REM_POINT"]) + amount
+        else:
+            b["B_REM_GR_COUNT"] = int(b["B_REM_GR_COUNT"]) + amount // 100
+    save()
+    return result()
+
+
 QUERIES = {
+    "branchtel_S01": branchtel_S01,
+    "send_sms_check_number_S01": send_sms_check_number_S01,
+    "point_rem_S01": point_rem_S01,
     "problist_S01": problist_S01,
     "class_S01": class_S01,
     "areaname_S01": areaname_S01,
@@ -760,6 +842,8 @@ QUERIES = {
     "upgrade_omr_m7_list_S01": upgrade_omr_m7_list_S01,
 }
 SAVES = {
+    "send_sms_T01": send_sms_T01,
+    "payment_T01": payment_T01,
     "test_result_stuinfo_T01": test_result_stuinfo_T01,
     "test_stdscore_msu_T01": test_stdscore_msu_T01,
     "test_result_T01": test_result_T01,
@@ -821,6 +905,10 @@ class Handler(BaseHTTPRequestHandler):
         name = self.page()
         with LOCK:
             try:
+                if self.path.startswith("/billing/paid"):
+                    # Only a test's own call sets the billing stand-in to paid.
+                    DB["billing_paid"] = raw.decode() == "1"
+                    return self.send(200, "OK", "text/plain; charset=utf-8")
                 if name == "omr_imagefile_upload":
                     folder = urllib.parse.parse_qs(urllib.parse.urlparse(self.path).query).get("file_path", [""])[0]
                     return self.send(200, store_upload(folder, *multipart_file(self.headers, raw)), "text/plain; charset=utf-8")

@@ -23,7 +23,8 @@ namespace GalteNo.Tests
             frmFrame frame = LogIn(login);
 
             Assert.False(login.Visible);
-            Assert.Equal("잔여 사용 가능 건수 : 500건", Ui.Field<Label>(frame, "lbl_limitdate").Text);
+            // The count the server holds, as the label shows it (other tests grade and save).
+            Assert.Equal("잔여 사용 가능 건수 : " + int.Parse(frame.get_gr_count()).ToString("n0") + "건", Ui.Field<Label>(frame, "lbl_limitdate").Text);
             Assert.True(Ui.Field<ctlNoticeLine>(frame, "ctlNoticeLine1").Visible);
             Assert.Equal(3, Ui.Field<classsDataTable.clsDataTable>(frame, "tbnoti").Rows.Count);
 
