@@ -34,11 +34,14 @@ namespace GalteNo.Tests
             return -1;
         }
 
-        /// <summary>A new instance of the screen, as after a restart, with the test chosen.</summary>
+        /// <summary>A new instance of the screen, as after a restart, with the test found and chosen.</summary>
         static T Reopen<T>(string title) where T : Form, new()
         {
             T screen = new T();
             screen.Show();
+            // 시험명 search, as a user finds one test among many.
+            Ui.Field<TextBox>(screen, "txt_omr_kind_name").Text = title;
+            Ui.Click(screen, "btn_search_Click");
             int row = Find(screen, title);
             Assert.True(row >= 0, title + " is listed");
             Sheets(screen).RowPosition = row;
