@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
@@ -116,6 +117,14 @@ namespace GalteNo
         /// </summary>
         private void get_info_from_csv()
         {
+            get_info_from_rows(File.ReadLines(txt_filename.Text).Select(line => line.Split(',')));
+        }
+
+        /// <summary>
+        /// Reads the students from rows of cells, the first row holding the headers.
+        /// </summary>
+        private void get_info_from_rows(IEnumerable<string[]> rows)
+        {
             classsDataTable.clsDataTable sdt1 = new classsDataTable.clsDataTable();
 
             sdt1.Columns.Add("TR_M_NAME", System.Type.GetType("System.String"));
@@ -124,7 +133,6 @@ namespace GalteNo
             sdt1.Columns.Add("TR_PHONE", System.Type.GetType("System.String"));
 
             Cursor.Current = Cursors.WaitCursor;
-            string spath = txt_filename.Text;
 
             int iname = -1; //이름
             int ino = -1; //학번
@@ -132,10 +140,8 @@ namespace GalteNo
             int igrade = -1; //학년
 
             // 헤더 줄 읽기
-            foreach (string line in File.ReadLines(spath).Take(1))
+            foreach (string[] sdata in rows.Take(1))
             {
-                // 쉼표로 나누기
-                string[] sdata = line.Split(',');
                 for (int i = 0; i < sdata.Length; i++)
                 {
                     if (Operator.ToSafeString(sdata[i]).Replace(" ", "") == "이름")
@@ -154,10 +160,8 @@ namespace GalteNo
             // empty and the header-mismatch message is shown.
             if (iname >= 0 && ino >= 0)            
             {                
-                foreach (string line in File.ReadLines(spath).Skip(1))
+                foreach (string[] sdata in rows.Skip(1))
                 {
-                    // 쉼표로 나누기
-                    string[] sdata = line.Split(',');
                     string sSName = Operator.ToSafeString(sdata[iname]);
                     // The first line with an empty name ends the import, so any rows after a blank
                     // line are not read.
