@@ -67,6 +67,35 @@ namespace GalteNo.Tests
         }
 
         [Fact]
+        public void PhonesAndGradesComeFromTheStudentsEarlierResults()
+        {
+            frmFrame frame = StartTests.LogIn(new frmLogin(), "galteno5678", "other");
+            string first = Sheets.EnterTest("3월 단원평가", "bsc", "", ("0", Enumerable.Repeat("1", 10).ToArray()));
+            Sheets.SaveResults(first, 10, 10, ("61", "장원영", new int[0], ""), ("62", "안유진", new int[0], ""));
+            Ui.Click(frame, "lbl_menu_report_print_Click");
+            frm_report_print report = Ui.Field<Panel>(frame, "pnl_form").Controls.OfType<frm_report_print>().Single();
+            Ui.Field<controllib.ctlCombo>(report, "cbo_testsheet").SelectedItem = first;
+            Ui.Click(report, "btn_search_Click");
+            clsDataTable rows = Ui.Field<clsDataTable>(report, "tbtestresult");
+            rows.Rows[0]["TR_PHONE"] = "010-8888-0001";
+            rows.Rows[0]["TR_GRADE"] = "32";
+            Ui.Answering(DialogResult.OK, () => Ui.Click(report, "btn_save_Click"));
+
+            // The next test's results get the phone and grade the student had before.
+            string second = Sheets.EnterTest("4월 단원평가", "bsc", "", ("0", Enumerable.Repeat("1", 10).ToArray()));
+            Sheets.SaveResults(second, 10, 10, ("61", "장원영", new[] { 1 }, ""), ("62", "안유진", new[] { 2 }, ""));
+            frm_report_print next = new frm_report_print();
+            next.Show();
+            Ui.Field<controllib.ctlCombo>(next, "cbo_testsheet").SelectedItem = second;
+            Ui.Click(next, "btn_search_Click");
+            Ui.Field<controllib.ctlCombo>(next, "cbo_get_bef_phone_gb").SelectedItem = "before";
+            Ui.Answering(DialogResult.OK, () => Ui.Click(next, "btn_get_bef_phone_Click"));
+            clsDataTable filled = Ui.Field<clsDataTable>(next, "tbtestresult");
+            Assert.Equal(new[] { "61 010-8888-0001 고2", "62  " }, filled.Rows.Cast<System.Data.DataRow>()
+                .Select(r => r["TR_STU_NO"] + " " + r["TR_PHONE"] + " " + r["TR_GRADE_NAME"]));
+        }
+
+        [Fact]
         public void PhonesAndGradesComeFromXlsxXlsAndCsv()
         {
             frmFrame frame = StartTests.LogIn(new frmLogin(), "galteno5678", "other");
