@@ -390,12 +390,12 @@ namespace GalteNo
                         if (Operator.ToSafeInt(linenum) <= GA_MUNHANG_CNT)
                         {
                             if (tbomrbogi.Rows.Count > 0)
-                                V_OMR_DATA_RESULT = tbomrbogi.Select("O_IDX = '" + omrinfoidx + "' AND O_GUBUN = 'munhang1' AND O_MH_GUBUN = '1' AND O_BUNHO = '" + linenum + "'");
+                                V_OMR_DATA_RESULT = tbomrbogi.Select("O_IDX = '" + omrinfoidx + "' AND O_GUBUN IN ('munhang1', 'munhang') AND O_MH_GUBUN = '1' AND O_BUNHO = '" + linenum + "'");
                         }
                         else
                         {
                             if (tbomrbogi.Rows.Count > 0)
-                                V_OMR_DATA_RESULT = tbomrbogi.Select("O_IDX = '" + omrinfoidx + "' AND O_GUBUN = 'munhang3' AND O_MH_GUBUN = '2' AND O_BUNHO = '" + (Operator.ToSafeInt(linenum) - GA_MUNHANG_CNT).ToString() + "'");
+                                V_OMR_DATA_RESULT = tbomrbogi.Select("O_IDX = '" + omrinfoidx + "' AND O_GUBUN IN ('munhang3', 'munhang') AND O_MH_GUBUN = '2' AND O_BUNHO = '" + (Operator.ToSafeInt(linenum) - GA_MUNHANG_CNT).ToString() + "'");
                         }
                     }
                 }
@@ -404,7 +404,7 @@ namespace GalteNo
                 {
                     string linenum = colname.Replace("TR_PSC", "");
                     if (tbomrbogi.Rows.Count > 0)
-                        V_OMR_DATA_RESULT = tbomrbogi.Select("O_IDX = '" + omrinfoidx + "' AND O_GUBUN = 'munhang3' AND O_MH_GUBUN = '2' AND O_BUNHO = '" + (Operator.ToSafeInt(linenum) - GA_MUNHANG_CNT).ToString() + "'");
+                        V_OMR_DATA_RESULT = tbomrbogi.Select("O_IDX = '" + omrinfoidx + "' AND O_GUBUN IN ('munhang3', 'munhang') AND O_MH_GUBUN = '2' AND O_BUNHO = '" + (Operator.ToSafeInt(linenum) - GA_MUNHANG_CNT).ToString() + "'");
                 }
 
                 // z1 is the smallest top, z2 the smallest left, z3 the largest top and z4 the
