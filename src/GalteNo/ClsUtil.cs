@@ -36,6 +36,36 @@ namespace GalteNo
         }
 
         /// <summary>
+        /// 이름 조합: a marked field holding Hangul jamo is read three marks (초성, 중성, 종성) a
+        /// letter; a group whose first mark is blank is dropped. A field without jamo (digits,
+        /// letters) comes back as it is.
+        /// </summary>
+        public static string MergeJasoText(string value)
+        {
+            bool hasJaso = false;
+            foreach (char c in value)
+            {
+                if (char.GetUnicodeCategory(c) == System.Globalization.UnicodeCategory.OtherLetter)
+                {
+                    hasJaso = true;
+                    break;
+                }
+            }
+            if (!hasJaso) return value;
+
+            string merged = "";
+            for (int k = 0; k < value.Length; k += 3)
+            {
+                string cho = value.Substring(k, 1);
+                string jung = k + 1 < value.Length ? value.Substring(k + 1, 1) : "";
+                string jong = k + 2 < value.Length ? value.Substring(k + 2, 1) : "";
+                if (cho.Trim() != "")
+                    merged += MergeJaso(cho, jung, jong);
+            }
+            return merged;
+        }
+
+        /// <summary>
         /// 자소 합치기: 초성, 중성 and an optional 종성 make one syllable; jamo that can't combine come back as they are.
         /// </summary>
         public static string MergeJaso(string cho, string jung, string jong)

@@ -76,64 +76,8 @@ namespace GalteNo
                             val += " ";
 
                     }
-                    //서버로 가져가서 병합하는 로직 있음
-                    //여기에서 조합 가능한 글자는 조합함
-                    var containsJaso = false;
-                    // The letters are combined only if some character is in the OtherLetter
-                    // category. Hangul jamo are in it; digits, Latin letters and spaces are not,
-                    // so numeric fields pass through unchanged.
-                    char[] values = val.ToCharArray();
-                    foreach (char letter in values)
-                    {
-                        if (Char.GetUnicodeCategory(letter) == System.Globalization.UnicodeCategory.OtherLetter)
-                        {
-                            containsJaso = true;
-                            break;
-                        }
-                    }
-                    if (containsJaso)
-                    {
-                        string val2 = "";
-                        string x1 = "";
-                        string x2 = "";
-                        string x3 = "";
-                        string x4 = "";
-                        // The value is read three characters at a time, and each triple is merged
-                        // into one letter. For example, a 9-character field gives up to three
-                        // letters. Characters missing at the end become empty strings.
-                        for (int k = 0; k < val.Length; k = k + 3)
-                        {
-                            try
-                            {
-                                x2 = val.Substring(k, 1);
-                            }
-                            catch
-                            {
-                                x2 = "";
-                            }
-                            try
-                            {
-                                x3 = val.Substring(k + 1, 1);
-                            }
-                            catch
-                            {
-                                x3 = "";
-                            }
-                            try
-                            {
-                                x4 = val.Substring(k + 2, 1);
-                            }
-                            catch
-                            {
-                                x4 = "";
-                            }
-                            // A group whose first character is blank is dropped, so unfilled
-                            // groups in the middle shorten the text instead of leaving gaps.
-                            if (x2.Trim() != "")
-                                val2 += ClsUtil.MergeJaso(x2, x3, x4);
-                        }
-                        val = val2;
-                    }
+                    // 조합 가능한 글자는 조합함
+                    val = ClsUtil.MergeJasoText(val);
                     // Item 0 becomes the student number (trimmed) and item 1 the name (not
                     // trimmed). Which item holds which depends on the order of rows in
                     // tbomrinfoitem.

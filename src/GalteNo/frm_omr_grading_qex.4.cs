@@ -91,66 +91,8 @@ namespace GalteNo
                     }
                 }
 
-                // If any character is a letter with no case, the value is treated as separate
-                // letter parts to be joined.
-                bool hasHangul = false;
-                char[] chars = value.ToCharArray();
-                foreach (char c in chars)
-                {
-                    if (char.GetUnicodeCategory(c) == UnicodeCategory.OtherLetter)
-                    {
-                        hasHangul = true;
-                        break;
-                    }
-                }
-
-                if (hasHangul)
-                {
-                    string merged = "";
-                    string cho = "";
-                    string jung = "";
-                    string jong = "";
-                    // Every three characters are passed to ClsUtil.MergeJaso as one group.
-                    // Substring throws past the end of the string, so the catches leave a short
-                    // last group's missing parts empty. A group whose first character is blank is
-                    // dropped.
-                    for (int l = 0; l < value.Length; l += 3)
-                    {
-                        try
-                        {
-                            cho = value.Substring(l, 1);
-                        }
-                        catch
-                        {
-                            cho = "";
-                        }
-
-                        try
-                        {
-                            jung = value.Substring(l + 1, 1);
-                        }
-                        catch
-                        {
-                            jung = "";
-                        }
-
-                        try
-                        {
-                            jong = value.Substring(l + 2, 1);
-                        }
-                        catch
-                        {
-                            jong = "";
-                        }
-
-                        if (cho.Trim() != "")
-                        {
-                            merged += ClsUtil.MergeJaso(cho, jung, jong);
-                        }
-                    }
-
-                    value = merged;
-                }
+                // Jamo marks are joined into letters, three marks a letter.
+                value = ClsUtil.MergeJasoText(value);
 
                 if (i == 0)
                 {

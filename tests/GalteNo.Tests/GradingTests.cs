@@ -20,30 +20,30 @@ namespace GalteNo.Tests
             return answers;
         }
 
-        static frm_omr_grading2 Open(frmFrame frame, string ts_idx)
+        /// <summary>Chooses the test and the OMR sheet in a grading screen, as its combos do.</summary>
+        static T Choose<T>(T grading, string ts_idx, string o_idx) where T : Form
         {
-            frm_omr_grading2 grading = new frm_omr_grading2 { parentForm = frame };
-            grading.Show();
             controllib.ctlCombo tests = Ui.Field<controllib.ctlCombo>(grading, "cbo_testsheet");
             tests.SelectedItem = ts_idx;
             Ui.Call(grading, "cbo_testsheet_SelectedValueChanged", tests.SelectedIndex, ts_idx, tests.SelectedText);
             controllib.ctlCombo omr = Ui.Field<controllib.ctlCombo>(grading, "cbo_O_NAME");
-            omr.SelectedItem = "1";
-            Ui.Call(grading, "cbo_O_NAME_SelectedValueChanged", omr.SelectedIndex, "1", omr.SelectedText);
+            omr.SelectedItem = o_idx;
+            Ui.Call(grading, "cbo_O_NAME_SelectedValueChanged", omr.SelectedIndex, o_idx, omr.SelectedText);
             return grading;
+        }
+
+        static frm_omr_grading2 Open(frmFrame frame, string ts_idx)
+        {
+            frm_omr_grading2 grading = new frm_omr_grading2 { parentForm = frame };
+            grading.Show();
+            return Choose(grading, ts_idx, "1");
         }
 
         static frm_omr_grading_qex OpenQex(frmFrame frame, string ts_idx)
         {
             frm_omr_grading_qex grading = new frm_omr_grading_qex { parentForm = frame };
             grading.Show();
-            controllib.ctlCombo tests = Ui.Field<controllib.ctlCombo>(grading, "cbo_testsheet");
-            tests.SelectedItem = ts_idx;
-            Ui.Call(grading, "cbo_testsheet_SelectedValueChanged", tests.SelectedIndex, ts_idx, tests.SelectedText);
-            controllib.ctlCombo omr = Ui.Field<controllib.ctlCombo>(grading, "cbo_O_NAME");
-            omr.SelectedItem = "1045";
-            Ui.Call(grading, "cbo_O_NAME_SelectedValueChanged", omr.SelectedIndex, "1045", omr.SelectedText);
-            return grading;
+            return Choose(grading, ts_idx, "1045");
         }
 
         [Fact]
@@ -116,13 +116,7 @@ namespace GalteNo.Tests
                 Sheets.Draw("10002", Path.Combine(folder, no + ".png"), new[] { "2", elective }.Concat(no.Select(c => c.ToString())).ToArray(), answers);
 
             Ui.Click(frame, "lbl_menu_omr_grading_msu_Click");
-            frm_omr_grading_msu grading = Ui.Field<Panel>(frame, "pnl_form").Controls.OfType<frm_omr_grading_msu>().Single();
-            controllib.ctlCombo tests = Ui.Field<controllib.ctlCombo>(grading, "cbo_testsheet");
-            tests.SelectedItem = ts_idx;
-            Ui.Call(grading, "cbo_testsheet_SelectedValueChanged", tests.SelectedIndex, ts_idx, tests.SelectedText);
-            controllib.ctlCombo omr = Ui.Field<controllib.ctlCombo>(grading, "cbo_O_NAME");
-            omr.SelectedItem = "10002";
-            Ui.Call(grading, "cbo_O_NAME_SelectedValueChanged", omr.SelectedIndex, "10002", omr.SelectedText);
+            frm_omr_grading_msu grading = Choose(Ui.Field<Panel>(frame, "pnl_form").Controls.OfType<frm_omr_grading_msu>().Single(), ts_idx, "10002");
             Ui.Field<TextBox>(grading, "txt_CLASS_NAME").Text = "수학반";
             new dataConn().SetCookie(dataConn.Domain, "OMR_SELECTEDPATH", folder);
             Ui.Answering(DialogResult.Yes, () => Ui.Click(grading, "btn_dev_start_Click"));
