@@ -499,6 +499,7 @@ namespace GalteNo
                 frm.O_IMG_FILE = Operator.ToSafeString(tbomrsheet.Rows[tbomrsheet.RowPosition]["O_IMG_FILE"]);
                 frm.O_NAME = Operator.ToSafeString(tbomrsheet.Rows[tbomrsheet.RowPosition]["O_NAME"]);
                 frm.IMG_PATH = imagepath;
+                frm.HV_GUBUN = HvGubun(imagepath + frm.O_IMG_FILE);
 
                 //2행시 4박스 바코드 위치 설정 관련
                 frm.O_TYPE = Operator.ToSafeString(tbomrsheet.Rows[tbomrsheet.RowPosition]["O_TYPE"]);
@@ -507,6 +508,14 @@ namespace GalteNo
 
                 frm.Show();
             }
+        }
+        /// <summary>
+        /// 설정's HV_GUBUN: "H" for a landscape sheet image, else "V".
+        /// </summary>
+        private static string HvGubun(string file)
+        {
+            using (Image img = Image.FromFile(file))
+                return img.Width > img.Height ? "H" : "V";
         }
         /// <summary>
         /// 이미지 찾기 버튼
@@ -627,6 +636,7 @@ namespace GalteNo
                 frm.O_IMG_FILE = Operator.ToSafeString(tbomrsheet.Rows[tbomrsheet.RowPosition]["O_IMG_FILE"]);
                 frm.O_NAME = Operator.ToSafeString(tbomrsheet.Rows[tbomrsheet.RowPosition]["O_NAME"]);
                 frm.IMG_PATH = imagepath;
+                frm.HV_GUBUN = HvGubun(imagepath + frm.O_IMG_FILE);
 
                 //2행시 4박스 바코드 위치 설정 관련
                 frm.O_TYPE = "F";

@@ -3,7 +3,7 @@ drawn from the same layout, so that a sheet printed from the image grades agains
 import struct
 import zlib
 
-W, H = 1035, 1470          # a portrait A4 sheet as the graders resize it
+W, H = 1470, 1035          # a landscape A4 sheet as the graders resize it (ClsImage.IMG_WIDTH x IMG_HEIGHT)
 BOX = 30                   # corner boxes
 MARK_W, MARK_H = 16, 20    # a bubble, as the graders read it
 
@@ -51,7 +51,7 @@ MOUM = "ㅏㅑㅓㅕㅗㅛㅜㅠㅡㅣㅐㅒㅔㅖㅘㅚㅝㅟㅢ"
 def layout(o_idx, questions=20, choices=5, id_digits=8, name_letters=3):
     """Bubbles and info items of a four-box sheet, as 설정 places them: the student number (학번)
     as id_digits columns of 0-9, the name (성명) as three columns a letter (초성 ㄱ-ㅎ, 중성 ㅏ-ㅢ,
-    종성 ㄱ-ㅎ), then the questions in blocks of ten rows."""
+    종성 ㄱ-ㅎ) beside it, then the questions in blocks of ten rows."""
     bogi = []
     items = [{"O_IDX": o_idx, "O_ITEM": "학번", "O_ST_IDX": "1", "O_EN_IDX": str(id_digits)},
              {"O_IDX": o_idx, "O_ITEM": "성명", "O_ST_IDX": str(id_digits + 1), "O_EN_IDX": str(id_digits + 3 * name_letters)}]
@@ -63,19 +63,19 @@ def layout(o_idx, questions=20, choices=5, id_digits=8, name_letters=3):
     for c in range(id_digits):
         column(c + 1, 90 + 25 * c, 260, "0123456789")
     for c in range(3 * name_letters):
-        column(id_digits + 1 + c, 90 + 25 * c, 600, MOUM if c % 3 == 1 else JAUM)
+        column(id_digits + 1 + c, 110 + 25 * (id_digits + c), 260, MOUM if c % 3 == 1 else JAUM)
     for q in range(questions):
         block, row = divmod(q, 10)
         for ch in range(choices):
             bogi.append({"O_IDX": o_idx, "O_GUBUN": "munhang", "O_MH_GUBUN": "1", "O_BUNHO": str(q + 1),
                          "O_BOGIINDEX": str(ch + 1), "O_TOP": str(260 + 30 * row),
-                         "O_LEFT": str(420 + 220 * block + 25 * ch)})
+                         "O_LEFT": str(600 + 220 * block + 25 * ch)})
     return bogi, items
 
 
 def layout_qex(o_idx, questions=40, choices=4, id_digits=8):
     """A Q-net answer sheet as the 자격시험 grader reads it: 교시 (1-4), 형별 (A, B) and 수험번호 as
-    info items, then the questions (munhang1) in blocks of twenty rows."""
+    info items, then beside them the questions (munhang1) in blocks of twenty rows."""
     bogi = []
     items = [{"O_IDX": o_idx, "O_ITEM": "교시", "O_ST_IDX": "1", "O_EN_IDX": "1"},
              {"O_IDX": o_idx, "O_ITEM": "형별", "O_ST_IDX": "2", "O_EN_IDX": "2"},
@@ -89,15 +89,15 @@ def layout_qex(o_idx, questions=40, choices=4, id_digits=8):
         block, row = divmod(q, 20)
         for ch in range(choices):
             bogi.append({"O_IDX": o_idx, "O_GUBUN": "munhang1", "O_MH_GUBUN": "1", "O_BUNHO": str(q + 1),
-                         "O_BOGIINDEX": str(ch + 1), "O_TOP": str(600 + 30 * row),
-                         "O_LEFT": str(90 + 200 * block + 25 * ch)})
+                         "O_BOGIINDEX": str(ch + 1), "O_TOP": str(260 + 30 * row),
+                         "O_LEFT": str(420 + 200 * block + 25 * ch)})
     return bogi, items
 
 
 def layout_msu(o_idx, questions, electives, id_digits=8):
     """A mock-exam answer sheet: 교시 (1-4), 선택과목 (its number, as TP_SELKWA has it; two columns,
     십의 자리 and 일의 자리, when there are more than nine) and 수험번호 as info items, then
-    five-choice questions (munhang1) in blocks of twenty rows."""
+    beside them five-choice questions (munhang1) in blocks of twenty rows."""
     bogi = []
     width = 2 if electives > 9 else 1
     items = [{"O_IDX": o_idx, "O_ITEM": "교시", "O_ST_IDX": "1", "O_EN_IDX": "1"},
@@ -115,8 +115,8 @@ def layout_msu(o_idx, questions, electives, id_digits=8):
         block, row = divmod(q, 20)
         for ch in range(5):
             bogi.append({"O_IDX": o_idx, "O_GUBUN": "munhang1", "O_MH_GUBUN": "1", "O_BUNHO": str(q + 1),
-                         "O_BOGIINDEX": str(ch + 1), "O_TOP": str(600 + 30 * row),
-                         "O_LEFT": str(90 + 200 * block + 25 * ch)})
+                         "O_BOGIINDEX": str(ch + 1), "O_TOP": str(260 + 30 * row),
+                         "O_LEFT": str(420 + 200 * block + 25 * ch)})
     return bogi, items
 
 
@@ -129,7 +129,7 @@ def draw(bogi, marked=()):
     page = Page()
     for x, y in corners():
         page.rect(x, y, BOX, BOX)
-    page.rect(150, 120, W - 300, 40, GREY)   # where the title is printed
+    page.rect(220, 85, W - 440, 30, GREY)    # where the title is printed (타이틀 편집 writes it there)
     for b in bogi:
         if (b["O_BUNHO"], b["O_BOGIINDEX"], b["O_GUBUN"]) in marked:
             page.ellipse(int(b["O_LEFT"]), int(b["O_TOP"]), MARK_W, MARK_H, BLACK, True)

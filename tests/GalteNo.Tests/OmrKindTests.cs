@@ -119,6 +119,23 @@ namespace GalteNo.Tests
             login.Close();
         }
 
+        [Fact]
+        public void SharedLandscapeSheetOpensInSettingAtItsOwnProportions()
+        {
+            frmFrame frame = StartTests.LogIn(new frmLogin());
+            frm_omr_kind kind = Open(frame);
+            Select(kind, RowOf(kind, "기본 OMR 20문항"));
+            Ui.Click(kind, "btn_setting_Click");
+            frm_omr_setting setting = Application.OpenForms.OfType<frm_omr_setting>().Last();
+
+            // The sheet keeps its landscape shape, and each saved bubble lies on its red drawn one.
+            PictureBox pic = Ui.Field<PictureBox>(setting, "picOMR");
+            Bitmap sheet = (Bitmap)pic.Image;
+            Assert.Equal(new Size(1470, 1035), sheet.Size);
+            Assert.All(pic.Controls.OfType<CtrBogi>(), b => Assert.Contains(Enumerable.Range(0, 3), dx =>
+                sheet.GetPixel(b.Left + dx, b.Top + 10).R > 150 && sheet.GetPixel(b.Left + dx, b.Top + 10).G < 150));
+        }
+
         static void DataTableRow(frm_omr_setting setting, string item, string start, string end)
         {
             clsDataTable items = Ui.Field<clsDataTable>(setting, "tbInfoItem");
