@@ -106,6 +106,8 @@ namespace GalteNo
                 tb.Rows.Add(dr);
             }
             tb.ResetOrg();
+            // A loaded list has its first row current (set directly, so the grid is not moved).
+            if (tb.Rows.Count > 0) tb.iRowPosition = 0;
             tb.loadstatus = true;
             if (tb.dgr1 != null) tb.dgr1.loadstatus = true;
         }

@@ -201,6 +201,8 @@ namespace GalteNo
             string param = "IN_M_BRANCH=" + dataConn.M_BRANCH + ",IN_O_ACTIVE=" + cbo_use_yn.SelectedItem;
             con.requestSData(url, param, ref tbomrsheet);
             grd_omr_kind.DataSource = tbomrsheet;
+            // The loaded list's current row is shown, so the buttons act on the row the grid marks.
+            if (tbomrsheet.RowPosition >= 0) grd_omr_kind_RowPosChanged(tbomrsheet.RowPosition, -1);
 
             // 선택 이미지 reset
             pic_omr.Image = null;
@@ -468,13 +470,14 @@ namespace GalteNo
             DataTable tblResult = con.requestData(url, sJsonParam);
 
             // Success means the first result row has RESULT "OK". RESULT_VALUE becomes O_IDX, so a
-            // new row now carries its server index. The status is then cleared, which the setting
-            // buttons require before they open.
+            // new row now carries its server index. The status is then cleared and the saved values
+            // become the row's original ones, which the setting buttons require before they open.
             if (Operator.ToSafeString(tblResult.Rows[0]["RESULT"]) == "OK")
             {
                 r["O_IDX"] = Operator.ToSafeString(tblResult.Rows[0]["RESULT_VALUE"]);
 
                 tbomrsheet.setRowStatus(tbomrsheet.RowPosition, "");
+                tbomrsheet.ResetOrg();
                 MessageBox.Show("저장 완료");
 
                 dataConn.AddLog(this.Text + ":저장", "O_IDX=" + Operator.ToSafeString(r["O_IDX"]) + ",O_NAME=" + Operator.ToSafeString(r["O_NAME"]));

@@ -634,7 +634,7 @@ namespace GalteNo
             if (info_cnt > 0 && m_cnt > 0)
             {
                 MessageBox.Show("시험 및 개인정보 보기와 문항정보 보기를 함께 삭제하실 수는 없습니다.");
-                existYN = false;
+                existYN = true;
                 return existYN;
             }
 

@@ -236,10 +236,11 @@ def omrsheet_S01(p):
     for o in DB["omrsheet"]:
         if o["O_BRANCH"] not in (branch, "0"):
             continue
+        own = next((b for b in DB["omrbranch"] if b["M_BRANCH"] == branch and b["O_IDX"] == o["O_IDX"]), {})
+        o = dict(o, **own)
         if p.get("IN_O_ACTIVE", "") not in ("", o["O_ACTIVE"]):
             continue
-        own = next((b for b in DB["omrbranch"] if b["M_BRANCH"] == branch and b["O_IDX"] == o["O_IDX"]), {})
-        rows.append(dict(o, **own, ROWNO="", CATE="기본" if o["O_BRANCH"] == "0" else "지점",
+        rows.append(dict(o, ROWNO="", CATE="기본" if o["O_BRANCH"] == "0" else "지점",
                          O_ACTIVE_NAME="사용" if o["O_ACTIVE"] == "1" else "사용안함",
                          O_TYPE_NAME=O_TYPE_NAMES.get(o.get("O_TYPE"), "")))
     rows.sort(key=lambda o: int(o["O_IDX"]))
@@ -274,12 +275,13 @@ def omrsheet_T01(body):
         elif sheet is None:
             return result(False, description="OMR 정보가 없습니다.")
         elif op == "3" and sheet["O_BRANCH"] == "0" and r.get("O_BRANCH", "0") != "0":
-            # 타이틀 편집 of a shared sheet: the branch's own image, for that branch alone.
+            # 타이틀 편집 or 저장 of a shared sheet: the branch's own image, name and use, for that
+            # branch alone.
             own = next((b for b in DB["omrbranch"] if b["M_BRANCH"] == r["O_BRANCH"] and b["O_IDX"] == sheet["O_IDX"]), None)
             if own is None:
                 own = {"M_BRANCH": r["O_BRANCH"], "O_IDX": sheet["O_IDX"]}
                 DB["omrbranch"].append(own)
-            own.update({k: r[k] for k in ("EDIT_YN", "O_IMG_FILE") if k in r})
+            own.update({k: r[k] for k in ("EDIT_YN", "O_IMG_FILE", "O_NAME", "O_ACTIVE") if k in r})
         elif op == "3":
             sheet.update(fields)
         elif op == "4":

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.Linq;
@@ -65,6 +66,9 @@ namespace GalteNo.Tests
             Ui.Field<TextBox>(kind, "txt_O_IMG_FILE").Text = "omr-kind-test.png";
             File.Copy(image, ImagePath + "omr-kind-test.png", true);
             Assert.Equal(new[] { "저장 완료" }, Ui.Answering(DialogResult.OK, () => Ui.Click(kind, "btn_save_Click")));
+            // Once saved, the row counts as saved: 설정 opens at once.
+            Assert.Empty(Ui.Answering(DialogResult.OK, () => Ui.Click(kind, "btn_setting_Click")));
+            Application.OpenForms.OfType<frm_omr_setting>().Last().Close();
 
             // Chosen again after a fresh list, the image comes back from the server.
             File.Delete(ImagePath + "omr-kind-test.png");
@@ -134,6 +138,40 @@ namespace GalteNo.Tests
             Assert.Equal(new Size(1470, 1035), sheet.Size);
             Assert.All(pic.Controls.OfType<CtrBogi>(), b => Assert.Contains(Enumerable.Range(0, 3), dx =>
                 sheet.GetPixel(b.Left + dx, b.Top + 10).R > 150 && sheet.GetPixel(b.Left + dx, b.Top + 10).G < 150));
+
+            // Info and question bubbles selected together are refused on Delete, and none goes.
+            List<CtrBogi> bubbles = pic.Controls.OfType<CtrBogi>().ToList();
+            bubbles.First(b => b.Gubun == "info").Selected = true;
+            bubbles.First(b => b.Gubun == "munhang").Selected = true;
+            Message msg = new Message();
+            Assert.Equal(new[] { "시험 및 개인정보 보기와 문항정보 보기를 함께 삭제하실 수는 없습니다." },
+                Ui.Answering(DialogResult.OK, () => Ui.Call(setting, "ProcessCmdKey", msg, Keys.Delete)));
+            Assert.Equal(bubbles.Count, pic.Controls.OfType<CtrBogi>().Count());
+        }
+
+        [Fact]
+        public void ListStartsOnItsFirstRowAndASharedSheetIsRenamedForTheAcademy()
+        {
+            frmLogin login = new frmLogin();
+            frmFrame frame = StartTests.LogIn(login);
+            frm_omr_kind kind = Open(frame);
+
+            // Unclicked, the buttons act on the first row or say what is missing.
+            string first = kind.tbomrsheet.Rows[0]["O_NAME"].ToString();
+            Assert.Equal(new[] { "좌측목록에서 OMR을 선택하여주십시오." }, Ui.Answering(DialogResult.OK, () => Ui.Click(kind, "btn_editomr_Click")));
+            Ui.Click(kind, "btn_setting_Click");
+            Assert.Equal("[" + first + "] OMR 설정", Application.OpenForms.OfType<frm_omr_setting>().Last().Text);
+            Ui.Answering(DialogResult.OK, () => Ui.Click(kind, "btn_print_Click"));
+            Assert.EndsWith(kind.tbomrsheet.Rows[0]["O_IMG_FILE"].ToString(), Ui.Field<string>(kind, "print_imagefilename"));
+
+            // 저장 of a renamed shared sheet keeps the new name, after 검색 and after a new login.
+            Select(kind, RowOf(kind, "모의수능 한국사 OMR"));
+            Ui.Field<TextBox>(kind, "txt_O_NAME").Text = "한국사 모의고사 OMR";
+            Assert.Equal(new[] { "저장 완료" }, Ui.Answering(DialogResult.OK, () => Ui.Click(kind, "btn_save_Click")));
+            Ui.Click(kind, "btn_search_Click");
+            Assert.True(RowOf(kind, "한국사 모의고사 OMR") >= 0);
+            Ui.Answering(DialogResult.Yes, () => Ui.Click(frame, "lbl_menu_logout_Click"));
+            Assert.True(RowOf(Open(StartTests.LogIn(login)), "한국사 모의고사 OMR") >= 0);
         }
 
         static void DataTableRow(frm_omr_setting setting, string item, string start, string end)
