@@ -250,21 +250,20 @@ namespace GalteNo
                 .GroupBy(dr => new { TP_SELKWA = dr["TP_SELKWA"], TP_MH_GUBUN = dr["TP_MH_GUBUN"] })
                 .Select(gg => new { gg.Key.TP_SELKWA, gg.Key.TP_MH_GUBUN, COUNT = gg.Count() });
 
-            // The loop stops at the first group with a nonzero count, so only one TP_SELKWA group
-            // sets the counts. Types 2 and 3 are both counted as the second, starred question
-            // kind.
+            // The loop stops at the second TP_SELKWA, so the first form's kinds set the counts.
+            // Types 2 and 3 are both counted as the second, starred question kind.
             foreach (var item in query)
             {
+                if (item.TP_SELKWA.ToSafeString() != query.First().TP_SELKWA.ToSafeString()) break;
                 if (item.TP_MH_GUBUN.ToSafeString() == "1")
                 {
                     GA_MUNHANG_CNT = item.COUNT;
                 }
                 if (item.TP_MH_GUBUN.ToSafeString() == "2" || item.TP_MH_GUBUN.ToSafeString() == "3")
                 {
-                    JU_MUNHANG_CNT = item.COUNT;
+                    JU_MUNHANG_CNT += item.COUNT;
                 }
                 MUNHANG_CNT = GA_MUNHANG_CNT + JU_MUNHANG_CNT;
-                if (MUNHANG_CNT > 0) break;
             }
 
             // The grid columns depend on these counts, so the grid is rebuilt whenever the test

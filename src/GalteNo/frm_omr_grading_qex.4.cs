@@ -118,11 +118,13 @@ namespace GalteNo
             for (int k = 1; k <= MUNHANG_CNT; k++)
             {
                 string answer = ((marking_munhang[k - 1] == null) ? "" : marking_munhang[k - 1]);
-                // When no subject rows match, every question scores 0 and is marked X.
+                // When no subject rows match, every question is marked X and adds nothing to the
+                // total; the mark is kept in both its columns, so setting the form rescores it.
                 if (probRows.Length == 0)
                 {
                     marking_munhang_ox[k - 1] = "X";
-                    tbtestresult.Rows[rowPosition]["TR_PSC" + k] = "0";
+                    tbtestresult.Rows[rowPosition]["TR_PSC" + k] = answer;
+                    tbtestresult.Rows[rowPosition]["TR_ANS" + k] = answer.Replace("^", ",");
                     continue;
                 }
 

@@ -875,11 +875,11 @@ namespace controllib
 
         private void maskedTextBox1_KeyDown(object sender, KeyEventArgs e)
         {
-            // 13 is Enter. The text is already in the row through TextChanged, so these keys only
-            // close the editor.
+            // 13 is Enter. The text is already in the row through TextChanged, so these keys close
+            // the editor the way leaving it does, raising CellEndEdit.
             if (e.KeyValue == 13 || e.KeyValue == ((int)Keys.Up) || e.KeyValue == ((int)Keys.Down))
             {
-                maskedTextBox1.Visible = false;
+                maskedTextBox1_Leave(sender, e);
             }
         }
 

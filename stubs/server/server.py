@@ -498,7 +498,9 @@ def test_result_T01(body):
                 old = {"TR_IDX": str(next_idx("test_result", 1))}
                 DB["test_result"].append(old)
                 new[r.get("TR_BRANCH")] = new.get(r.get("TR_BRANCH"), 0) + 1
+            name = old.get("TR_M_NAME", "")
             old.update({k: r[k] for k in RESULT_FIELDS if k in r and k != "TR_IDX"})
+            old["TR_M_NAME"] = old.get("TR_M_NAME") or name  # an update sent without a name keeps the stored one
             if result_form(old) and next((t for t in DB["testsheet"] if t["TS_IDX"] == old["TR_TS_IDX"]), {}).get("TS_TESTTYPE") == "msu":
                 old["TR_SELKWA"] = old.get("TR_ABC", "")  # 모의수능: the marked elective
         elif key in ("test_result_T02", "test_result_qex_T02"):

@@ -46,6 +46,54 @@ namespace GalteNo.Tests
             return Choose(grading, ts_idx, "1045");
         }
 
+        /// <summary>Types a value into a result cell's editor and ends it with Enter.</summary>
+        static void Edit(controllib.ctlGrid grid, int row, string column, string value)
+        {
+            grid.Rows[row].Cells[column].Selected = true;
+            Ui.Field<DataGridView>(grid, "dGrid1").CurrentCell = grid.Rows[row].Cells[column];
+            MaskedTextBox editor = Ui.Field<MaskedTextBox>(grid, "maskedTextBox1");
+            editor.Text = value;
+            Ui.Call(grid, "maskedTextBox1_KeyDown", editor, new KeyEventArgs(Keys.Enter));
+        }
+
+        [Fact]
+        public void QualificationGraderCountsEveryKindKeepsUnformedMarksAndStoredNames()
+        {
+            frmFrame frame = StartTests.LogIn(new frmLogin(), "galteno5678", "other");
+            // Questions 1-2 are 객관식, 3 is 주관식(숫자답안), whose mark the 자격시험 grader takes as points.
+            string ts_idx = Sheets.EnterTest("자격시험 주관식", "qex", "", ("A", new[] { "1", "2", "#7" }));
+            string folder = Path.Combine(Path.GetTempPath(), "galteno-qex3-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            Sheets.Draw("1045", Path.Combine(folder, "1.png"), "1A33330001".Select(c => c.ToString()).ToArray(), new[] { "1", "2", "3" });
+            Sheets.Draw("1045", Path.Combine(folder, "2.png"), "1 33330002".Select(c => c.ToString()).ToArray(), new[] { "1", "3", "2" });
+
+            frm_omr_grading_qex grading = OpenQex(frame, ts_idx);
+            new dataConn().SetCookie(dataConn.Domain, "OMR_SELECTEDPATH", folder);
+            Ui.Answering(DialogResult.Yes, () => Ui.Click(grading, "btn_dev_start_Click"));
+            clsDataTable rows = Ui.Field<clsDataTable>(grading, "tbtestresult");
+            Assert.True(rows.Columns.Contains("TR_PSC3"));
+            int formed = rows.Rows.Cast<System.Data.DataRow>().ToList().FindIndex(r => r["TR_STU_NO"].ToString() == "33330001");
+            Assert.Equal("69.66667", rows.Rows[formed]["TR_TSCORE"].ToString());
+
+            // The form set in the grid, ended with Enter, rescores the sheet's own marks.
+            Edit(Ui.Field<controllib.ctlGrid>(grading, "grd_testresult"), 1 - formed, "TR_ABC", "A");
+            Assert.Equal("35.33333", rows.Rows[1 - formed]["TR_TSCORE"].ToString());
+            Assert.Contains("결과자료 저장이 완료되었습니다.", Ui.Answering(DialogResult.Yes, () => Ui.Click(grading, "btn_save_Click")));
+
+            // A name set in 성적표인쇄 survives 채점결과 검색 and 결과저장.
+            Ui.Click(frame, "lbl_menu_report_print_qex_Click");
+            frm_report_print_qex report = Ui.Field<Panel>(frame, "pnl_form").Controls.OfType<frm_report_print_qex>().Single();
+            Ui.Field<controllib.ctlCombo>(report, "cbo_testsheet").SelectedItem = ts_idx;
+            Ui.Click(report, "btn_search_Click");
+            foreach (System.Data.DataRow r in Ui.Field<clsDataTable>(report, "tbtestresult").Rows) r["TR_M_NAME"] = "홍길동";
+            Ui.Answering(DialogResult.OK, () => Ui.Click(report, "btn_save_Click"));
+            frm_omr_grading_qex again = OpenQex(frame, ts_idx);
+            Ui.Click(again, "btn_search_Click");
+            Ui.Answering(DialogResult.Yes, () => Ui.Click(again, "btn_save_Click"));
+            Ui.Click(report, "btn_search_Click");
+            Assert.All(Ui.Field<clsDataTable>(report, "tbtestresult").Rows.Cast<System.Data.DataRow>(), r => Assert.Equal("홍길동", r["TR_M_NAME"].ToString()));
+        }
+
         [Fact]
         public void QualificationSheetsAreScoredByTheirForm()
         {
@@ -177,9 +225,8 @@ namespace GalteNo.Tests
             int two = rows.Rows.Cast<System.Data.DataRow>().ToList().FindIndex(r => r["TR_STU_NO"].ToString() == "20260003");
             Assert.Equal("1,5", rows.Rows[two]["TR_ANS5"].ToString());
 
-            // Correcting the double mark rescores the row.
-            rows.Rows[two]["TR_ANS5"] = "5";
-            Ui.Call(grading, "grd_testresult_CellEndEdit", two, 0, "TR_ANS5");
+            // Correcting the double mark, ended with Enter, rescores the row.
+            Edit(Ui.Field<controllib.ctlGrid>(grading, "grd_testresult"), two, "TR_ANS5", "5");
             Assert.Equal("100", rows.Rows[two]["TR_TSCORE"].ToString());
 
             var saved = Ui.Answering(DialogResult.Yes, () => Ui.Click(grading, "btn_save_Click"));

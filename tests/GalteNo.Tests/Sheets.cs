@@ -17,13 +17,13 @@ namespace GalteNo.Tests
     {
         /// <summary>
         /// Saves a test and gives its TS_IDX: each set is a TP_SELKWA (an elective or a form) with its
-        /// answers, worth 100 points in all.
+        /// answers, worth 100 points in all; an answer "#n" is a 주관식(숫자답안) question of answer n.
         /// </summary>
         public static string EnterTest(string title, string testtype, string kwamok, params (string selkwa, string[] answers)[] sets)
         {
             string probs = string.Join(",", sets.SelectMany(set => set.answers.Select((a, i) =>
                 "{\"2\":[{\"TP_TS_IDX\":\"\",\"TP_SELKWA\":\"" + set.selkwa + "\",\"TP_NUMBER\":\"" + (i + 1) + "\",\"TP_AREA1\":\"" + Uri.EscapeUriString("영역" + (i % 2 + 1)) +
-                "\",\"TP_AREA2\":\"\",\"TP_AREA3\":\"\",\"TP_MH_GUBUN\":\"1\",\"TP_ANSWER\":\"" + a + "\",\"TP_BAEJUM\":\"" +
+                "\",\"TP_AREA2\":\"\",\"TP_AREA3\":\"\",\"TP_MH_GUBUN\":\"" + (a.StartsWith("#") ? "3" : "1") + "\",\"TP_ANSWER\":\"" + a.TrimStart('#') + "\",\"TP_BAEJUM\":\"" +
                 (100.0 / set.answers.Length).ToString(System.Globalization.CultureInfo.InvariantCulture) + "\"}]}")));
             string json = "{\"testsheet_T01\":[{\"2\":[{\"TS_IDX\":\"\",\"TS_BRANCH\":\"" + dataConn.M_BRANCH + "\",\"TS_TITLE\":\"" + Uri.EscapeUriString(title) +
                 "\",\"TS_PROBCNT\":\"" + sets[0].answers.Length + "\",\"TS_AREA_TITLE1\":\"\",\"TS_AREA_TITLE2\":\"\",\"TS_AREA_TITLE3\":\"\",\"TS_ACTIVE\":\"1\",\"TS_BOGI_TYPE\":\"1\",\"TS_TESTTYPE\":\"" + testtype +
