@@ -20,7 +20,7 @@ namespace GalteNo
             OmrReader reader = Reader();
             reader.Read(hbitmap);
             Read(reader);
-            AddGridResult(reader.markingInfo, reader.markingMunhang, reader.markingMunhangOx, reader.markingPointCount, reader.ImageTag);
+            AddGridResult(reader.markingInfo, reader.markingMunhang2, reader.markingMunhang, reader.markingMunhangOx, reader.markingPointCount, reader.ImageTag);
         }
 
         /// <summary>
@@ -60,7 +60,26 @@ namespace GalteNo
             O_ADDSKCNT = reader.O_ADDSKCNT;
         }
 
-        private void AddGridResult(string[] marking_info, string[] marking_munhang, string[] marking_munhang_ox, int[] marking_mhpcnt, string filename)
+        /// <summary>
+        /// Whether a question is scored by comparing its marks with its key: 객관식, and on the
+        /// mock exam every question, as AddGridResult_10000 of OMR 채점 scores them.
+        /// </summary>
+        private bool Compared(DataRow prob)
+        {
+            return Operator.ToSafeString(prob["TP_MH_GUBUN"]) == "1" || TS_TESTTYPE == "msu";
+        }
+
+        /// <summary>
+        /// The key a question's marks are compared with: a 주관식 key left-padded to three places,
+        /// as its three digit columns are read.
+        /// </summary>
+        private string Key(DataRow prob)
+        {
+            string key = prob["TP_ANSWER"].ToString();
+            return Operator.ToSafeString(prob["TP_MH_GUBUN"]) == "1" ? key : key.PadLeft(3, ' ');
+        }
+
+        private void AddGridResult(string[] marking_info, string[] marking_munhang2, string[] marking_munhang, string[] marking_munhang_ox, int[] marking_mhpcnt, string filename)
         {
             tbtestresult.AddRow();
             int rowPosition = tbtestresult.RowPosition;
@@ -68,8 +87,8 @@ namespace GalteNo
             for (int i = 0; i < tbomrinfoitem.Rows.Count; i++)
             {
                 // Only the first six info items are read, and only the first three are written to
-                // the row.
-                if (i > 5)
+                // the row. "munhang2" items are answers, read below.
+                if (i > 5 || Operator.ToSafeString(tbomrinfoitem.Rows[i]["O_ITEM_GUBUN"]) == "munhang2")
                 {
                     continue;
                 }
@@ -110,6 +129,16 @@ namespace GalteNo
                 }
             }
 
+            // 주관식(숫자답안): the digits marked in a "munhang2" item's columns make the answer of
+            // question O_ITEM, a blank column a space.
+            foreach (DataRow item in tbomrinfoitem.Select("O_ITEM_GUBUN = 'munhang2'"))
+            {
+                string digits = "";
+                for (int j = Convert.ToInt32(item["O_ST_IDX"]); j <= Convert.ToInt32(item["O_EN_IDX"]); j++)
+                    digits += marking_munhang2[j - 1] ?? " ";
+                if (Operator.ToSafeInt(item["O_ITEM"]) <= MUNHANG_CNT) marking_munhang[Operator.ToSafeInt(item["O_ITEM"]) - 1] = digits;
+            }
+
             double totalScore = 0.0;
             string selkwa = Operator.ToSafeString(tbtestresult.Rows[rowPosition]["TR_ABC"]).Trim();
             // Problems for the marked subject, in TP_NUMBER2 order. Question k is matched to row
@@ -128,11 +157,11 @@ namespace GalteNo
                     continue;
                 }
 
-                if (Operator.ToSafeString(probRows[k - 1]["TP_MH_GUBUN"]) == "1")
+                if (Compared(probRows[k - 1]))
                 {
                     // "^" in a marking is compared as ",". The comparison is exact, so a
                     // multi-answer matches only if the order and separators match the key.
-                    if (answer.Replace("^", ",") != probRows[k - 1]["TP_ANSWER"].ToString())
+                    if (answer.Replace("^", ",") != Key(probRows[k - 1]))
                     {
                         marking_munhang_ox[k - 1] = "X";
                         tbtestresult.Rows[rowPosition]["TR_PSC" + k] = "0";

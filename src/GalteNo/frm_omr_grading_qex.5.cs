@@ -293,18 +293,18 @@ namespace GalteNo
                     continue;
                 }
 
-                if (Operator.ToSafeString(selkwa_rows[i - 1]["TP_MH_GUBUN"]).Equals("1"))
+                if (Compared(selkwa_rows[i - 1]))
                     marking_munhang[i - 1] = tbtestresult.Rows[row]["TR_ANS" + i].ToString();
                 else
                     marking_munhang[i - 1] = tbtestresult.Rows[row]["TR_PSC" + i].ToString();
 
                 var sMarking = marking_munhang[i - 1];
 
-                if (Operator.ToSafeString(selkwa_rows[i - 1]["TP_MH_GUBUN"]).Equals("1"))
+                if (Compared(selkwa_rows[i - 1]))
                 {
                     // Stored marks use '^' between multiple choices while the key uses ','; a
                     // double mark never equals a single-answer key, so it scores as wrong.
-                    if (sMarking.Replace("^", ",") != selkwa_rows[i - 1]["TP_ANSWER"].ToString())
+                    if (sMarking.Replace("^", ",") != Key(selkwa_rows[i - 1]))
                         marking_munhang_ox[i - 1] = "X";
                     else
                     {
@@ -421,9 +421,9 @@ namespace GalteNo
                     // Multiple marks inside one answer are joined with '^' so that ',' can
                     // separate items in TR_ANSWER.
                     TR_ANSWER += r["TR_ANS" + m.ToString()].ToString().Replace(",", "^") + ",";
-                    if (Operator.ToSafeString(selkwa_rows[m - 1]["TP_MH_GUBUN"]).Equals("1"))
+                    if (Compared(selkwa_rows[m - 1]))
                     {
-                        if (r["TR_ANS" + m.ToString()].ToString().Replace("^", ",") != selkwa_rows[m - 1]["TP_ANSWER"].ToString())
+                        if (r["TR_ANS" + m.ToString()].ToString().Replace("^", ",") != Key(selkwa_rows[m - 1]))
                         {
                             // TR_PROBOX has one character per item: O right, X wrong, space for
                             // non-choice items; the search screen reads it back by position.

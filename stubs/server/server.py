@@ -91,11 +91,13 @@ def seed_sheets():
         with open(os.path.join(folder, file), "wb") as f:
             f.write(sheets.draw(bogi).png())
         (x1, y1), _, (x2, y2), _ = sheets.corners()
+        digits = [int(b["O_BUNHO"]) for b in bogi if b["O_GUBUN"] == "munhang2"]
         DB["omrsheet"].append(dict({c: "" for c in OMRSHEET_STORED}, O_IDX=o_idx, O_BRANCH="0", O_NAME=name,
                                    O_ACTIVE="1", O_IMG_FILE=file, O_TYPE="F", O_GYOSI="1", O_PAPERSIZE="A4",
-                                   O_BOX_X1=str(x1), O_BOX_Y1=str(y1), O_BOX_X2=str(x2), O_BOX_Y2=str(y2)))
+                                   O_BOX_X1=str(x1), O_BOX_Y1=str(y1), O_BOX_X2=str(x2), O_BOX_Y2=str(y2),
+                                   MUNHANG2_CNT=str(max(digits)) if digits else ""))
         DB["omrbogi"] += bogi
-        DB["omrinfoitem"] += [dict(i, O_ITEM_GUBUN="info", O_NVL="") for i in items]
+        DB["omrinfoitem"] += [dict({"O_ITEM_GUBUN": "info", "O_NVL": ""}, **i) for i in items]
 
 
 def save():
@@ -301,7 +303,7 @@ def omrbogi_S01(p):
 def omrinfoitem_S01(p):
     rows = [dict(i, O_ITEM_GUBUN=i.get("O_ITEM_GUBUN") or "info", O_ST_IDX2=int(i["O_ST_IDX"] or 0))
             for i in DB["omrinfoitem"] if i["O_IDX"] == p.get("IN_O_IDX")]
-    rows.sort(key=lambda i: i["O_ST_IDX2"])
+    rows.sort(key=lambda i: (i["O_ITEM_GUBUN"] != "info", i["O_ST_IDX2"]))  # the graders read info items first
     return table(["O_IDX", "O_ITEM", "O_ST_IDX", "O_EN_IDX", "O_ITEM_GUBUN", "O_NVL", "O_ST_IDX2"], rows)
 
 

@@ -94,10 +94,12 @@ def layout_qex(o_idx, questions=40, choices=4, id_digits=8):
     return bogi, items
 
 
-def layout_msu(o_idx, questions, electives, id_digits=8):
+def layout_msu(o_idx, questions, electives, id_digits=8, numeric=()):
     """A mock-exam answer sheet: 교시 (1-4), 선택과목 (its number, as TP_SELKWA has it; two columns,
     십의 자리 and 일의 자리, when there are more than nine) and 수험번호 as info items, then
-    beside them five-choice questions (munhang1) in blocks of twenty rows."""
+    beside them five-choice questions (munhang1) in blocks of twenty rows. Each question in numeric
+    (주관식, 숫자답안) has instead three digit columns of 0-9 (백, 십, 일: munhang2 bubbles), five
+    questions a band, and a "munhang2" info item over them."""
     bogi = []
     width = 2 if electives > 9 else 1
     items = [{"O_IDX": o_idx, "O_ITEM": "교시", "O_ST_IDX": "1", "O_EN_IDX": "1"},
@@ -113,10 +115,19 @@ def layout_msu(o_idx, questions, electives, id_digits=8):
                          "O_BOGIINDEX": mark, "O_TOP": str(260 + 28 * d), "O_LEFT": str(left)})
     for q in range(questions):
         block, row = divmod(q, 20)
-        for ch in range(5):
+        for ch in range(5 if q + 1 not in numeric else 0):
             bogi.append({"O_IDX": o_idx, "O_GUBUN": "munhang1", "O_MH_GUBUN": "1", "O_BUNHO": str(q + 1),
                          "O_BOGIINDEX": str(ch + 1), "O_TOP": str(260 + 30 * row),
                          "O_LEFT": str(420 + 200 * block + 25 * ch)})
+    for n, q in enumerate(numeric):
+        band, place = divmod(n, 5)
+        items.append({"O_IDX": o_idx, "O_ITEM": str(q), "O_ST_IDX": str(3 * n + 1), "O_EN_IDX": str(3 * n + 3),
+                      "O_ITEM_GUBUN": "munhang2"})
+        for c in range(3):
+            for d in range(10):
+                bogi.append({"O_IDX": o_idx, "O_GUBUN": "munhang2", "O_MH_GUBUN": "2", "O_BUNHO": str(3 * n + c + 1),
+                             "O_BOGIINDEX": str(d), "O_TOP": str(260 + 320 * band + 28 * d),
+                             "O_LEFT": str(840 + 110 * place + 25 * c)})
     return bogi, items
 
 
@@ -144,7 +155,7 @@ SHARED = [
     ("1045", "큐넷 국가자격 OMR (40문항)", "qnet_omr_40.png", lambda o: layout_qex(o, 40)),
     ("1046", "큐넷 국가자격 OMR (60문항)", "qnet_omr_60.png", lambda o: layout_qex(o, 60)),
     ("10001", "모의수능 국어 OMR", "msu_omr_1.png", lambda o: layout_msu(o, 45, 2)),
-    ("10002", "모의수능 수학 OMR", "msu_omr_2.png", lambda o: layout_msu(o, 30, 3)),
+    ("10002", "모의수능 수학 OMR", "msu_omr_2.png", lambda o: layout_msu(o, 30, 3, numeric=(16, 17, 18, 19, 20, 21, 22, 29, 30))),
     ("10003", "모의수능 영어 OMR", "msu_omr_3.png", lambda o: layout_msu(o, 45, 0)),
     ("10004", "모의수능 탐구 OMR", "msu_omr_4.png", lambda o: layout_msu(o, 20, 17)),
     ("10005", "모의수능 한국사 OMR", "msu_omr_5.png", lambda o: layout_msu(o, 20, 0)),

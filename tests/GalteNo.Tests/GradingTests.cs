@@ -148,18 +148,22 @@ namespace GalteNo.Tests
         public void MockSheetsAreScoredByTheirElectiveAndReported()
         {
             frmFrame frame = StartTests.LogIn(new frmLogin(), "galteno5678", "other");
-            // 수학: questions 1-22 are common, 23-30 differ by elective.
-            string[] common = Enumerable.Range(0, 22).Select(i => (i % 5 + 1).ToString()).ToArray();
-            string[][] electives = Enumerable.Range(0, 3).Select(e => common.Concat(Enumerable.Range(0, 8).Select(i => ((i + e) % 5 + 1).ToString())).ToArray()).ToArray();
+            // 수학: questions 1-22 are common, 23-30 differ by elective; 16-22 and 29-30 are
+            // 주관식(숫자답안), marked in three digit columns.
+            string[][] electives = Enumerable.Range(0, 3).Select(e => Enumerable.Range(1, 30).Select(q => (q >= 16 && q <= 22) || q >= 29
+                ? "#" + (q * q % 100 + (q > 22 ? e : 0)) : ((q + (q > 22 ? e : 0)) % 5 + 1).ToString()).ToArray()).ToArray();
             string ts_idx = Sheets.EnterTest("6월 모의고사 수학", "msu", "2", ("1", electives[0]), ("2", electives[1]), ("3", electives[2]));
 
             string folder = Path.Combine(Path.GetTempPath(), "galteno-msu-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(folder);
-            string[] commonWrong = (string[])electives[2].Clone();
-            commonWrong[4] = "1";
-            string[] electiveWrong = (string[])electives[0].Clone();
+            string[][] marks = electives.Select(answers => answers.Select(a => a.TrimStart('#')).ToArray()).ToArray();
+            string[] commonWrong = (string[])marks[2].Clone();
+            commonWrong[4] = commonWrong[4] == "1" ? "2" : "1";
+            commonWrong[16] = "88";
+            string[] electiveWrong = (string[])marks[0].Clone();
             electiveWrong[24] = electiveWrong[24] == "1" ? "2" : "1";
-            var sheets = new[] { ("1", "22220001", electives[0]), ("2", "22220002", electives[1]), ("3", "22220003", commonWrong), ("1", "22220004", electiveWrong) };
+            electiveWrong[28] = "";
+            var sheets = new[] { ("1", "22220001", marks[0]), ("2", "22220002", marks[1]), ("3", "22220003", commonWrong), ("1", "22220004", electiveWrong) };
             foreach (var (elective, no, answers) in sheets)
                 Sheets.Draw("10002", Path.Combine(folder, no + ".png"), new[] { "2", elective }.Concat(no.Select(c => c.ToString())).ToArray(), answers);
 
@@ -172,7 +176,9 @@ namespace GalteNo.Tests
             clsDataTable rows = Ui.Field<clsDataTable>(grading, "tbtestresult");
             var graded = rows.Rows.Cast<System.Data.DataRow>().OrderBy(r => r["TR_STU_NO"].ToString())
                 .Select(r => r["TR_STU_NO"] + " " + r["TR_ABC"] + " " + r["TR_TSCORE"]).ToArray();
-            Assert.Equal(new[] { "22220001 1 100", "22220002 2 100", "22220003 3 96.66667", "22220004 1 96.66667" }, graded);
+            Assert.Equal(new[] { "22220001 1 100", "22220002 2 100", "22220003 3 93.33333", "22220004 1 93.33333" }, graded);
+            Assert.True(rows.Columns.Contains("TR_PSC30"));
+            Assert.Equal(" 56", rows.Rows.Cast<System.Data.DataRow>().First(r => r["TR_STU_NO"].ToString() == "22220001")["TR_ANS16"].ToString());
             Assert.Contains("결과자료 저장이 완료되었습니다.", Ui.Answering(DialogResult.Yes, () => Ui.Click(grading, "btn_save_Click")));
 
             // 모의수능 성적표인쇄 shows each elective with its common and elective points.
@@ -182,7 +188,7 @@ namespace GalteNo.Tests
             Ui.Click(report, "btn_search_Click");
             var listed = Ui.Field<clsDataTable>(report, "tbtestresult").Rows.Cast<System.Data.DataRow>()
                 .Select(r => r["TR_STU_NO"] + " " + r["TR_SELKWA_NAME"] + " " + r["TR_COMMON_SCORE"] + " " + r["TR_SELKWA_SCORE"]).ToArray();
-            Assert.Equal(new[] { "22220001 확률과통계 73.33333 26.66667", "22220002 미적분 73.33333 26.66667", "22220003 기하 70 26.66667", "22220004 확률과통계 73.33333 23.33333" }, listed);
+            Assert.Equal(new[] { "22220001 확률과통계 73.33333 26.66667", "22220002 미적분 73.33333 26.66667", "22220003 기하 66.66667 26.66667", "22220004 확률과통계 73.33333 20" }, listed);
         }
 
         [Fact]

@@ -68,7 +68,7 @@ namespace GalteNo.Tests
 
         /// <summary>
         /// Draws a scanned sheet: the shared sheet's image with the info positions (1-based) and
-        /// question answers ("1^3" for two marks) filled in.
+        /// question answers ("1^3" for two marks; a number in a question's digit columns) filled in.
         /// </summary>
         public static void Draw(string o_idx, string file, string[] info, string[] answers)
         {
@@ -77,6 +77,13 @@ namespace GalteNo.Tests
             string image = sheet.Select("O_IDX = '" + o_idx + "'")[0]["O_IMG_FILE"].ToString();
             clsDataTable bogi = new clsDataTable();
             new dataConn().requestSData("/job_app/galteno/omrbogi_S01.aspx", "IN_O_IDX=" + o_idx, ref bogi);
+            clsDataTable items = new clsDataTable();
+            new dataConn().requestSData("/job_app/galteno/omrinfoitem_S01.aspx", "IN_O_IDX=" + o_idx, ref items);
+            // The digit each digit column (munhang2 O_BUNHO) holds: the answer right-aligned in its item's columns.
+            Dictionary<int, string> digits = new Dictionary<int, string>();
+            foreach (DataRow item in items.Select("O_ITEM_GUBUN = 'munhang2'"))
+                for (int p = int.Parse(item["O_ST_IDX"].ToString()), q = int.Parse(item["O_ITEM"].ToString()); p <= int.Parse(item["O_EN_IDX"].ToString()); p++)
+                    digits[p] = answers[q - 1].PadLeft(3)[p - int.Parse(item["O_ST_IDX"].ToString())].ToString();
 
             byte[] blank = new WebClient().DownloadData(dataConn.Setting("SheetServer", "") + "/OmrRead/OmrFile/OmrSettingFile/" + image);
             using (Bitmap bmp = new Bitmap(new MemoryStream(blank)))
@@ -87,8 +94,8 @@ namespace GalteNo.Tests
                 {
                     int bunho = int.Parse(b["O_BUNHO"].ToString());
                     string index = b["O_BOGIINDEX"].ToString();
-                    bool marked = b["O_GUBUN"].ToString() == "info"
-                        ? bunho <= info.Length && info[bunho - 1] == index
+                    bool marked = b["O_GUBUN"].ToString() == "info" ? bunho <= info.Length && info[bunho - 1] == index
+                        : b["O_GUBUN"].ToString() == "munhang2" ? digits.TryGetValue(bunho, out string digit) && digit == index
                         : bunho <= answers.Length && answers[bunho - 1].Split('^').Contains(index);
                     if (marked)
                         g.FillEllipse(Brushes.Black, int.Parse(b["O_LEFT"].ToString()), int.Parse(b["O_TOP"].ToString()), 16, 20);
