@@ -252,9 +252,10 @@ namespace GalteNo
 
             // The loop stops at the second TP_SELKWA, so the first form's kinds set the counts.
             // Types 2 and 3 are both counted as the second, starred question kind.
+            string firstForm = query.Select(item => item.TP_SELKWA.ToSafeString()).FirstOrDefault();
             foreach (var item in query)
             {
-                if (item.TP_SELKWA.ToSafeString() != query.First().TP_SELKWA.ToSafeString()) break;
+                if (item.TP_SELKWA.ToSafeString() != firstForm) break;
                 if (item.TP_MH_GUBUN.ToSafeString() == "1")
                 {
                     GA_MUNHANG_CNT = item.COUNT;

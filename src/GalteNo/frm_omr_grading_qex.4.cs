@@ -136,7 +136,8 @@ namespace GalteNo
                 string digits = "";
                 for (int j = Convert.ToInt32(item["O_ST_IDX"]); j <= Convert.ToInt32(item["O_EN_IDX"]); j++)
                     digits += marking_munhang2[j - 1] ?? " ";
-                if (Operator.ToSafeInt(item["O_ITEM"]) <= MUNHANG_CNT) marking_munhang[Operator.ToSafeInt(item["O_ITEM"]) - 1] = digits;
+                int question = Operator.ToSafeInt(item["O_ITEM"]);
+                if (question <= MUNHANG_CNT) marking_munhang[question - 1] = digits;
             }
 
             double totalScore = 0.0;

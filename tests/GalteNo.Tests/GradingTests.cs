@@ -49,7 +49,6 @@ namespace GalteNo.Tests
         /// <summary>Types a value into a result cell's editor and ends it with Enter.</summary>
         static void Edit(controllib.ctlGrid grid, int row, string column, string value)
         {
-            grid.Rows[row].Cells[column].Selected = true;
             Ui.Field<DataGridView>(grid, "dGrid1").CurrentCell = grid.Rows[row].Cells[column];
             MaskedTextBox editor = Ui.Field<MaskedTextBox>(grid, "maskedTextBox1");
             editor.Text = value;

@@ -82,8 +82,11 @@ namespace GalteNo.Tests
             // The digit each digit column (munhang2 O_BUNHO) holds: the answer right-aligned in its item's columns.
             Dictionary<int, string> digits = new Dictionary<int, string>();
             foreach (DataRow item in items.Select("O_ITEM_GUBUN = 'munhang2'"))
-                for (int p = int.Parse(item["O_ST_IDX"].ToString()), q = int.Parse(item["O_ITEM"].ToString()); p <= int.Parse(item["O_EN_IDX"].ToString()); p++)
-                    digits[p] = answers[q - 1].PadLeft(3)[p - int.Parse(item["O_ST_IDX"].ToString())].ToString();
+            {
+                int first = int.Parse(item["O_ST_IDX"].ToString()), last = int.Parse(item["O_EN_IDX"].ToString());
+                string number = answers[int.Parse(item["O_ITEM"].ToString()) - 1].PadLeft(3);
+                for (int p = first; p <= last; p++) digits[p] = number[p - first].ToString();
+            }
 
             byte[] blank = new WebClient().DownloadData(dataConn.Setting("SheetServer", "") + "/OmrRead/OmrFile/OmrSettingFile/" + image);
             using (Bitmap bmp = new Bitmap(new MemoryStream(blank)))
