@@ -652,6 +652,13 @@ namespace GalteNo
 
         private void btn_editomr_Click(object sender, EventArgs e)
         {
+            // The checks run in order: an image must be shown, indices 1045 and 1046 are refused,
+            // then only rows with O_BRANCH "0" or directly added rows are opened.
+            if (pic_omr.Image == null)
+            {
+                MessageBox.Show("좌측목록에서 OMR을 선택하여주십시오.");
+                return;
+            }
             String O_IDX = Operator.ToSafeString(tbomrsheet.Rows[tbomrsheet.RowPosition]["O_IDX"]);
             String O_BRANCH = Operator.ToSafeString(tbomrsheet.Rows[tbomrsheet.RowPosition]["O_BRANCH"]);
             //ADD_DIRECT:항목추가를 통하여 추가한 OMR항목
@@ -659,13 +666,7 @@ namespace GalteNo
             if (tbomrsheet.Columns.IndexOf("O_ADD_GUBUN") >= 0)
                 O_ADD_GUBUN = Operator.ToSafeString(tbomrsheet.Rows[tbomrsheet.RowPosition]["O_ADD_GUBUN"]);
 
-            // The checks run in order: an image must be shown, indices 1045 and 1046 are refused,
-            // then only rows with O_BRANCH "0" or directly added rows are opened.
-            if (pic_omr.Image == null)
-            {
-                MessageBox.Show("좌측목록에서 OMR을 선택하여주십시오.");
-            }
-            else if (O_IDX == "1045" || O_IDX == "1046")
+            if (O_IDX == "1045" || O_IDX == "1046")
             {
                 MessageBox.Show("큐넷에서 제공하는 국가자격시험 OMR은 편집이 불가능합니다.");
             }

@@ -171,7 +171,13 @@ namespace GalteNo.Tests
             Ui.Click(kind, "btn_search_Click");
             Assert.True(RowOf(kind, "한국사 모의고사 OMR") >= 0);
             Ui.Answering(DialogResult.Yes, () => Ui.Click(frame, "lbl_menu_logout_Click"));
-            Assert.True(RowOf(Open(StartTests.LogIn(login)), "한국사 모의고사 OMR") >= 0);
+            kind = Open(StartTests.LogIn(login));
+            Assert.True(RowOf(kind, "한국사 모의고사 OMR") >= 0);
+
+            // On the empty 사용안함 list 타이틀 편집 says what is missing and the program goes on.
+            Ui.Field<ComboBox>(Ui.Field<controllib.ctlCombo>(kind, "cbo_use_yn"), "comboBox1").SelectedIndex = 1;
+            Assert.Equal(0, kind.tbomrsheet.Rows.Count);
+            Assert.Equal(new[] { "좌측목록에서 OMR을 선택하여주십시오." }, Ui.Answering(DialogResult.OK, () => Ui.Click(kind, "btn_editomr_Click")));
         }
 
         static void DataTableRow(frm_omr_setting setting, string item, string start, string end)
