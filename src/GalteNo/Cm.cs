@@ -263,13 +263,16 @@ namespace GalteNo {
             int fromp = 1, MyL = 1;
             int idx;
             while(true) {
-                // fromp is one-based, so each piece runs up to and includes its "\n". Any text
-                // after the last newline is not collected or drawn.
-                int top = MyStr.IndexOf("\n", fromp);
-                if(top < 0)
+                // fromp is one-based, so each piece runs up to but excludes its "\n". Any text
+                // after the last newline is collected as the final piece.
+                int top = MyStr.IndexOf("\n", fromp - 1);
+                if(top < 0) {
+                    if(fromp - 1 < MyStr.Length)
+                        tmpary[MyL++] = MyStr.Substring(fromp - 1);
                     break;
+                }
                 tmpary[MyL] = MyStr.Substring(fromp - 1, top - fromp + 1);
-                fromp = top + 1; MyL++;
+                fromp = top + 2; MyL++;
             }
             for(idx = 1; idx < MyL; idx++) {
                 TmpWidth = CtlB.MeasureString(tmpary[idx], PFont).Width;
@@ -295,8 +298,7 @@ namespace GalteNo {
                 default:
                     yy = yy1 + ((yy2 - yy1) / 2) - (Height / 2); break;
             }
-            // Drawn lines are spaced 0.3 of the measured line height apart.
-            Height1 *= 0.3f;
+            // Drawn lines are spaced one measured line height apart.
             for(idx = 1; idx < MyL; idx++)
                 CtlB.DrawString(tmpary[idx], PFont, PBrush, xx, yy + (Height1 * (idx - 1)));
         }
@@ -312,8 +314,9 @@ namespace GalteNo {
             CtlB.DrawString(str, PFont, PBrush, (float)CPixel(x1 / 100), (float)CPixel(y1 / 100));
         }
         public void PaintPicture(string imgname, int x1, int y1, int width1, int height1) {
-            Image MyImage = System.Drawing.Image.FromFile(imgname);
-            CtlB.DrawImage(MyImage, CPixel(x1 / 100.0f), CPixel(y1 / 100.0f), CPixel(width1 / 100.0f), CPixel(height1 / 100.0f));
+            using(Image MyImage = System.Drawing.Image.FromFile(imgname)) {
+                CtlB.DrawImage(MyImage, CPixel(x1 / 100.0f), CPixel(y1 / 100.0f), CPixel(width1 / 100.0f), CPixel(height1 / 100.0f));
+            }
         }
         public void PaintPicture(PictureBox pbox, int x1, int y1, int width1, int height1) {
             Image MyImage = pbox.Image;
