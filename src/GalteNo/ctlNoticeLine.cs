@@ -42,8 +42,6 @@ namespace GalteNo
                 lbl.Top = 0;
                 lbl.Width = this.Width;
                 lbl.Height = this.Height;
-
-                a_b_idx[i - 1] = 0;
             }
             lbl_line1.ForeColor = Color.FromArgb(18, 93, 230);
             this.BackColor = Color.White;
