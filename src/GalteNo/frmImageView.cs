@@ -65,13 +65,16 @@ namespace GalteNo
 
         /// <summary>
         /// Colours the submitted-answer cell of each question whose TP_MH_GUBUN is "1". Expects
-        /// tbtestprob and tbtestresult to hold at least munhang_cnt rows, with grid row i bound to
-        /// table row i.
+        /// grid row i to be bound to table row i, and skips questions without a tbtestprob row.
         /// </summary>
         private void Chejum()
         {
             for (int rowori = 0; rowori < munhang_cnt; rowori++)
             {
+                if (rowori >= this.tbtestprob.Rows.Count)
+                {
+                    continue;
+                }
                 if (Operator.ToSafeString(this.tbtestprob.Rows[rowori]["TP_MH_GUBUN"]) == "1")
                 {
                     // Blank is tested before mismatch, so an empty answer shows orange rather than
