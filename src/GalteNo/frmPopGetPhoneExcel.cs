@@ -95,8 +95,8 @@ namespace GalteNo
             // The extension is the text after the last dot, so "list.v2.CSV" gives "CSV", and it
             // is compared in lower case. Anything other than xlsx or xls is read as CSV.
             int idx = file_path.LastIndexOf(".");
-            string name = file_path.Substring(0, idx);
-            string exp = file_path.Substring(++idx);
+            string name = idx < 0 ? file_path : file_path.Substring(0, idx);
+            string exp = idx < 0 ? "" : file_path.Substring(++idx);
 
             if (exp.ToLower() == "xlsx" || exp.ToLower() == "xls")
                 get_info_from_excel();
