@@ -533,7 +533,17 @@ namespace GalteNo
                     continue;
                 }
                 System.IO.FileStream fs = new System.IO.FileStream(selectedpath + @"\" + ifile, System.IO.FileMode.Open, System.IO.FileAccess.Read);
-                Bitmap hbitmap = (Bitmap)Bitmap.FromStream(fs);
+                Bitmap hbitmap;
+                try
+                {
+                    hbitmap = (Bitmap)Bitmap.FromStream(fs);
+                }
+                catch
+                {
+                    fs.Close();
+                    t++;
+                    continue;
+                }
                 // The full source path is put in Tag so GradingProcess can keep the original file
                 // name.
                 hbitmap.Tag = selectedpath + @"\" + ifile;
@@ -1239,8 +1249,8 @@ namespace GalteNo
                 else
                 {
                     marking_munhang_ox[i - 1] = "";
-                    // Subjective scores are added here as whole numbers.
-                    jumsu += Operator.ToSafeInt(tmp_ans);
+                    // Subjective scores are added here as numbers, fractions included.
+                    jumsu += Operator.ToSafeDouble(tmp_ans);
                 }
             }
             jumsu = Math.Round(jumsu, 5);
@@ -1608,11 +1618,12 @@ namespace GalteNo
             if (saveFileDialog.FileName == "") return;
             object optionalValue = System.Reflection.Missing.Value;
             string[] Header = new string[grd_testresult.ColumnCount];
-            for (int i = 1; i < grd_testresult.ColumnCount; i++) Header[i] = grd_testresult.Rows[0].Cells[i].OwningColumn.HeaderText.ToString();
+            for (int i = 1; i < grd_testresult.ColumnCount; i++) Header[i] = grd_testresult.Columns[i].HeaderText.ToString();
+            Microsoft.Office.Interop.Excel.Application excelapp = null;
             try
             {
                 Cursor.Current = Cursors.WaitCursor;
-                Microsoft.Office.Interop.Excel.Application excelapp = (Microsoft.Office.Interop.Excel.Application)Activator.CreateInstance(Marshal.GetTypeFromCLSID(new Guid("00024500-0000-0000-C000-000000000046")));
+                excelapp = (Microsoft.Office.Interop.Excel.Application)Activator.CreateInstance(Marshal.GetTypeFromCLSID(new Guid("00024500-0000-0000-C000-000000000046")));
                 excelapp.Visible = false;
                 bool ggg = true;
                 // Polls once a second until Excel reports Ready and a workbook can be added. The
@@ -1628,6 +1639,7 @@ namespace GalteNo
                             {
                                 var withBlock = excelapp.Workbooks;
                                 Microsoft.Office.Interop.Excel._Workbook workbook = withBlock.Add();
+                                workbook.Close(false, optionalValue, optionalValue);
                                 workbook = null;
                                 ggg = false;
                             }
@@ -1699,6 +1711,14 @@ namespace GalteNo
             {
                 Cursor.Current = Cursors.Default;
                 MessageBox.Show(ex.Message);
+            }
+            finally
+            {
+                if (excelapp != null)
+                {
+                    excelapp.DisplayAlerts = false;
+                    excelapp.Quit();
+                }
             }
         }
 

@@ -14,7 +14,13 @@ namespace Microsoft.Office.Interop.Excel
         public bool Visible { get; set; }
         public bool UserControl { get; set; }
         public bool Ready { get { return true; } }
+        public bool DisplayAlerts { get; set; }
         public Workbooks Workbooks { get; } = new Workbooks();
+
+        /// <summary>There is no Excel process here to end.</summary>
+        public void Quit()
+        {
+        }
     }
 
     public class Workbooks
