@@ -666,9 +666,9 @@ namespace GalteNo
                     else
                     {
                         // Non-type-1 questions carry no O/X. TR_PSC holds the points given by
-                        // hand, added as an integer.
+                        // hand, added with any fraction kept.
                         marking_munhang_ox[i - 1] = "";
-                        CHEJUMSUM += Operator.ToSafeInt(markanswer);
+                        CHEJUMSUM += Operator.ToSafeDouble(markanswer);
                     }
                 }
             }
