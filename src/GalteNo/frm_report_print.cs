@@ -652,6 +652,11 @@ namespace GalteNo
 
         private void btn_excel_Click(object sender, EventArgs e)
         {
+            if (grd_testresult.RowCount == 0)
+            {
+                MessageBox.Show("저장할 데이터가 없습니다.");
+                return;
+            }
             SaveFileDialog dlg = new SaveFileDialog();
             dlg.Filter = "엑셀파일|*.xlsx|csv 파일|*.csv";
             dlg.InitialDirectory = System.Environment.GetFolderPath(System.Environment.SpecialFolder.DesktopDirectory);
@@ -732,7 +737,7 @@ namespace GalteNo
         private void make_excel_file(string fileName)
         {
 
-            Microsoft.Office.Interop.Excel.Application xlApp;
+            Microsoft.Office.Interop.Excel.Application xlApp = null;
             Microsoft.Office.Interop.Excel._Workbook xlWorkBook;
             Microsoft.Office.Interop.Excel._Worksheet xlWorkSheet;
             Microsoft.Office.Interop.Excel.Range range;
@@ -751,8 +756,8 @@ namespace GalteNo
                 bool loaded = true;
                 // Excel can take a while to start, so this polls once a second until it reports
                 // Ready and a throwaway workbook can be added. Exceptions thrown while it is still
-                // starting are swallowed and the loop tries again. The probe workbook's reference
-                // is dropped, but the workbook stays open in the hidden instance.
+                // starting are swallowed and the loop tries again. The probe workbook is closed
+                // again without saving.
                 while (loaded)
                 {
                     System.Windows.Forms.Application.DoEvents();
@@ -762,6 +767,7 @@ namespace GalteNo
                         try
                         {
                             xlWorkBook = xlApp.Workbooks.Add("");
+                            xlWorkBook.Close(false, Type.Missing, Type.Missing);
                             xlWorkBook = null;
                             loaded = false;
                         }
@@ -839,6 +845,14 @@ namespace GalteNo
                 Cursor.Current = Cursors.Default;
                 MessageBox.Show("Microsoft Excel 프로그램이 정상적으로 설치되어 있는지 확인이 필요합니다. Microsoft Excel이 아닌 타사의 제품을 설치하신 경우에는 csv 파일 형식을 선택하여 주십시오. ", "확인");
 
+            }
+            finally
+            {
+                if (xlApp != null)
+                {
+                    xlApp.DisplayAlerts = false;
+                    xlApp.Quit();
+                }
             }
         }
 

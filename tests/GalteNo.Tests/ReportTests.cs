@@ -108,6 +108,8 @@ namespace GalteNo.Tests
                 ("20260003", "박민수", new[] { 5 }, ""), ("20260004", "최지우", new int[0], ""), ("20260005", "정하늘", new[] { 1, 20 }, ""));
 
             frm_report_print report = Open<frm_report_print>(frame, "lbl_menu_report_print_Click", ts_idx);
+            // 엑셀 before 검색 has nothing to save.
+            Assert.Equal(new[] { "저장할 데이터가 없습니다." }, Ui.Answering(DialogResult.OK, () => Ui.Click(report, "btn_excel_Click")));
             Ui.Click(report, "btn_search_Click");
             clsDataTable rows = Ui.Field<clsDataTable>(report, "tbtestresult");
             Assert.Equal(5, rows.Rows.Count);
