@@ -623,6 +623,11 @@ namespace GalteNo
 
         private void btn_excel_Click(object sender, EventArgs e)
         {
+            if (grd_testresult.RowCount == 0)
+            {
+                MessageBox.Show("저장할 데이터가 없습니다.");
+                return;
+            }
             SaveFileDialog sd = new SaveFileDialog();
             sd.Filter = "엑셀파일|*.xlsx|csv 파일|*.csv";
             sd.InitialDirectory = Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory);
@@ -691,7 +696,7 @@ namespace GalteNo
 
         private void make_excel_file(string fileName)
         {
-            Excel.Application objExcel;
+            Excel.Application objExcel = null;
             Excel._Workbook objWorkBook;
             Excel._Worksheet objWorkSheet;
             Excel.Range objRange;
@@ -808,6 +813,14 @@ namespace GalteNo
             {
                 Cursor.Current = Cursors.Default;
                 MessageBox.Show("Microsoft Excel 프로그램이 정상적으로 설치되어 있는지 확인이 필요합니다. Microsoft Excel이 아닌 타사의 제품을 설치하신 경우에는 csv 파일 형식을 선택하여 주십시오. ", "확인");
+            }
+            finally
+            {
+                if (objExcel != null)
+                {
+                    objExcel.DisplayAlerts = false;
+                    objExcel.Quit();
+                }
             }
         }
 
