@@ -556,15 +556,17 @@ namespace GalteNo
                 string detailarea_message = "◇ 세부 영역별 득점 안내 ◇\n";
                 // TA_NAME holds the msu area scores as entries separated by '^', each entry being
                 // area|score|full mark. For example, "국어|45|50^수학|30|50" gives "국어 : 45/50" and
-                // "수학 : 30/50" on two lines. Every entry must have at least three '|' parts, and
-                // that includes the single empty entry an empty TA_NAME produces, or the indexing
-                // below throws.
+                // "수학 : 30/50" on two lines. An entry with fewer than three '|' parts, including
+                // the single empty entry an empty TA_NAME produces, is skipped.
                 string[] areaList = Operator.ToSafeString(tbtestresult.Rows[row]["TA_NAME"]).Split('^');
                 for (int k = 0; k < areaList.Length; k++)
                 {
-                    string area = areaList[k].Split('|')[0];
-                    string score = areaList[k].Split('|')[1];
-                    string baejum = areaList[k].Split('|')[2];
+                    string[] parts = areaList[k].Split('|');
+                    if (parts.Length < 3)
+                        continue;
+                    string area = parts[0];
+                    string score = parts[1];
+                    string baejum = parts[2];
                     detailarea_message += (k == 0 ? "" : "\n") + area + " : " + score + "/" + baejum;
                 }
 
