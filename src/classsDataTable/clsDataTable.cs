@@ -115,21 +115,21 @@ namespace classsDataTable
         public void ExecuteReader(OleDbCommand cmd)
         {
             OleDbDataReader reader = cmd.ExecuteReader();
-            if (dgr1 != null) dgr1.loadstatus = false;
-            loadstatus = false;
-            // The field is set directly so the grid is not told to move while loading.
-            iRowPosition = -1;
-            Clear();
-            Columns.Clear();
-            Columns.Add("_status", Type.GetType("System.String"));  // _status 컬럼 생성
-            for (int ordinal = 0; ordinal < reader.FieldCount; ordinal++)
-            {
-                string cName = reader.GetName(ordinal);
-                // Columns are typed as Object, so any provider value can be stored as it is read.
-                Columns.Add(cName, Type.GetType("System.Object"));  // database로 읽은 컬럼 생성
-            }
             try
             {
+                if (dgr1 != null) dgr1.loadstatus = false;
+                loadstatus = false;
+                // The field is set directly so the grid is not told to move while loading.
+                iRowPosition = -1;
+                Clear();
+                Columns.Clear();
+                Columns.Add("_status", Type.GetType("System.String"));  // _status 컬럼 생성
+                for (int ordinal = 0; ordinal < reader.FieldCount; ordinal++)
+                {
+                    string cName = reader.GetName(ordinal);
+                    // Columns are typed as Object, so any provider value can be stored as it is read.
+                    Columns.Add(cName, Type.GetType("System.Object"));  // database로 읽은 컬럼 생성
+                }
                 int rownum = 0;
                 while (reader.Read())
                 {
@@ -152,7 +152,10 @@ namespace classsDataTable
                 reader.Close();
             }
             catch (Exception)
-            { }
+            {
+                reader.Close();
+                throw;
+            }
 
             // The snapshot is taken after loading so every loaded row starts out equal to its
             // copy. RowStatus then reports "" for it until an edit is made.
