@@ -158,10 +158,11 @@ namespace GalteNo
         /// </summary>
         public static void WriteExcel(string fileName, DataTable tbtestresult, DataTable tbtestprob, int munhang_cnt, bool ox)
         {
+            Microsoft.Office.Interop.Excel.Application xlApp = null;
             try
             {
                 Cursor.Current = Cursors.WaitCursor;
-                Microsoft.Office.Interop.Excel.Application xlApp = new Microsoft.Office.Interop.Excel.Application();
+                xlApp = new Microsoft.Office.Interop.Excel.Application();
                 xlApp.Visible = false;
                 Microsoft.Office.Interop.Excel._Workbook xlWorkBook = xlApp.Workbooks.Add("");
                 Microsoft.Office.Interop.Excel._Worksheet xlWorkSheet = xlWorkBook.ActiveSheet;
@@ -189,6 +190,14 @@ namespace GalteNo
             {
                 Cursor.Current = Cursors.Default;
                 MessageBox.Show("엑셀 파일을 만들 수 없습니다. csv 파일로 저장하여 주십시오. [" + ex.Message + "]", "확인");
+            }
+            finally
+            {
+                if (xlApp != null)
+                {
+                    xlApp.DisplayAlerts = false;
+                    xlApp.Quit();
+                }
             }
         }
 
