@@ -563,7 +563,16 @@ namespace GalteNo
                 // Only files with an image extension are opened. Other files in the folder are
                 // skipped without notice.
                 FileStream fs = new FileStream(fullfname, FileMode.Open, FileAccess.Read);
-                Bitmap bmp = (Bitmap)Image.FromStream(fs);
+                Bitmap bmp;
+                try
+                {
+                    bmp = (Bitmap)Image.FromStream(fs);
+                }
+                catch
+                {
+                    fs.Close();
+                    continue;
+                }
                 bmp.Tag = fullfname;
                 fs.Close();
 
