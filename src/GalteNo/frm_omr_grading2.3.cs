@@ -604,7 +604,16 @@ namespace GalteNo
                     continue;
                 }
                 System.IO.FileStream fs = new System.IO.FileStream(Path.Combine(selectedpath, imgname), System.IO.FileMode.Open, System.IO.FileAccess.Read);
-                Bitmap b = (Bitmap)Image.FromStream(fs);
+                Bitmap b;
+                try
+                {
+                    b = (Bitmap)Image.FromStream(fs);
+                }
+                catch
+                {
+                    fs.Close();
+                    continue;
+                }
                 // Tag carries the source path along with the bitmap into GradingProcess.
                 b.Tag = (object)(Path.Combine(selectedpath, imgname));
                 fs.Close();

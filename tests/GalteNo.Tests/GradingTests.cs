@@ -210,6 +210,8 @@ namespace GalteNo.Tests
             };
             foreach (var (no, name, answers) in students)
                 Sheets.Draw("1", Path.Combine(folder, no + ".png"), no.Select(c => c.ToString()).Concat(Sheets.Jamo(name)).ToArray(), answers);
+            // A file that is no image is passed over.
+            File.WriteAllText(Path.Combine(folder, "0.jpg"), "not an image");
 
             frm_omr_grading2 grading = Open(frame, ts_idx);
             // 채점시작 with no test chosen is refused.
