@@ -316,9 +316,9 @@ namespace GalteNo
                 {
                     // 주관식 문항일때는
                     marking_munhang_ox[i - 1] = "";
-                    // For other item types the entered value is itself the points awarded; a
-                    // non-numeric entry adds zero.
-                    chejum += Operator.ToSafeInt(sMarking);
+                    // For other item types the entered value is itself the points awarded, any
+                    // fraction kept; a non-numeric entry adds zero.
+                    chejum += Operator.ToSafeDouble(sMarking);
                 }
             }
 

@@ -77,6 +77,9 @@ namespace GalteNo.Tests
             // The form set in the grid, ended with Enter, rescores the sheet's own marks.
             Edit(Ui.Field<controllib.ctlGrid>(grading, "grd_testresult"), 1 - formed, "TR_ABC", "A");
             Assert.Equal("35.33333", rows.Rows[1 - formed]["TR_TSCORE"].ToString());
+            // Points set by hand keep their fraction.
+            Edit(Ui.Field<controllib.ctlGrid>(grading, "grd_testresult"), formed, "TR_PSC3", "2.5");
+            Assert.Equal("69.16667", rows.Rows[formed]["TR_TSCORE"].ToString());
             Assert.Contains("결과자료 저장이 완료되었습니다.", Ui.Answering(DialogResult.Yes, () => Ui.Click(grading, "btn_save_Click")));
 
             // A name set in 성적표인쇄 survives 채점결과 검색 and 결과저장.
