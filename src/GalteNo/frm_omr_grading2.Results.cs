@@ -289,13 +289,13 @@ namespace GalteNo
             byte[] sarr = System.Text.Encoding.Default.GetBytes(strSend);
             Int32 len = sarr.Length;
             COPYDATASTRUCT cds = new COPYDATASTRUCT();
-            // 0x004A is WM_COPYDATA. dwData 1001 is the command id the receiving window reads.
+            // dwData 1001 is the command id the receiving window reads.
             // cbData counts the Default-encoding bytes plus one for the terminator.
             cds.dwData = (IntPtr)1001;
             cds.cbData = len + 1;
             cds.lpData = strSend;
 
-            IntPtr result = SendMessage(pWindow, 0x004A, IntPtr.Zero, ref cds);
+            IntPtr result = SendMessage(pWindow, WM_COPYDATA, IntPtr.Zero, ref cds);
         }
 
         #endregion SCAN

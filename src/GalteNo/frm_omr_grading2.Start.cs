@@ -615,7 +615,7 @@ namespace GalteNo
                     continue;
                 }
                 // Tag carries the source path along with the bitmap into GradingProcess.
-                b.Tag = (object)(Path.Combine(selectedpath, imgname));
+                b.Tag = Path.Combine(selectedpath, imgname);
                 fs.Close();
                 this.GradingProcess(ref b);
                 b.Dispose();

@@ -276,11 +276,11 @@ namespace GalteNo
             byte[] bytes = Encoding.Default.GetBytes(command);
             COPYDATASTRUCT lParam = default(COPYDATASTRUCT);
             lParam.dwData = new IntPtr(1001);
-            // One byte is added to the length for the terminating null. 0x4A is WM_COPYDATA, sent
-            // to the window titled "scnTW".
+            // One byte is added to the length for the terminating null. It is sent to the window
+            // titled "scnTW".
             lParam.cbData = bytes.Length + 1;
             lParam.lpData = command;
-            SendMessage(scannerWindow, 0x4A, IntPtr.Zero, ref lParam);
+            SendMessage(scannerWindow, WM_COPYDATA, IntPtr.Zero, ref lParam);
         }
 
         private void btn_imgpath_Click(object sender, EventArgs e)
