@@ -32,9 +32,9 @@ namespace GalteNo
 
             int loc = now_version.IndexOf(' ');
 
-            string ddd = now_version.Substring(loc+1);
+            string modified = now_version.Substring(loc+1);
 
-            lbl_lastmodified_date.Text = "마지막 수정일자 : " + Operator.Left(ddd, 16);
+            lbl_lastmodified_date.Text = "마지막 수정일자 : " + Operator.Left(modified, 16);
 
             dataConn.CreateEmptyLog();
 

@@ -1625,10 +1625,10 @@ namespace GalteNo
                 Cursor.Current = Cursors.WaitCursor;
                 excelapp = (Microsoft.Office.Interop.Excel.Application)Activator.CreateInstance(Marshal.GetTypeFromCLSID(new Guid("00024500-0000-0000-C000-000000000046")));
                 excelapp.Visible = false;
-                bool ggg = true;
+                bool waiting = true;
                 // Polls once a second until Excel reports Ready and a workbook can be added. The
                 // UI stays responsive through DoEvents.
-                while (ggg)
+                while (waiting)
                 {
                     Application.DoEvents();
                     System.Threading.Thread.Sleep(1000);
@@ -1636,13 +1636,10 @@ namespace GalteNo
                     {
                         try
                         {
-                            {
-                                var withBlock = excelapp.Workbooks;
-                                Microsoft.Office.Interop.Excel._Workbook workbook = withBlock.Add();
-                                workbook.Close(false, optionalValue, optionalValue);
-                                workbook = null;
-                                ggg = false;
-                            }
+                            Microsoft.Office.Interop.Excel._Workbook workbook = excelapp.Workbooks.Add();
+                            workbook.Close(false, optionalValue, optionalValue);
+                            workbook = null;
+                            waiting = false;
                         }
                         catch
                         {

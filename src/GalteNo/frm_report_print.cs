@@ -753,12 +753,12 @@ namespace GalteNo
                 Cursor.Current = Cursors.WaitCursor;
                 xlApp = new Microsoft.Office.Interop.Excel.Application();
                 xlApp.Visible = false;
-                bool loaded = true;
+                bool waiting = true;
                 // Excel can take a while to start, so this polls once a second until it reports
                 // Ready and a throwaway workbook can be added. Exceptions thrown while it is still
                 // starting are swallowed and the loop tries again. The probe workbook is closed
                 // again without saving.
-                while (loaded)
+                while (waiting)
                 {
                     System.Windows.Forms.Application.DoEvents();
                     System.Threading.Thread.Sleep(1000);
@@ -769,7 +769,7 @@ namespace GalteNo
                             xlWorkBook = xlApp.Workbooks.Add("");
                             xlWorkBook.Close(false, Type.Missing, Type.Missing);
                             xlWorkBook = null;
-                            loaded = false;
+                            waiting = false;
                         }
                         catch { }
                     }

@@ -631,18 +631,18 @@ namespace GalteNo {
 
                 xlApp = new Excel.Application();
                 xlApp.Visible = false;
-                bool canRun = true;
+                bool waiting = true;
                 // Polls once a second until Excel reports Ready and a throwaway workbook can be
                 // added. Exceptions inside are swallowed so a busy instance is simply retried. The
                 // loop has no limit, and DoEvents keeps the form painting while it waits.
-                while (canRun) {
+                while (waiting) {
                     Application.DoEvents();
                     Thread.Sleep(1000);
                     if (xlApp.Ready) {
                         try {
                             xlWorkBook = xlApp.Workbooks.Add("");
                             xlWorkBook = null;
-                            canRun = false;
+                            waiting = false;
                         } catch { }
                     }
                 }
