@@ -36,6 +36,16 @@ namespace GalteNo
         }
 
         /// <summary>
+        /// Ends the hidden Excel instance of an export, its unsaved workbooks closed without asking.
+        /// </summary>
+        public static void QuitExcel(Microsoft.Office.Interop.Excel.Application excel)
+        {
+            if (excel == null) return;
+            excel.DisplayAlerts = false;
+            excel.Quit();
+        }
+
+        /// <summary>
         /// 이름 조합: a marked field holding Hangul jamo is read three marks (초성, 중성, 종성) a
         /// letter; a group whose first mark is blank is dropped. A field without jamo (digits,
         /// letters) comes back as it is.

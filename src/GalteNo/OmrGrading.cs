@@ -193,11 +193,7 @@ namespace GalteNo
             }
             finally
             {
-                if (xlApp != null)
-                {
-                    xlApp.DisplayAlerts = false;
-                    xlApp.Quit();
-                }
+                ClsUtil.QuitExcel(xlApp);
             }
         }
 

@@ -1711,11 +1711,7 @@ namespace GalteNo
             }
             finally
             {
-                if (excelapp != null)
-                {
-                    excelapp.DisplayAlerts = false;
-                    excelapp.Quit();
-                }
+                ClsUtil.QuitExcel(excelapp);
             }
         }
 

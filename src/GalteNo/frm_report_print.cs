@@ -848,11 +848,7 @@ namespace GalteNo
             }
             finally
             {
-                if (xlApp != null)
-                {
-                    xlApp.DisplayAlerts = false;
-                    xlApp.Quit();
-                }
+                ClsUtil.QuitExcel(xlApp);
             }
         }
 

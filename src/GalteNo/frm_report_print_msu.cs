@@ -716,10 +716,7 @@ namespace GalteNo {
                 MessageBox.Show("Microsoft Excel 프로그램이 정상적으로 설치되어 있는지 확인이 필요합니다. Microsoft Excel이 아닌 타사의 제품을 설치하신 경우에는 csv 파일 형식을 선택하여 주십시오. ", "확인");
                 return;
             } finally {
-                if (xlApp != null) {
-                    xlApp.DisplayAlerts = false;
-                    xlApp.Quit();
-                }
+                ClsUtil.QuitExcel(xlApp);
             }
         }
 

@@ -816,11 +816,7 @@ namespace GalteNo
             }
             finally
             {
-                if (objExcel != null)
-                {
-                    objExcel.DisplayAlerts = false;
-                    objExcel.Quit();
-                }
+                ClsUtil.QuitExcel(objExcel);
             }
         }
 
