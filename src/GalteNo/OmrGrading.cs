@@ -233,6 +233,27 @@ namespace GalteNo
         }
 
         /// <summary>
+        /// A folder run's sheet image, with its full path in Tag so GradingProcess can keep the
+        /// original file name; null for a file that does not decode, which the run passes over.
+        /// </summary>
+        public static Bitmap ReadSheet(string file)
+        {
+            using (FileStream fs = new FileStream(file, FileMode.Open, FileAccess.Read))
+            {
+                try
+                {
+                    Bitmap bmp = (Bitmap)Image.FromStream(fs);
+                    bmp.Tag = file;
+                    return bmp;
+                }
+                catch
+                {
+                    return null;
+                }
+            }
+        }
+
+        /// <summary>
         /// 상하반전: turns the shown sheet image file upside down. True when it was turned.
         /// </summary>
         public static bool Rotate180(object imageFile)

@@ -532,22 +532,12 @@ namespace GalteNo
                     t++;
                     continue;
                 }
-                System.IO.FileStream fs = new System.IO.FileStream(selectedpath + @"\" + ifile, System.IO.FileMode.Open, System.IO.FileAccess.Read);
-                Bitmap hbitmap;
-                try
+                Bitmap hbitmap = OmrGrading.ReadSheet(selectedpath + @"\" + ifile);
+                if (hbitmap == null)
                 {
-                    hbitmap = (Bitmap)Bitmap.FromStream(fs);
-                }
-                catch
-                {
-                    fs.Close();
                     t++;
                     continue;
                 }
-                // The full source path is put in Tag so GradingProcess can keep the original file
-                // name.
-                hbitmap.Tag = selectedpath + @"\" + ifile;
-                fs.Close();
                 GradingProcess(ref hbitmap);
                 hbitmap.Dispose();
                 t++;

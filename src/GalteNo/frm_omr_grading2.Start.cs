@@ -603,20 +603,11 @@ namespace GalteNo
                 {
                     continue;
                 }
-                System.IO.FileStream fs = new System.IO.FileStream(Path.Combine(selectedpath, imgname), System.IO.FileMode.Open, System.IO.FileAccess.Read);
-                Bitmap b;
-                try
+                Bitmap b = OmrGrading.ReadSheet(Path.Combine(selectedpath, imgname));
+                if (b == null)
                 {
-                    b = (Bitmap)Image.FromStream(fs);
-                }
-                catch
-                {
-                    fs.Close();
                     continue;
                 }
-                // Tag carries the source path along with the bitmap into GradingProcess.
-                b.Tag = Path.Combine(selectedpath, imgname);
-                fs.Close();
                 this.GradingProcess(ref b);
                 b.Dispose();
             }

@@ -562,19 +562,11 @@ namespace GalteNo
 
                 // Only files with an image extension are opened. Other files in the folder are
                 // skipped without notice.
-                FileStream fs = new FileStream(fullfname, FileMode.Open, FileAccess.Read);
-                Bitmap bmp;
-                try
+                Bitmap bmp = OmrGrading.ReadSheet(fullfname);
+                if (bmp == null)
                 {
-                    bmp = (Bitmap)Image.FromStream(fs);
-                }
-                catch
-                {
-                    fs.Close();
                     continue;
                 }
-                bmp.Tag = fullfname;
-                fs.Close();
 
                 GradingProcess(ref bmp);
                 bmp.Dispose();
