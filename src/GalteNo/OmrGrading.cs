@@ -238,18 +238,18 @@ namespace GalteNo
         /// </summary>
         public static Bitmap ReadSheet(string file)
         {
-            using (FileStream fs = new FileStream(file, FileMode.Open, FileAccess.Read))
+            // The bitmap may read from its stream while it lives, so it is decoded from a copy of
+            // the file in memory that is never closed under it.
+            MemoryStream ms = new MemoryStream(File.ReadAllBytes(file));
+            try
             {
-                try
-                {
-                    Bitmap bmp = (Bitmap)Image.FromStream(fs);
-                    bmp.Tag = file;
-                    return bmp;
-                }
-                catch
-                {
-                    return null;
-                }
+                Bitmap bmp = (Bitmap)Image.FromStream(ms);
+                bmp.Tag = file;
+                return bmp;
+            }
+            catch
+            {
+                return null;
             }
         }
 

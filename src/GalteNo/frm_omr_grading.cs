@@ -609,16 +609,17 @@ namespace GalteNo
                             try
                             {
                                 // Any other code carries the full path of one scanned image. A
-                                // file that fails to load or grade is skipped without a message.
+                                // file that fails to load or grade is told with a message.
                                 string fullname = csd.lpData;
                                 System.IO.FileStream fs = new System.IO.FileStream(fullname, System.IO.FileMode.Open, System.IO.FileAccess.Read);
                                 Bitmap hbitmap = (Bitmap)Bitmap.FromStream(fs);
-                                fs.Close();
 
                                 GradingProcess(ref hbitmap);
                                 hbitmap.Dispose();
+                                // The bitmap may read from its stream while it lives.
+                                fs.Close();
                             }
-                            catch { }
+                            catch (Exception ex) { MessageBox.Show(ex.Message); }
                             break;
                         }
                         // WM_COPYDATA is never passed to base.WndProc once it has been handled
@@ -1390,7 +1391,10 @@ namespace GalteNo
             else
             {
                 //동일 운영본원이 아닌 경우만 파일 업로드
-                if(BRANCHPAYCNT == 0) OmrImageFile_Upload();
+                // The results are saved by then, so a failed upload is told and the save still
+                // completes.
+                try { if (BRANCHPAYCNT == 0) OmrImageFile_Upload(); }
+                catch (WebException ex) { MessageBox.Show("이미지 업로드에 실패하였습니다. [" + ex.Message + "]"); }
 
                 MessageBox.Show("결과자료 저장이 완료되었습니다.", "확인");
                 ((frmFrame)parentForm).get_gr_count();
@@ -1418,8 +1422,8 @@ namespace GalteNo
                     byte[] responseBytes = System.IO.File.ReadAllBytes(local_path + @"\" + imagename);
                     string file_path = @"/upload/omrm7image/" + Operator.ToSafeString(tbtestresult.Rows[i]["TR_BRANCH"]).Trim() + "/" + cbo_testsheet.SelectedItem + "/";
                     Uri u = new Uri(dataConn.Domain + "/job_app/galteno/omr_imagefile_upload.aspx?file_path=" + file_path);
-                    client.UploadFile(u, "POST", local_path + @"\" + imagename);
-                    client.Dispose();
+                    try { client.UploadFile(u, "POST", local_path + @"\" + imagename); }
+                    finally { client.Dispose(); }
                 }
             }
             

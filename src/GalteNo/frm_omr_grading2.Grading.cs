@@ -192,8 +192,8 @@ namespace GalteNo
                     client.Encoding = System.Text.Encoding.UTF8;
                     string file_path = @"/upload/omrm7image/" + Operator.ToSafeString(tbtestresult.Rows[i]["TR_BRANCH"]).Trim() + "/" + cbo_testsheet.SelectedItem + "/";
                     Uri u = new Uri(dataConn.Domain + "/job_app/galteno/omr_imagefile_upload.aspx?file_path=" + file_path);
-                    client.UploadFile(u, "POST", local_path + @"\" + imagename);
-                    client.Dispose();
+                    try { client.UploadFile(u, "POST", local_path + @"\" + imagename); }
+                    finally { client.Dispose(); }
                 }
             }
         }

@@ -880,7 +880,10 @@ namespace GalteNo
                 if (Convert.ToString(dtR.Rows[0]["RESULT"]) == "OK")
                 {
                     // 현재 사용중인 지부 카운트가 '0' 건 일때 서버 이미지 정보 백업 요청
-                    if (BRANCHPAYCNT == 0) OmrImageFile_Upload();
+                    // The results are saved by then, so a failed upload is told and the save
+                    // still completes.
+                    try { if (BRANCHPAYCNT == 0) OmrImageFile_Upload(); }
+                    catch (System.Net.WebException ex) { MessageBox.Show("이미지 업로드에 실패하였습니다. [" + ex.Message + "]"); }
 
                     MessageBox.Show("결과자료 저장이 완료되었습니다.", "확인");
                     dataConn.AddLog("일반:" + this.Text + ":결과자료저장", "TS_NAME=" + cbo_testsheet.SelectedText + ",건수=" + tbtestresult.Rows.Count.ToString());

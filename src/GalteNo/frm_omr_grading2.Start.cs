@@ -349,8 +349,8 @@ namespace GalteNo
             }
             else
             {
-                // On this path, sk_* and addsk_* are not reset first, so minimums left over from
-                // an earlier selection carry into this one.
+                // The minimums start again from this layout's rows, as on the 10000 path.
+                sk_x = sk_y = addsk_x = addsk_y1 = addsk_y2 = 0;
                 INFO_CNT = 0;
                 for (int j = 0; j < tbomrbogi.Rows.Count; j++)
                 {
@@ -683,19 +683,20 @@ namespace GalteNo
                     }
                     else
                     {
-                    // A single scanned image that cannot be opened or graded is skipped without a
-                    // message, so the scan stream keeps going.
+                    // A single scanned image that cannot be opened or graded is told, and the scan
+                    // stream goes on after the message.
                     try
                     {
                         string filepath = outData.lpData;
 
                         System.IO.FileStream fs = new System.IO.FileStream(filepath, System.IO.FileMode.Open, System.IO.FileAccess.Read);
                         Bitmap b = (Bitmap)Image.FromStream(fs);
-                        fs.Close();
                         this.GradingProcess(ref b);
                         b.Dispose();
+                        // The bitmap may read from its stream while it lives, so the stream is closed after it.
+                        fs.Close();
                     }
-                    catch { }
+                    catch (Exception ex) { MessageBox.Show(ex.Message); }
                     }
                 }
                 else

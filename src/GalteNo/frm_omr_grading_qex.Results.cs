@@ -456,9 +456,10 @@ namespace GalteNo
             var rs = csql.requestData("/job_app/galteno/test_result_qex_T01.aspx", jsonData);
             if (Operator.ToSafeString(rs.Rows[0]["RESULT"]) == "OK")
             {
-                // Images are uploaded only when BRANCHPAYCNT is zero.
-                if (BRANCHPAYCNT == 0)
-                  OmrImageFile_Upload();
+                // Images are uploaded only when BRANCHPAYCNT is zero. The results are saved by
+                // then, so a failed upload is told and the save still completes.
+                try { if (BRANCHPAYCNT == 0) OmrImageFile_Upload(); }
+                catch (System.Net.WebException ex) { MessageBox.Show("이미지 업로드에 실패하였습니다. [" + ex.Message + "]"); }
 
                 MessageBox.Show("결과자료 저장이 완료되었습니다.", "확인");
                 dataConn.AddLog(LOG_GUBUN + this.Text + ":결과자료저장", "TS_NAME=" + cbo_testsheet.SelectedText + ",건수=" + tbtestresult.Rows.Count.ToString());
@@ -495,9 +496,8 @@ namespace GalteNo
                         var address = new Uri(dataConn.Domain + "/job_app/galteno/omr_imagefile_upload.aspx?file_path=" + dir3);
                         // The upload is synchronous, so the completion and progress handlers
                         // attached above are not raised by this call.
-                        wc.UploadFile(address, "POST", dir_path + "\\" + file_path);
-
-                        wc.Dispose();
+                        try { wc.UploadFile(address, "POST", dir_path + "\\" + file_path); }
+                        finally { wc.Dispose(); }
                     }
                 }
             }

@@ -323,6 +323,7 @@ namespace GalteNo
             tbomrbogi.ClearData();
             cc.requestSData("/job_app/galteno/omrbogi_S01.aspx", param, ref tbomrbogi);
             INFO_CNT = 0;
+            sk_x = sk_y = addsk_x = addsk_y1 = addsk_y2 = 0;
             for (i = 0; i < tbomrbogi.Rows.Count; i++)
             {
                 var gubun = tbomrbogi.Rows[i]["O_GUBUN"].ToString();
@@ -339,9 +340,8 @@ namespace GalteNo
 
                 if (gubun == "gyosi")
                 {
-                    // sk_x, sk_y and the addsk values keep their old values between layout
-                    // changes. Zero means unset, so a coordinate of 0 is never kept as the
-                    // minimum.
+                    // sk_x, sk_y and the addsk values start again from zero for each layout.
+                    // Zero means unset, so a coordinate of 0 is never kept as the minimum.
                     if (sk_y == 0 || sk_y > Operator.ToSafeInt(o_top)) sk_y = Operator.ToSafeInt(o_top);
                     if (sk_x == 0 || sk_x > Operator.ToSafeInt(o_left)) sk_x = Operator.ToSafeInt(o_left);
                 }
@@ -640,17 +640,17 @@ namespace GalteNo
                             try
                             {
                                 string strfName = cds2.lpData;
-                                // The stream is closed right after the decode. Image.FromStream
-                                // can read lazily, so the bitmap may still depend on the stream
-                                // while it is graded.
+                                // Image.FromStream can read lazily, so the stream is closed only
+                                // after the bitmap has been graded and disposed.
                                 System.IO.FileStream fs = new System.IO.FileStream(strfName, FileMode.Open, FileAccess.Read);
                                 Bitmap bmp = (Bitmap)Image.FromStream(fs);
-                                fs.Close();
                                 GradingProcess(ref bmp);
                                 bmp.Dispose();
+                                fs.Close();
                             }
-                            catch
+                            catch (Exception ex)
                             {
+                                MessageBox.Show(ex.Message);
                             }
                         }
                         break;

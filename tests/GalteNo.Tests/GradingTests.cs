@@ -1,6 +1,8 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using classsDataTable;
 using ClosedXML.Excel;
@@ -44,6 +46,15 @@ namespace GalteNo.Tests
             frm_omr_grading_qex grading = new frm_omr_grading_qex { parentForm = frame };
             grading.Show();
             return Choose(grading, ts_idx, "1045");
+        }
+
+        /// <summary>Hands the grader a scanned image's path as the scanner helper does, by WM_COPYDATA.</summary>
+        static List<string> Scan(frm_omr_grading_qex grading, string file)
+        {
+            IntPtr data = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(frm_omr_grading_qex.COPYDATASTRUCT)));
+            Marshal.StructureToPtr(new frm_omr_grading_qex.COPYDATASTRUCT { dwData = (IntPtr)1, cbData = file.Length + 1, lpData = file }, data, false);
+            try { return Ui.Answering(DialogResult.OK, () => Ui.Call(grading, "WndProc", Message.Create(grading.Handle, frm_omr_grading_qex.WM_COPYDATA, IntPtr.Zero, data))); }
+            finally { Marshal.FreeHGlobal(data); }
         }
 
         /// <summary>Types a value into a result cell's editor and ends it with Enter.</summary>
@@ -125,6 +136,8 @@ namespace GalteNo.Tests
             int unmarked = rows.Rows.Cast<System.Data.DataRow>().ToList().FindIndex(r => r["TR_STU_NO"].ToString() == "11110004");
             var grid = Ui.Field<controllib.ctlGrid>(grading, "grd_testresult");
             Assert.Equal(System.Drawing.Color.Orange, grid.Rows[unmarked].Cells["TR_ABC"].Style.BackColor);
+            // A scanned image that can't be read is told, not passed over.
+            Assert.Contains(Scan(grading, Path.Combine(folder, "missing.png")), m => m.Contains("missing.png"));
 
             // A sheet without its form can't be saved; once it is taken off the list, 저장 goes through.
             Assert.Contains("형별이 없는 학생이 있습니다. 수정 후 다시 시도하여 주시기 바랍니다.", Ui.Answering(DialogResult.Yes, () => Ui.Click(grading, "btn_save_Click")));
