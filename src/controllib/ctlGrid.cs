@@ -262,6 +262,8 @@ namespace controllib
                 befcol = 0;
                 if (dGrid1.Rows.Count == 0) return;
 
+                // The handler is taken off first, so a grid bound again paints its merges once.
+                dGrid1.Paint -= new PaintEventHandler(dGrid1_Paint);
                 if (MergeRowCols > 0) dGrid1.Paint += new PaintEventHandler(dGrid1_Paint);
                 // Binding makes a cell in the first row current; when the status column is
                 // visible, its selection highlight is cleared.
@@ -294,6 +296,9 @@ namespace controllib
             // the block tops match what is on screen.
             for (i = 1; i <= this.MergeRowCols; i++)
             {
+                // Each column starts its own runs.
+                startind = -1;
+                prevstr = "";
                 j = dGrid1.FirstDisplayedScrollingRowIndex;
                 for (; j < dGrid1.Rows.Count; j++)
                 {
@@ -991,10 +996,10 @@ namespace controllib
 
         public string CurrentColumn()
         {
-            if (dGrid1.CurrentCell == null) return "";
+            // Column 0, the status marker, is no data column.
+            if (dGrid1.CurrentCell == null || dGrid1.CurrentCell.ColumnIndex == 0) return "";
             else
             {
-                // The current cell has to be a data column; column 0 would give index -1.
                 string sColumn = GRIDCOLb[dGrid1.CurrentCell.ColumnIndex - 1].DataPropertyName;
                 return sColumn;
             }

@@ -133,6 +133,13 @@ namespace GalteNo.Tests
             Assert.Equal("010-1111-2222", rows.Rows[0]["TR_PHONE"].ToString());
             Assert.Equal("고1", rows.Rows[0]["TR_GRADE_NAME"].ToString());
 
+            // Ctrl+C while the grid's status cell is current copies no grade, and the screen goes on.
+            DataGridView cells = Ui.Field<DataGridView>(Ui.Field<controllib.ctlGrid>(report, "grd_testresult"), "dGrid1");
+            cells.Focus();
+            cells.CurrentCell = cells.Rows[0].Cells[0];
+            Ui.Call(report, "Kh_KeyDown", Keys.LControlKey, false, true, false);
+            Ui.Call(report, "Kh_KeyDown", Keys.C, false, true, false);
+
             // 엑셀 writes the grid as .xlsx and as .csv.
             string dir = Path.GetDirectoryName(record);
             Ui.Answering(DialogResult.No, () => Ui.Call(report, "make_excel_file", Path.Combine(dir, "성적.xlsx")));
