@@ -535,8 +535,8 @@ namespace GalteNo
                 txt_O_IMG_FILE.Text = Path.GetFileName(fullname);
 
                 // Later display, printing, download and the save upload all read the file from
-                // imagepath plus this name.
-                File.Copy(fullname, imagepath + txt_O_IMG_FILE.Text);
+                // imagepath plus this name; a file picked again replaces its earlier copy.
+                File.Copy(fullname, imagepath + txt_O_IMG_FILE.Text, true);
 
                 try
                 {

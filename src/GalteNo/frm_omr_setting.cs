@@ -613,7 +613,9 @@ namespace GalteNo
         {
             bool existYN = false;
 
-            List<string> pBunho = new List<string>();
+            // Numbers run apart for each kind and question type, so each series that has a
+            // selected bubble gets its own slot list.
+            Dictionary<string, List<string>> series = new Dictionary<string, List<string>>();
             int info_cnt = 0, m_cnt = 0;
             for (Int32 yIndex = 0; yIndex < picOMR.Controls.Count; yIndex++)
             {
@@ -623,6 +625,7 @@ namespace GalteNo
                     CtrBogi cBogi = (CtrBogi)ctlBogi;
                     if (cBogi.Selected)
                     {
+                        series[cBogi.Gubun + cBogi.mhGubun] = new List<string>();
                         if (cBogi.Gubun == "info")
                             info_cnt++;
                         if (cBogi.Gubun == "munhang")
@@ -645,8 +648,9 @@ namespace GalteNo
                 {
                     CtrBogi cBogi = (CtrBogi)ctlBogi;
 
-                    if (cBogi.Selected)
+                    if (cBogi.Selected || !series.ContainsKey(cBogi.Gubun + cBogi.mhGubun))
                         continue;
+                    List<string> pBunho = series[cBogi.Gubun + cBogi.mhGubun];
 
                     // Builds a slot list indexed by Bunho minus one from the bubbles that stay.
                     // For example, remaining numbers 1 and 3 give ["1", "", "3"].
@@ -661,17 +665,20 @@ namespace GalteNo
 
             // A blank slot after the first filled one is a gap and blocks deletion. ["1", "", "3"]
             // returns true, while ["", "2", "3"] returns false because leading blanks are skipped.
-            bool existBunho = false;
-            for (int i = 0; i < pBunho.Count; i++)
+            foreach (List<string> pBunho in series.Values)
             {
-                if (pBunho[i] != "" && !existBunho)
+                bool existBunho = false;
+                for (int i = 0; i < pBunho.Count; i++)
                 {
-                    existBunho = true;
-                }
-                else if (existBunho)
-                {
-                    if (pBunho[i] == "")
-                        existYN = true;
+                    if (pBunho[i] != "" && !existBunho)
+                    {
+                        existBunho = true;
+                    }
+                    else if (existBunho)
+                    {
+                        if (pBunho[i] == "")
+                            existYN = true;
+                    }
                 }
             }
 
@@ -725,7 +732,9 @@ namespace GalteNo
                     if (ctlBogi is CtrBogi)
                     {
                         CtrBogi cBogi = (CtrBogi)ctlBogi;
-                        if (!cBogi.Selected)
+                        // Info bubbles are copied by this button alone, as the pasted numbers
+                        // come from the info counter.
+                        if (!cBogi.Selected || cBogi.Gubun != "info")
                             continue;
 
                         bogi_info_dt.Rows.Add(new object[] { cBogi.Gubun, cBogi.mhGubun, cBogi.Bunho, cBogi.BogiIndex,
@@ -767,7 +776,7 @@ namespace GalteNo
                     if (ctlBogi is CtrBogi)
                     {
                         CtrBogi cBogi = (CtrBogi)ctlBogi;
-                        if (!cBogi.Selected)
+                        if (!cBogi.Selected || cBogi.Gubun == "info")
                             continue;
 
                         bogi_info_dt.Rows.Add(new object[] { cBogi.Gubun, cBogi.mhGubun, cBogi.Bunho, cBogi.BogiIndex,

@@ -65,6 +65,9 @@ namespace GalteNo.Tests
             Ui.Field<TextBox>(kind, "txt_O_NAME").Text = "테스트 OMR";
             Ui.Field<TextBox>(kind, "txt_O_IMG_FILE").Text = "omr-kind-test.png";
             File.Copy(image, ImagePath + "omr-kind-test.png", true);
+            // 찾기 of a file whose name the image folder already holds replaces that copy.
+            Ui.Picking(image, () => Ui.Click(kind, "btn_img_open_Click"));
+            Assert.NotNull(Ui.Field<PictureBox>(kind, "pic_omr").Image);
             Assert.Equal(new[] { "저장 완료" }, Ui.Answering(DialogResult.OK, () => Ui.Click(kind, "btn_save_Click")));
             // Once saved, the row counts as saved: 설정 opens at once.
             Assert.Empty(Ui.Answering(DialogResult.OK, () => Ui.Click(kind, "btn_setting_Click")));
@@ -146,6 +149,17 @@ namespace GalteNo.Tests
             Message msg = new Message();
             Assert.Equal(new[] { "시험 및 개인정보 보기와 문항정보 보기를 함께 삭제하실 수는 없습니다." },
                 Ui.Answering(DialogResult.OK, () => Ui.Call(setting, "ProcessCmdKey", msg, Keys.Delete)));
+            Assert.Equal(bubbles.Count, pic.Controls.OfType<CtrBogi>().Count());
+
+            // Info item 2 can't go while 3 stays, though question 2 has the same number.
+            bubbles.ForEach(b => b.Selected = b.Gubun == "info" && b.Bunho == "2");
+            Assert.Equal(new[] { "가장 큰 번호부터 삭제하실 수 있습니다." },
+                Ui.Answering(DialogResult.OK, () => Ui.Call(setting, "ProcessCmdKey", msg, Keys.Delete)));
+            Assert.Equal(bubbles.Count, pic.Controls.OfType<CtrBogi>().Count());
+
+            // 문항 복사 of info bubbles pastes none of them.
+            Ui.Click(setting, "btn_copy_bogi_munhang_Click");
+            Ui.Call(setting, "picOMR_MouseDown", setting, new MouseEventArgs(MouseButtons.Left, 1, 700, 100, 0));
             Assert.Equal(bubbles.Count, pic.Controls.OfType<CtrBogi>().Count());
         }
 

@@ -72,6 +72,26 @@ namespace GalteNo.Tests
             return texts;
         }
 
+        /// <summary>
+        /// Runs the action; the file dialog it opens is given the file, and its Open is pressed.
+        /// </summary>
+        public static void Picking(string file, Action action)
+        {
+            Timer timer = new Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                foreach (Form f in new List<Form>(EnumerateForms()))
+                {
+                    if (!f.Visible || !(f.GetType().GetField("owner", All)?.GetValue(f) is FileDialog dialog)) continue;
+                    ((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", All).GetValue(dialog)).Text = file;
+                    typeof(FileDialog).GetMethod("OnClickOpenSaveButton", All).Invoke(dialog, new object[] { null, EventArgs.Empty });
+                }
+            };
+            timer.Start();
+            try { action(); }
+            finally { timer.Stop(); timer.Dispose(); }
+        }
+
         private static IEnumerable<Form> EnumerateForms()
         {
             foreach (Form f in Application.OpenForms) yield return f;
