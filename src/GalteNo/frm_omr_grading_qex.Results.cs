@@ -415,6 +415,12 @@ namespace GalteNo
 
                 var selkwa = Operator.ToSafeString(r["TR_ABC"]);
                 var selkwa_rows = tbtestprob.Select("TP_SELKWA = '" + selkwa + "'", "TP_NUMBER2 ASC");
+                // A form the test does not have has no key to save the marks against.
+                if (selkwa_rows.Length < MUNHANG_CNT)
+                {
+                    MessageBox.Show("형별이 없는 학생이 있습니다. 수정 후 다시 시도하여 주시기 바랍니다.");
+                    return;
+                }
 
                 for (var m = 1; m <= MUNHANG_CNT; m++)
                 {

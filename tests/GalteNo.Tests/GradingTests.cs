@@ -141,6 +141,9 @@ namespace GalteNo.Tests
 
             // A sheet without its form can't be saved; once it is taken off the list, 저장 goes through.
             Assert.Contains("형별이 없는 학생이 있습니다. 수정 후 다시 시도하여 주시기 바랍니다.", Ui.Answering(DialogResult.Yes, () => Ui.Click(grading, "btn_save_Click")));
+            // So can one with a form the test does not have.
+            Edit(grid, unmarked, "TR_ABC", "C");
+            Assert.Contains("형별이 없는 학생이 있습니다. 수정 후 다시 시도하여 주시기 바랍니다.", Ui.Answering(DialogResult.Yes, () => Ui.Click(grading, "btn_save_Click")));
             rows.RowPosition = unmarked;
             Ui.Answering(DialogResult.Yes, () => Ui.Click(grading, "btn_delete_Click"));
             Assert.Contains("결과자료 저장이 완료되었습니다.", Ui.Answering(DialogResult.Yes, () => Ui.Click(grading, "btn_save_Click")));
