@@ -693,7 +693,8 @@ namespace GalteNo
                         Bitmap b = (Bitmap)Image.FromStream(fs);
                         this.GradingProcess(ref b);
                         b.Dispose();
-                        // The bitmap may read from its stream while it lives, so the stream is closed after it.
+                        // The bitmap may read from its stream while it lives, so the stream is
+                        // closed after it.
                         fs.Close();
                     }
                     catch (Exception ex) { MessageBox.Show(ex.Message); }
