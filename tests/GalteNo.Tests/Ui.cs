@@ -53,22 +53,15 @@ namespace GalteNo.Tests
         public static List<string> Answering(DialogResult answer, Action action)
         {
             List<string> texts = new List<string>();
-            Timer timer = new Timer { Interval = 50 };
-            timer.Tick += (s, e) =>
+            WhileRunning(action, f =>
             {
-                foreach (Form f in new List<Form>(EnumerateForms()))
-                {
-                    // Message boxes and the framework's own dialogs (printing, files) are answered.
-                    if (!f.Visible || !f.Modal || f.GetType().Assembly != typeof(Form).Assembly) continue;
-                    // A message box gets the answer; a dialog (printing, files, folders) is accepted.
-                    FieldInfo text = f.GetType().GetField("msgbox_text", All);
-                    texts.Add(text != null ? (string)text.GetValue(f) : f.Text);
-                    f.DialogResult = text != null ? answer : DialogResult.OK;
-                }
-            };
-            timer.Start();
-            try { action(); }
-            finally { timer.Stop(); timer.Dispose(); }
+                // Message boxes and the framework's own dialogs (printing, files) are answered.
+                if (!f.Visible || !f.Modal || f.GetType().Assembly != typeof(Form).Assembly) return;
+                // A message box gets the answer; a dialog (printing, files, folders) is accepted.
+                FieldInfo text = f.GetType().GetField("msgbox_text", All);
+                texts.Add(text != null ? (string)text.GetValue(f) : f.Text);
+                f.DialogResult = text != null ? answer : DialogResult.OK;
+            });
             return texts;
         }
 
@@ -77,15 +70,24 @@ namespace GalteNo.Tests
         /// </summary>
         public static void Picking(string file, Action action)
         {
+            WhileRunning(action, f =>
+            {
+                if (!f.Visible || !(f.GetType().GetField("owner", All)?.GetValue(f) is FileDialog dialog)) return;
+                ((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", All).GetValue(dialog)).Text = file;
+                typeof(FileDialog).GetMethod("OnClickOpenSaveButton", All).Invoke(dialog, new object[] { null, EventArgs.Empty });
+            });
+        }
+
+        /// <summary>
+        /// Runs the action while every open form is handed to <paramref name="each"/> on a timer,
+        /// so the dialogs the action opens can be answered.
+        /// </summary>
+        private static void WhileRunning(Action action, Action<Form> each)
+        {
             Timer timer = new Timer { Interval = 50 };
             timer.Tick += (s, e) =>
             {
-                foreach (Form f in new List<Form>(EnumerateForms()))
-                {
-                    if (!f.Visible || !(f.GetType().GetField("owner", All)?.GetValue(f) is FileDialog dialog)) continue;
-                    ((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", All).GetValue(dialog)).Text = file;
-                    typeof(FileDialog).GetMethod("OnClickOpenSaveButton", All).Invoke(dialog, new object[] { null, EventArgs.Empty });
-                }
+                foreach (Form f in new List<Form>(EnumerateForms())) each(f);
             };
             timer.Start();
             try { action(); }
